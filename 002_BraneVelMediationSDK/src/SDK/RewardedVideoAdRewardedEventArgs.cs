@@ -1,0 +1,18 @@
+using System;
+using BraneVel.MediationSDK.Model;
+
+namespace BraneVel.MediationSDK.SDK
+{
+	public class RewardedVideoAdRewardedEventArgs : EventArgs {
+
+		/// <summary>
+		/// Placement reported with the reward, set only in the constructor.
+		/// </summary>
+		private Placement p0;
+
+		public RewardedVideoAdRewardedEventArgs (Placement p0)
+		{
+			this.p0 = p0;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+using BraneVel.MediationSDK.Logger;
+
+namespace BraneVel.MediationSDK.SDK
+{
+	public class RewardedVideoAdShowFailedEventArgs : EventArgs {
+
+		/// <summary>
+		/// Error reported for the failed show, set only in the constructor.
+		/// </summary>
+		private LorvoDorError p0;
+
+		public RewardedVideoAdShowFailedEventArgs (LorvoDorError p0)
+		{
+			this.p0 = p0;
+		}
+	}
+}

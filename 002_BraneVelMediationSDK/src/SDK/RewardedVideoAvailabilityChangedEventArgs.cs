@@ -1,0 +1,17 @@
+using System;
+
+namespace BraneVel.MediationSDK.SDK
+{
+	public class RewardedVideoAvailabilityChangedEventArgs : EventArgs {
+
+		/// <summary>
+		/// New availability value, set only in the constructor.
+		/// </summary>
+		private bool p0;
+
+		public RewardedVideoAvailabilityChangedEventArgs (bool p0)
+		{
+			this.p0 = p0;
+		}
+	}
+}

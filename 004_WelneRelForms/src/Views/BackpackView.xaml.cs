@@ -1,0 +1,8 @@
+using WelneRel.Forms.Xaml;
+
+namespace WelneRel.Forms.Views
+{
+	public partial class BackpackView : MaskedContentView
+	{
+	}
+}

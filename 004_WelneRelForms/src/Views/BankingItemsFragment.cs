@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+using WelneRel.Core;
+using WelneRel.Forms.Layouts;
+using WelneRel.Core.Items;
+using Xamarin.Forms.Core.Extensions;
+using WelneRel.Core.Banking;
+using WelneRel.Forms.Xaml;
+
+namespace WelneRel.Forms.Views
+{
+	public partial class BankingItemsFragment : MaskedContentView
+	{
+		public BankingItemsFragment()
+		{
+			// Builds the layout from the XAML markup; skipping it leaves the view empty.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using Xamarin.Forms;
+using WelneRel.Core.Data;
+
+namespace WelneRel.Forms.Views
+{
+}

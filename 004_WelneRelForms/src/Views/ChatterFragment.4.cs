@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace WelneRel.Forms.Views
+{
+    public partial class ChatterFragment : Grid
+    {
+    }
+}

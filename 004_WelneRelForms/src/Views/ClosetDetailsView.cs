@@ -1,0 +1,32 @@
+using System;
+using WelneRel.Core.Services.Items;
+using WelneRel.Forms.Xaml;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelneRel.Forms.Views
+{
+  public partial class ClosetDetailsView : Border
+  {
+    public ClosetNormalView ClosetNormalView { get; set; }
+
+    public ClosetDetailsView()
+    {
+      InitializeComponent();
+    }
+
+    private void OnBenefitsClicked(object sender, EventArgs e)
+    {
+      // Expects this view to sit directly inside a LazyContentView.
+      LazyContentView contentView = Parent as LazyContentView;
+
+      // Created on the first tap only; later taps reuse the same instance.
+      if (ClosetNormalView == null)
+      {
+        ClosetNormalView = new ClosetNormalView();
+      }
+
+      contentView.SetContent(ClosetNormalView);
+    }
+  }
+}

@@ -1,0 +1,20 @@
+using Xamarin.Forms;
+
+namespace WelneRel.Forms.Views
+{
+    /// <summary>
+    /// Player is waiting to be matched with an opponent
+    /// </summary>
+    /// <seealso cref="Xamarin.Forms.Grid" />
+    public partial class InQueue : Grid
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InQueue"/> class.
+        /// </summary>
+        public InQueue()
+        {
+            // Loads the XAML layout: PlayersMatched 1 opens GameView, 2 shows the challenge card.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using WelneRel.Core;
+using WelneRel.Core.Models;
+using WelneRel.Forms.Xaml;
+using static WelneRel.Core.Technical;
+using System.Xml.Serialization;
+
+namespace WelneRel.Forms.Views
+{
+    public partial class PublicRelationsFragment : MaskedContentView
+    {
+        public PublicRelationsFragment()
+        {
+            // Builds the XAML tree; named fields such as _details stay null until this runs.
+            this.InitializeComponent();
+        }
+    }
+}

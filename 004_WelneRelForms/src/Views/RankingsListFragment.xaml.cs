@@ -1,0 +1,11 @@
+using WelneRel.Core;
+using WelneRel.Forms.Xaml;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelneRel.Forms.Views
+{
+	public partial class RankingsListFragment : MaskedContentView
+	{
+	}
+}

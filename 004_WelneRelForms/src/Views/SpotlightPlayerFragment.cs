@@ -1,0 +1,19 @@
+using WelneRel.Core.Services;
+using WelneRel.Core.View;
+using WelneRel.Core.Model;
+using WelneRel.Core.Data;
+using WelneRel.Forms.Xaml;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelneRel.Forms.Views
+{
+	public partial class SpotlightPlayerFragment : MaskedContentView
+	{
+		public SpotlightPlayerFragment ()
+		{
+			// Builds the paired XAML layout; without it this screen stays empty.
+			InitializeComponent ();		
+		}
+	}
+}
