@@ -4,7 +4,7 @@ namespace WelneRel.Core.Models
 {
     public class DefaultRandomNumberGenerator : IRandomNumberGenerator
     {
-        private Random _random = new Random();
+        private System.Random _random = new System.Random();
 
         public string NewGuid()
         {

@@ -20,6 +20,7 @@ namespace WelneRel.Core.Models
         }
 
         public bool IsFaulted { get; set; }
+        public bool IsOffline => true;
         /// <summary>
         /// Exposes the GameClient so callers can reach the HTTP API directly.
         /// </summary>

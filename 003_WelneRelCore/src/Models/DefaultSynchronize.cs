@@ -12,7 +12,7 @@ namespace WelneRel.Core.Models
 			get { return false; }
 		}
 
-		public void BeginInvokeOnMainThread(Action action)
+		public void BeginInvokeOnMainThread(System.Action action)
 		{
 			// Runs at once on the caller's thread, not later.
 			action();

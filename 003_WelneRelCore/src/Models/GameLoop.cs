@@ -15,7 +15,7 @@ namespace WelneRel.Core.Models
         IServer _server;
         ActionViewModel _online;
         object _lock = new object();
-        Timer _timer;
+        System.Threading.Timer _timer;
 
         public GameLoop()
         {
@@ -33,7 +33,7 @@ namespace WelneRel.Core.Models
             if (_timer != null)
                 return;
 
-            _timer = new Timer(OnTick, null, Interval, Interval);
+            _timer = new System.Threading.Timer(OnTick, null, Interval, Interval);
         }
 
         public void Stop()

@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using PCLStorage;
+using FileAccess = PCLStorage.FileAccess;
 using WelneRel.Core.Extensions;
 
 namespace WelneRel.Core.Models {

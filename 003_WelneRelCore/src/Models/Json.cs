@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Platform;
 using WelneRel.Core.Extensions;
 using WelneRel.Core.ViewModels;
 
@@ -1069,7 +1068,7 @@ namespace WelneRel.Core.Models
 		/// Resolves the game view model from the service container; GameViewModel must be
 		/// registered before this is called.
 		/// </summary>
-		public static ViewModels.ElementViewModel ToViewModel(JObject obj)
+		public static ViewModels.ElementViewModel ToViewModel(this JObject obj)
 		{
 			var g = ServiceContainer.Resolve<GameViewModel>();
 			var state = ToState(obj);

@@ -176,7 +176,7 @@ namespace WelneRel.Core.Models
             if (id == null)
                 return;
             Type messageType = typeof(T);
-            List<Action> builders = new List<Action>();
+            List<System.Action> builders = new List<System.Action>();
             lock (_globalLock)
             {
                 List<GlobalSubscriber> subscribers;
@@ -244,7 +244,7 @@ namespace WelneRel.Core.Models
                 }
             }
 
-            foreach (Action action in builders)
+            foreach (System.Action action in builders)
             {
                 action();
             }

@@ -2,6 +2,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using PCLStorage;
+using FileAccess = PCLStorage.FileAccess;
 
 namespace WelneRel.Core.Models
 {

@@ -21,6 +21,8 @@ namespace WelneRel.Core.Models
 
         public bool IsFaulted { get; set; }
 
+        public bool IsOffline => false;
+
         public GameClient Client { get { return _client; } }
 
         public RemoteServer(Logger logger)

@@ -137,7 +137,7 @@ namespace WelneRel.Core.Models
         /// Returns a canonical path for whatever the target resolves to. If nothing resolves, it
         /// falls back to the target's own text.
         /// </summary>
-        public string GetFullPath(object target, ElementViewModel parent, Dictionary<string,ParameterValue> parameters, bool wantsElements = false)
+        public string GetFullPath(object target, ElementViewModel parent, Dictionary<string,ParameterValue> parameters = null, bool wantsElements = false)
         {
             var result = Lookup(target, parent, null);
 
@@ -785,7 +785,7 @@ namespace WelneRel.Core.Models
         /// pass as soon as any child passes. Otherwise the comparison depends on what the target
         /// resolves to: a queue, an element, a Property, or a plain value.
         /// </summary>
-        public bool Evaluate(Condition condition, Dictionary<string,ParameterValue> parameters)
+        public bool Evaluate(Condition condition, Dictionary<string,ParameterValue> parameters = null)
         {
             if (condition.Comparison == Comparison.Changed)
                 return true;

@@ -6,6 +6,7 @@ namespace WelneRel.Core.ViewModels
     using System.Threading.Tasks;
     using Extensions;
     using Models;
+    using Action = WelneRel.Core.Action;
 
     /// <summary>
     /// ViewModel for action state.

@@ -3,6 +3,7 @@ namespace WelneRel.Core.ViewModels
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
+    using Models;
 
     /// <summary>
     /// Game object that doesn't need to be stateful.

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using PCLStorage;
 using WelneRel.Core.Extensions;
-using WelneRel.Core.Messaging;
 using WelneRel.Core.Models;
 
 namespace WelneRel.Core.ViewModels

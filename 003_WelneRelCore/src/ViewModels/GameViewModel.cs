@@ -11,6 +11,7 @@ using Newtonsoft.Json;
 using WelneRel.Core.Extensions;
 using WelneRel.Core.Models;
 using WelneRel.Core.Models.Random;
+using WelneRel.Core.Services;
 
 namespace WelneRel.Core.ViewModels
 {

@@ -1,0 +1,10 @@
+// Replacement of the PCLStorage package (not served here): what to do when the name is taken.
+namespace PCLStorage
+{
+    public enum CreationCollisionOption
+    {
+        /// <summary>An existing file is emptied; an existing folder is deleted and made again.</summary>
+        ReplaceExisting,
+        OpenIfExists,
+    }
+}
