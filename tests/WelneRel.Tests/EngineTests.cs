@@ -6,6 +6,9 @@ using WelneRel.Core;
 using WelneRel.Core.ViewModels;
 using Xunit;
 
+// The engine registers its services in the global ServiceContainer, so test classes run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WelneRel.Tests
 {
 	/// <summary>Loads small game definitions through GameViewModel.Load, as the program does.</summary>

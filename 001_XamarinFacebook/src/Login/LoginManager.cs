@@ -47,7 +47,7 @@ namespace Xamarin.Facebook.Login
 		}
 
 		[global::Android.Runtime.Register ("com/facebook/login/LoginManager$ActivityStartActivityDelegate", DoNotGenerateAcw=true)]
-		public partial class ActivityStartActivityDelegate : global::Java.Lang.Object, global::Xamarin.Facebook.Internal.IStartActivityDelegate {
+		public partial class ActivityStartActivityDelegate : global::Java.Lang.Object, global::Xamarin.Facebook.Login.IStartActivityDelegate {
 			internal static IntPtr java_class_handle;
 			/// <summary>
 			/// The new modifier hides the outer LoginManager class_ref. Without it this nested type
@@ -143,7 +143,7 @@ namespace Xamarin.Facebook.Login
 		}
 
 		[global::Android.Runtime.Register ("com/facebook/login/LoginManager$FragmentStartActivityDelegate", DoNotGenerateAcw=true)]
-		public partial class FragmentStartActivityDelegate : global::Java.Lang.Object, global::Xamarin.Facebook.Internal.IStartActivityDelegate {
+		public partial class FragmentStartActivityDelegate : global::Java.Lang.Object, global::Xamarin.Facebook.Login.IStartActivityDelegate {
 			internal static IntPtr java_class_handle;
 			/// <summary>
 			/// This hides class_ref from the enclosing type in the same way

@@ -32,6 +32,17 @@ namespace Xamarin.Facebook.Login.Widget
 				} finally {
 				}
 			}
+			[Register ("setDeviceRedirectUri", "(Landroid/net/Uri;)V", "GetSetDeviceRedirectUri_Landroid_net_Uri_Handler")]
+			set {
+				if (id_setDeviceRedirectUri_Landroid_net_Uri_ == IntPtr.Zero)
+					id_setDeviceRedirectUri_Landroid_net_Uri_ = JNIEnv.GetMethodID (class_ref, "setDeviceRedirectUri", "(Landroid/net/Uri;)V");
+				JValue* __args = stackalloc JValue [1];
+				__args [0] = new JValue (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setDeviceRedirectUri_Landroid_net_Uri_, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDeviceRedirectUri", "(Landroid/net/Uri;)V"), __args);
+			}
 		}
 
 		static IntPtr id_setDeviceRedirectUri_Landroid_net_Uri_;
