@@ -25,7 +25,7 @@ namespace WelneRel.Core.Models
         /// </summary>
         public virtual async Task<string> Login(string username, string password, CancellationToken token = default(CancellationToken))
         {
-            HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Post, String.Format("https://login.microsoftonline.com/{0}/oauth2/token", TenantId));
+            HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Post, String.Format("{0}/{1}/oauth2/token", Environment.GetEnvironmentVariable("WELNEREL_SERVER") ?? "https://login.microsoftonline.com", TenantId));
             message.Content = new FormUrlEncodedContent(new[] {
                 new KeyValuePair<string, string>("resource", Resource),
                 new KeyValuePair<string, string>("client_id", ClientId),

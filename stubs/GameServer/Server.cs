@@ -1,0 +1,247 @@
+// The game server stand-in: the endpoints GameClient and AuthenticationClient call and the maintenance status, on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.Logging;
+using Newtonsoft.Json;
+using WelneRel.Core;
+using WelneRel.Core.Extensions;
+using WelneRel.Core.Models;
+using WelneRel.Core.ViewModels;
+
+namespace WelneRel.GameServer
+{
+    public static class Server
+    {
+        /// <summary>
+        /// The one setting that points the app at this stand-in, e.g. http://127.0.0.1:5080.
+        /// </summary>
+        public const string AddressVariable = "WELNEREL_SERVER";
+        public const string DefaultAddress = "http://127.0.0.1:5080";
+
+        /// <summary>
+        /// Listens on the given address, else on --urls, else on WELNEREL_SERVER, else on
+        /// DefaultAddress. Game.json and Language.json are read from beside the server.
+        /// </summary>
+        public static WebApplication Create(string[] args, string address = null)
+        {
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
+            builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
+            var app = builder.Build();
+            if (address != null || string.IsNullOrEmpty(builder.Configuration["urls"]))
+                app.Urls.Add(address ?? Environment.GetEnvironmentVariable(AddressVariable) ?? DefaultAddress);
+
+            var players = new Players(Gzip(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Game.json"))));
+            var language = Deserialize<Language>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Language.json")));
+            Map(app, players, language);
+            return app;
+        }
+
+        static void Map(WebApplication app, Players players, Language language)
+        {
+            // The sign-in authority's password grant, at the path AuthenticationClient posts to.
+            app.MapPost("/{tenant}/oauth2/token", async (HttpRequest request) =>
+            {
+                var form = await request.ReadFormAsync();
+                var token = form["grant_type"] == "password" ? players.SignIn(form["username"], form["password"]) : null;
+                if (token == null)
+                    return Json(new { error = "invalid_grant", error_description = "The username or password is incorrect." }, 400);
+                return Json(new { token_type = "Bearer", access_token = token, expires_on = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds() });
+            });
+
+            // The maintenance status, at the path shape of the environment URLs App sets.
+            app.MapGet("/{environment}/status.json", () => Json(new { Maintenance = false }));
+
+            LoginResponse Login(Player player) => new LoginResponse
+            {
+                Game = players.Definition,
+                Language = language,
+                Images = new ImageAsset[0],
+                State = player.Game.State,
+            };
+
+            app.MapPost("/api/user", async (HttpRequest request) =>
+            {
+                var player = players.Create((await Read<LoginRequest>(request))?.Password);
+                return await Locked(player, () => Json(Login(player)));
+            });
+
+            var api = app.MapGroup("/api").AddEndpointFilter(async (context, next) =>
+            {
+                var header = (string)context.HttpContext.Request.Headers.Authorization;
+                var player = header != null && header.StartsWith("Bearer ") ? players.FromToken(header.Substring(7)) : null;
+                if (player == null)
+                    return Results.Unauthorized();
+                context.HttpContext.Items[nameof(Player)] = player;
+                return await next(context);
+            });
+
+            api.MapPost("/login", (HttpRequest request) => Locked(Caller(request), () => Json(Login(Caller(request)))));
+
+            api.MapPost("/game/state", (HttpRequest request) => Locked(Caller(request), () => Json(Caller(request).Game.State)));
+
+            api.MapPost("/game/action", async (HttpRequest request) =>
+            {
+                var action = await Read<ActionRequest>(request);
+                return await Locked(Caller(request), async () => Json(await Apply(Caller(request).Game, action)));
+            });
+
+            api.MapPost("/game/analytics", () => Results.Ok());
+
+            // The name a player picks is free unless another player has it as username or name.
+            api.MapGet("/username", (HttpRequest request, string name) =>
+            {
+                var taken = players.All.Any(p => p != Caller(request) && (string.Equals(p.Username, name, StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(Value(p, "Player.Properties.Name") as string, name?.Trim(), StringComparison.OrdinalIgnoreCase)));
+                return taken ? Json(new { Message = "That name is taken." }, 400) : Results.Ok();
+            });
+
+            api.MapPost("/user/restart", async (HttpRequest request) =>
+            {
+                var player = Caller(request);
+                var game = players.NewGame(player.Username);
+                return await Locked(player, () =>
+                {
+                    player.Game.Dispose();
+                    player.Game = game;
+                    return Results.Ok();
+                });
+            });
+
+            // Matches the given social-network ids with the ids other players have stored.
+            api.MapPost("/friends/match", async (HttpRequest request) =>
+            {
+                var match = await Read<FriendsRequest>(request);
+                var path = match?.Network == SocialNetwork.Facebook ? "Player.Properties.FacebookId"
+                    : match?.Network == SocialNetwork.Google ? "Player.Properties.GoogleId"
+                    : match?.Network == SocialNetwork.GameCenter ? "Player.Properties.GameCenterId" : null;
+                var friends = match?.Friends ?? new string[0];
+                var matches = path == null ? new FriendMatch[0] : players.All
+                    .Where(p => p != Caller(request))
+                    .Select(p => new FriendMatch { Username = p.Username, SocialNetworkId = Value(p, path) as string })
+                    .Where(m => !string.IsNullOrEmpty(m.SocialNetworkId) && friends.Contains(m.SocialNetworkId))
+                    .ToArray();
+                return Json(matches);
+            });
+
+            api.MapPost("/game/admin/{username}", async (HttpRequest request, string username, string path) =>
+            {
+                var parameters = await Read<Dictionary<string, ParameterValue>>(request);
+                return await Admin(players.Find(username), new[] { new ActionRequest { Path = path, Parameters = parameters } });
+            });
+
+            api.MapPost("/game/admin/bulk/{username}", async (HttpRequest request, string username) =>
+                await Admin(players.Find(username), await Read<ActionRequest[]>(request)));
+        }
+
+        static Player Caller(HttpRequest request) => (Player)request.HttpContext.Items[nameof(Player)];
+
+        static Task<IResult> Admin(Player player, ActionRequest[] requests)
+        {
+            if (player == null)
+                return Task.FromResult(Results.NotFound());
+            return Locked(player, async () =>
+            {
+                var response = new ActionResponse { Success = true };
+                foreach (var request in requests ?? new ActionRequest[0])
+                    if (!(response = await Apply(player.Game, request)).Success)
+                        break;
+                return Json(response);
+            });
+        }
+
+        /// <summary>
+        /// Replays the action on the kept state at the request's time and random state, as the
+        /// client ran it. A purchase receipt is not verified here, so it is refused as unpaid.
+        /// </summary>
+        static async Task<ActionResponse> Apply(GameViewModel game, ActionRequest request)
+        {
+            var time = request.Time ?? DateTime.UtcNow;
+            if (time > game.Time)
+                game.Update(time);
+            game.State.RandomState = request.RandomState;
+
+            var parameters = request.Parameters ?? new Dictionary<string, ParameterValue>();
+            if (parameters.Values.Any(p => p?.Value is Receipt))
+                return new ActionResponse { Reason = new Reason("The purchase is not paid.") };
+            foreach (var parameter in parameters.Values)
+            {
+                parameter.Target.SetParentIfNeeded(game.RootElement);
+                parameter.Value.SetParentIfNeeded(game.RootElement);
+            }
+
+            var action = request.Path == null ? null : game.Resolver.Lookup<ActionViewModel>(request.Path);
+            if (action == null)
+                return new ActionResponse { Reason = new Reason("Action not found: " + request.Path) };
+            var reason = await action.Execute(parameters);
+            return new ActionResponse { Success = reason == null, Reason = reason };
+        }
+
+        /// <summary>
+        /// Runs the answer while holding the player's lock, after bringing the game to the current
+        /// time.
+        /// </summary>
+        static async Task<IResult> Locked(Player player, Func<Task<IResult>> answer)
+        {
+            await player.Lock.WaitAsync();
+            try
+            {
+                if (DateTime.UtcNow > player.Game.Time)
+                    player.Game.Update(DateTime.UtcNow);
+                return await answer();
+            }
+            finally
+            {
+                player.Lock.Release();
+            }
+        }
+
+        static Task<IResult> Locked(Player player, Func<IResult> answer) => Locked(player, () => Task.FromResult(answer()));
+
+        static object Value(Player player, string path)
+        {
+            player.Lock.Wait();
+            try
+            {
+                return player.Game.Resolver.Lookup<ElementViewModel>(path)?.Value;
+            }
+            finally
+            {
+                player.Lock.Release();
+            }
+        }
+
+        static IResult Json(object value, int status = 200)
+        {
+            var writer = new StringWriter();
+            JsonConstants.CreateSerializer().Serialize(writer, value);
+            return Results.Text(writer.ToString(), "application/json", statusCode: status);
+        }
+
+        static T Deserialize<T>(string json)
+        {
+            using (var reader = new JsonTextReader(new StringReader(json)))
+                return JsonConstants.CreateSerializer().Deserialize<T>(reader);
+        }
+
+        static async Task<T> Read<T>(HttpRequest request)
+        {
+            using (var reader = new StreamReader(request.Body))
+                return Deserialize<T>(await reader.ReadToEndAsync());
+        }
+
+        static byte[] Gzip(byte[] bytes)
+        {
+            var memory = new MemoryStream();
+            using (var gzip = new GZipStream(memory, CompressionLevel.Optimal))
+                gzip.Write(bytes, 0, bytes.Length);
+            return memory.ToArray();
+        }
+    }
+}
