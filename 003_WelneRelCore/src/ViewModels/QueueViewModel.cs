@@ -102,6 +102,9 @@ namespace WelneRel.Core.ViewModels
             // two separate notifications.
             action.InstanceId = Game.GetActionId();
 
+            // One that takes the place of an evicted head starts now, not at the start of time.
+            if (_state.Queue.Count == 0 && action.StartTime == null)
+                action.StartTime = Game.Time;
             _state.Queue.Add(action);
             Queue.Add(action);
 
