@@ -230,7 +230,12 @@ namespace Android.Graphics
 	[Register ("android/graphics/Typeface", DoNotGenerateAcw = true)]
 	public class Typeface : Java.Lang.Object
 	{
+		public string FamilyName { get; private set; }
+		public TypefaceStyle Style { get; private set; }
+		public static Typeface Create (string familyName, TypefaceStyle style) => new Typeface { FamilyName = familyName, Style = style };
 	}
+
+	public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
 
 	[Register ("android/graphics/Xfermode", DoNotGenerateAcw = true)]
 	public class Xfermode : Java.Lang.Object
