@@ -331,7 +331,7 @@ namespace WelneRel.Core.ViewModels
                             {
                                 // Publish the shortfall for the special BuyMoreJuice reason so the
                                 // game can show how much is missing.
-                                this.Game.SetParameter("_JuiceShortAmount", rhsVal - rhsVal.Value);
+                                this.Game.SetParameter("_JuiceShortAmount", rhsVal - lhsElement.Value.ToInt(parameters));
                             }
 
                             return new Reason("Cannot run action " + this.Path + " on requirement " + requirement.Target + ", need at least " + lhsElement + " " + rhsVal.Value, requirement.Reason);

@@ -40,8 +40,8 @@ namespace WelneRel.Core.ViewModels
             var stream = LoadStreamFromAssembly(assembly, "NBALife");
             var save = await task;
 
-            // When no save exists or reading it failed, save is null here.
-            _gameViewModel.Load(stream, save, DateTime.UtcNow);
+            // When no save exists or reading it failed, the save holds no root element: start fresh.
+            _gameViewModel.Load(stream, save?.RootElement != null ? save : null, DateTime.UtcNow);
 
             var settings = _gameViewModel.Settings;
 
