@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using WelneRel.Core;
 using WelneRel.Core.Extensions;
 using WelneRel.Core.Models;
@@ -130,6 +131,10 @@ namespace WelneRel.GameServer
                 return Json(matches);
             });
 
+            // The player search Spotlight calls: each player whose name holds the text, with his properties.
+            api.MapGet("/players/search", (string text) =>
+                Json(players.All.Select(p => Found(p, text?.Trim())).Where(p => p != null).ToArray()));
+
             api.MapPost("/game/admin/{username}", async (HttpRequest request, string username, string path) =>
             {
                 var parameters = await Read<Dictionary<string, ParameterValue>>(request);
@@ -215,6 +220,37 @@ namespace WelneRel.GameServer
             {
                 player.Lock.Release();
             }
+        }
+
+        /// <summary>
+        /// The player as ApiViewModel reads him: Id, then his properties as nested objects with Value.
+        /// </summary>
+        static JObject Found(Player player, string text)
+        {
+            player.Lock.Wait();
+            try
+            {
+                var properties = player.Game.Resolver.Lookup<ElementViewModel>("Player.Properties");
+                var name = properties.Elements.FirstOrDefault(e => e.Id == "Name")?.Value as string;
+                if (string.IsNullOrEmpty(text) || name == null || name.IndexOf(text, StringComparison.OrdinalIgnoreCase) < 0)
+                    return null;
+                return new JObject { ["Id"] = player.Username, ["Properties"] = ToJson(properties) };
+            }
+            finally
+            {
+                player.Lock.Release();
+            }
+        }
+
+        static JObject ToJson(ElementViewModel element)
+        {
+            var json = new JObject();
+            var value = element.Value.Unwrap();
+            if (value != null)
+                json["Value"] = JToken.FromObject(value);
+            foreach (var child in element.Elements)
+                json[child.Id] = ToJson(child);
+            return json;
         }
 
         static IResult Json(object value, int status = 200)

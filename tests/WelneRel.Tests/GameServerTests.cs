@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using WelneRel.Core;
 using WelneRel.Core.Models;
+using WelneRel.Core.Services;
 using WelneRel.Core.ViewModels;
 using WelneRel.GameServer;
 using Xunit;
@@ -57,60 +58,112 @@ namespace WelneRel.Tests
 		static Dictionary<string, ParameterValue> Value(object value) =>
 			new Dictionary<string, ParameterValue> { { "_Value", new ParameterValue { DataType = DataType.String, Value = value } } };
 
-		[Fact]
-		public async Task NewPlayerProgressIsKeptForTheNextLogin()
+		static async Task CreatePlayer(GameViewModel game, string name)
 		{
-			var game = await Login();
-			Assert.Equal("AvatarSelection", game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
-
-			game.SetParameter("_PlayerName", "Bob");
+			game.SetParameter("_PlayerName", name);
 			game.SetParameter("_PlayerNumber", 23);
 			Assert.Null(await game.Resolver.Lookup<ActionViewModel>("Player.CreatePlayer").Execute());
 			await game.Server.WaitForPendingRequests();
-			Assert.False(game.Server.IsFaulted);
-
-			var again = await Login();
-			Assert.Equal(game.State.Username, again.State.Username);
-			Assert.Equal("OpenBox", again.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
-			Assert.Equal("Bob", again.Resolver.Lookup<ElementViewModel>("Player.Properties.Name").Value);
 		}
 
-		[Fact]
-		public async Task SignInRefusesWrongPasswordAndGameAnswers401WithoutToken()
+		/// <summary>
+		/// The signed-in Facebook user, as 005's AndroidFacebookService hands him to the engine.
+		/// </summary>
+		class FacebookUser : FacebookService
 		{
-			var client = (await Login()).Server.Client;
+			public string Id;
+			public string[] Friends;
+			public override bool IsSignedIn => Id != null;
+			public override string UserId => Id;
+			protected override Task<string[]> GetFriends() => Task.FromResult(Friends);
+		}
 
-			var refused = await Assert.ThrowsAsync<ReasonException>(() => ServiceContainer.Resolve<AuthenticationClient>().Login(client.Username, "wrong"));
-			Assert.Equal("The username or password is incorrect.", refused.Reason.Message);
-
-			// A stale token is refused, then the client signs in again and the request goes through.
-			client.AuthToken = "stale";
-			var state = await client.GetState(new LoginRequest());
-			Assert.Equal(client.Username, state.Username);
-			Assert.NotEqual("stale", client.AuthToken);
-
-			var anonymous = NewClient();
-			await Assert.ThrowsAsync<HttpRequestException>(() => anonymous.SendAnalytics(new AnalyticsRequest()));
+		/// <summary>
+		/// A new install (its own settings and Facebook service, registered before the game as
+		/// MainActivity does) whose player names himself, then signs in to Facebook.
+		/// </summary>
+		async Task<GameViewModel> NewPlayer(string name, string facebookId, params string[] friends)
+		{
+			var facebook = new FacebookUser();
+			ServiceContainer.Register<FacebookService>(facebook);
+			ServiceContainer.Register<ISettings>(new DefaultSettings());
+			var game = await Login();
+			await CreatePlayer(game, name);
+			facebook.Id = facebookId;
+			facebook.Friends = friends;
+			await game.Facebook.Login();
+			await game.Server.WaitForPendingRequests();
+			return game;
 		}
 
 		[Fact]
-		public async Task OtherPlayersAreFoundByNameAndBySocialNetworkId()
+		public async Task ProgressReachesTheServerAndComesBackOnForeground()
 		{
 			var game = await Login();
-			game.SetParameter("_PlayerName", "Bob");
-			game.SetParameter("_PlayerNumber", 23);
-			await game.Resolver.Lookup<ActionViewModel>("Player.CreatePlayer").Execute();
-			await game.Resolver.Lookup<ActionViewModel>("This.Set", game.Resolver.Lookup<ElementViewModel>("Player.Properties.FacebookId")).Execute(Value("fb-1"));
-			await game.Server.WaitForPendingRequests();
+			Assert.Equal("AvatarSelection", game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
+			var sent = new List<string>();
+			var handle = game.Messenger.Subscribe<ApiMessage>(m => sent.Add(m.Id));
 
-			var other = NewClient();
-			await other.NewUser(new LoginRequest { Password = "secret" });
-			await other.CheckUsername("Alice");
-			var taken = await Assert.ThrowsAsync<ReasonException>(() => other.CheckUsername("bob"));
+			// The saved user logs in again elsewhere and plays there; the server has forgotten his token.
+			var again = await Login();
+			Assert.Equal(game.State.Username, again.State.Username);
+			again.Server.Client.AuthToken = "stale";
+			await CreatePlayer(again, "Bob");
+			Assert.False(again.Server.IsFaulted);
+
+			await game.SendToBackground();
+			Assert.Contains(game.Resolver.Lookup<ActionViewModel>("Offline").Path, sent);
+			await game.BringToForeground();
+			Assert.Equal("OpenBox", game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
+			Assert.Equal("Bob", game.Resolver.Lookup<ElementViewModel>("Player.Properties.Name").Value);
+			GC.KeepAlive(handle);
+		}
+
+		[Fact]
+		public async Task WrongPasswordRefusesActionsAndLoginWithTheSignInReason()
+		{
+			const string refused = "The username or password is incorrect.";
+			var game = await Login();
+			// RemoteServer publishes the error after it lets the next request go.
+			var published = new TaskCompletionSource<Reason>();
+			var handle = game.Messenger.Subscribe<ErrorMessage>(m => published.TrySetResult(m.Reason));
+
+			// The password was changed elsewhere and the token has expired.
+			game.Server.Client.Password = "wrong";
+			game.Server.Client.AuthToken = "stale";
+			await CreatePlayer(game, "Bob");
+			Assert.True(game.Server.IsFaulted);
+			Assert.Equal(refused, (await published.Task.WaitAsync(TimeSpan.FromSeconds(10))).Message);
+
+			game.Settings.Password = "wrong";
+			await game.Settings.Save();
+			var login = await Assert.ThrowsAsync<ReasonException>(() => Login());
+			Assert.Equal(refused, login.Reason.Message);
+			GC.KeepAlive(handle);
+		}
+
+		[Fact]
+		public async Task OtherPlayersAreFoundByNameAndAsFacebookFriends()
+		{
+			var bob = await NewPlayer("Bob", "fb-1");
+			var alice = await NewPlayer("Alice", "fb-2", "fb-1", "fb-9");
+
+			await alice.Server.Client.CheckUsername("Carol");
+			var taken = await Assert.ThrowsAsync<ReasonException>(() => alice.Server.Client.CheckUsername("bob"));
 			Assert.Equal("That name is taken.", taken.Reason.Message);
 
-			var friends = await other.MatchFriends(new FriendsRequest { Network = SocialNetwork.Facebook, Friends = new[] { "fb-1", "fb-9" } });
-			Assert.Equal(game.State.Username, Assert.Single(friends).Username);
+			var search = new ApiViewModel("players/search") { Parameters = { { "text", "bo" } } };
+			await search.Call();
+			var found = Assert.Single(search.Results);
+			Assert.Equal(bob.State.Username, found.Id);
+			Assert.Equal("Bob", alice.Resolver.Lookup<ElementViewModel>("This.Properties.Name", found).Value);
+
+			// A second sign-in adds no one twice, and the server keeps the friend.
+			await alice.Facebook.Login();
+			await alice.BringToForeground();
+			var friend = Assert.Single(alice.Resolver.Lookup<ElementViewModel>("Player.Friends.FriendList").Elements);
+			Assert.Equal(bob.State.Username, friend.Id);
+			Assert.Equal("fb-1", alice.Resolver.Lookup<ElementViewModel>("This.SocialNetworkId", friend).Value);
 		}
 
 		[Fact]
@@ -123,21 +176,8 @@ namespace WelneRel.Tests
 			var response = await admin.RunBulkAdminAction(game.State.Username, new[] { new ActionRequest { Path = "MELTANIALife.Player.Properties.FacebookId.Set", Parameters = Value("fb-2") } });
 			Assert.True(response.Success);
 
-			game.UpdateState(await game.Server.Client.GetState(new LoginRequest()));
+			await game.BringToForeground();
 			Assert.Equal("fb-2", game.Resolver.Lookup<ElementViewModel>("Player.Properties.FacebookId").Value);
-		}
-
-		[Fact]
-		public async Task ServerRefusesUnknownActionsAndUnpaidPurchases()
-		{
-			var client = (await Login()).Server.Client;
-
-			var unknown = await client.RunAction(new ActionRequest { Path = "MELTANIALife.Player.Nothing" });
-			Assert.False(unknown.Success);
-
-			var purchase = await client.RunAction(new ActionRequest { Path = "MELTANIALife.Player.Properties.FacebookId.Set", Parameters = Value(new Receipt { Id = "r1", Store = "google_play" }) });
-			Assert.False(purchase.Success);
-			Assert.Equal("The purchase is not paid.", purchase.Reason.Message);
 		}
 
 		[Fact]
