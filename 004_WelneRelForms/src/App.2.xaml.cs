@@ -50,7 +50,7 @@ namespace WelneRel.Forms
 			string context = "MELTANIALife";
 			_gameViewModel = new GameViewModel(context);
 			// No default branch. Any other environment leaves Maintenance.Url unchanged.
-			switch (Platform.Environment)
+			switch (WelneRel.Core.Platform.Environment)
 			{
 			case ServerEnvironment.Development:
 				_gameViewModel.Maintenance.Url = "https://status-dev.example/development/status.json";

@@ -23,7 +23,7 @@ namespace WelneRel.Forms
         {
             InitializeComponent();
             _percentLabel.StringFormat = "{0}%";
-            if (!Platform.IsDev)
+            if (!WelneRel.Core.Platform.IsDev)
             {
                 // Outside dev builds, sign-in starts as soon as the page is built, without waiting
                 // for a button press.
@@ -229,7 +229,7 @@ namespace WelneRel.Forms
             _percentLabel.IsVisible = _progress.IsVisible = loading;
             // Outside dev builds, NEW USER and DEMOS stay hidden after loading ends, so only LOGIN
             // reappears.
-            if (!Platform.IsDev)
+            if (!WelneRel.Core.Platform.IsDev)
             {
                 _newUser.IsVisible = _demo.IsVisible = false;
             }

@@ -4,13 +4,7 @@ using Newtonsoft.Json;
 using WelneRel.Core;
 using WelneRel.Core.Models;
 using WelneRel.Core.ViewModels;
-using WelneRel.Forms.Models;
-using WelneRel.Forms.Utility;
-using WelneRel.Forms.ViewModels;
-using WelneRel.Forms.ViewModels.ItemViewModels;
-using WelneRel.Forms.ViewModels.OutpostViewModels;
 using WelneRel.Forms.Xaml;
-using WelneRel.Forms.Xaml.Converters;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,13 +1,5 @@
 using System;
 using System.Windows.Input;
-using NBA.Cells;
-using NBA.Logic;
-using NBA.Logic.PlaceLogic;
-using WelneRel.Core.Api;
-using WelneRel.Core.Cells;
-using WelneRel.Core.Messaging;
-using WelneRel.Core.Notifications;
-using WelneRel.Core.Sales;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 
@@ -34,18 +26,6 @@ namespace WelneRel.Forms.Views
 		private PlaceView _house;
 		private PlaceView _level;
 		private NotificationBorder _unlock;
-
-		public PlacesFragment()
-		{
-			// Built before the WhenChanged subscription so _unlock exists when
-			// AgendaIsVisibleChanged first runs.
-			InitializeComponent();
-
-			ViewModel.Notifications.WhenChanged(Notifications.Interfaces_CellPhone_AgendaIsVisible_Synthetic,
-			                                    AgendaIsVisibleChanged);
-
-			StyleId = "Places";
-		}
 
 		private void InitializeComponent()
 		{
@@ -264,9 +244,9 @@ namespace WelneRel.Forms.Views
 			return ((Xamarin.Forms.Xaml.IMarkupExtension<ICommand>) navigate).ProvideValue(null);
 		}
 
-		private static BindingBase Bind(ElementExtension extension)
+		private BindingBase Bind(ElementExtension extension)
 		{
-			return ((Xamarin.Forms.Xaml.IMarkupExtension<BindingBase>) extension).ProvideValue(null);
+			return extension.GetBinding(null, this);
 		}
 
 		private static double Scaled(double value)
@@ -293,64 +273,6 @@ namespace WelneRel.Forms.Views
 			// Throws InvalidCastException if the resource under this key is not an
 			// IValueConverter.
 			return (IValueConverter) Resource(key);
-		}
-
-		private void AgendaIsVisibleChanged(CellChangedMessage<bool> changedMessage)
-		{
-			// Cell change messages may arrive off the UI thread, so the visibility change is
-			// marshalled to the main thread.
-			Device.BeginInvokeOnMainThread(
-				() => _unlock.IsVisible = !changedMessage.NewValue && Cell<int>.Get(Notifications.Places).Value > 0);
-		}
-
-		private void GearClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.Gear();
-		}
-
-		private void PRClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.PR();
-		}
-
-		private void ArenaClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.LockerRoom();
-		}
-
-		private void WorkoutClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.Workout();
-		}
-
-		private void PracticeClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.Practice();
-		}
-
-		private void HealthClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.Health();
-		}
-
-		private void DailyGiftClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.DailyGift();
-		}
-
-		private void LoginStreakClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.LoginStreak();
-		}
-
-		private void HouseClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.House();
-		}
-
-		private void MonumentClicked(object sender, EventArgs e)
-		{
-			Account.PlayLogic.Places.LevelMonument();
 		}
 	}
 }

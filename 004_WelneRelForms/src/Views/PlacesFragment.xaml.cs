@@ -6,11 +6,8 @@ using WelneRel.Core.Extensions;
 using WelneRel.Core.Services;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Xaml;
-using WelneRel.Forms.Animation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-
-using Animation = WelneRel.Core.ViewModels.Animation;
 
 
 namespace WelneRel.Forms.Views
@@ -22,6 +19,8 @@ namespace WelneRel.Forms.Views
 		private readonly NavigationService _navigation = ServiceContainer.Resolve<NavigationService>();
 		private bool _isNavigating = false;
 		private readonly ISoundManager _soundManager = ServiceContainer.Resolve<ISoundManager>();
+
+		public static readonly BindableProperty ScrollToProperty = BindableProperty.Create(nameof(ScrollTo), typeof(string), typeof(PlacesFragment), null, propertyChanged: OnScrollChanged);
 
 		public string ScrollTo
 		{
@@ -40,7 +39,6 @@ namespace WelneRel.Forms.Views
 		/// </summary>
 		protected override async void OnParentSet()
 		{
-			bgr();
 			if (Parent != null)
 			{
 				await Task.Delay(100);

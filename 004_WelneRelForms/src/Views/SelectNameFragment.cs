@@ -7,6 +7,7 @@ using WelneRel.Core.Models;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
+using Timer = System.Threading.Timer;
 
 namespace WelneRel.Forms.Views
 {

@@ -176,7 +176,7 @@ namespace WelneRel.Forms.Views
         async void OnBoxClicked(object sender, EventArgs e)
         {
             var gift = _boxOpen.BindingContext as ElementViewModel;
-            var action = _gameViewModel.Resolver.Lookup<ActionViewModel>("This.Open", element: gift);
+            var action = _gameViewModel.Resolver.Lookup<ActionViewModel>("This.Open", parent: gift);
             if (action != null)
             {
                 // Disabled before the await so a second tap cannot run the action twice; opacity

@@ -184,10 +184,10 @@ namespace WelneRel.Forms.Xaml
 			Opacity = 0;
 			var anim = new Xamarin.Forms.Animation {
 				{
-					scale, 1, new Xamarin.Forms.Animation((v, o) => Opacity = o, 0, 1)
+					scale, 1, new Animation((v, o) => Opacity = o, 0, 1)
 				},
 				{
-					scale, 1, new Xamarin.Forms.Animation((v, s) => Scale = s, 0.5, 1.0)
+					scale, 1, new Animation((v, s) => Scale = s, 0.5, 1.0)
 				}
 			};
 
@@ -248,10 +248,10 @@ namespace WelneRel.Forms.Xaml
 
 			var anim = new Xamarin.Forms.Animation {
 				{
-					0, 1, new Xamarin.Forms.Animation((v, o) => Opacity = o, 1, 0)
+					0, 1, new Animation((v, o) => Opacity = o, 1, 0)
 				},
 				{
-					0, 1, new Xamarin.Forms.Animation((v, s) => Scale = s, 1, 2.0)
+					0, 1, new Animation((v, s) => Scale = s, 1, 2.0)
 				}
 			};
 			// The 300 ms fade and grow to double size are not awaited. The returned task belongs
@@ -272,8 +272,8 @@ namespace WelneRel.Forms.Xaml
 			// Over 1000 ms the view grows during the first 500 ms and fades between 400 and 500
 			// ms.
 			var anim = new Xamarin.Forms.Animation {
-				{ 0, 0.5, new Xamarin.Forms.Animation((v, s) => viewToSelect.Scale = s, 1, 2.0, Xamarin.Forms.Easing.CubicIn) }, 
-				{ 0.4, 0.5, new Xamarin.Forms.Animation((v, o) => viewToSelect.Opacity = o, 1, 0) }
+				{ 0, 0.5, new Animation((v, s) => viewToSelect.Scale = s, 1, 2.0, Xamarin.Forms.Easing.CubicIn) }, 
+				{ 0.4, 0.5, new Animation((v, o) => viewToSelect.Opacity = o, 1, 0) }
 			};
 			if (viewToFade != null) {
 				var parentLayout = viewToFade.Parent as View;
@@ -283,11 +283,11 @@ namespace WelneRel.Forms.Xaml
 				if (viewToHide != null) {
 					// The hidden view fades during the first 300 ms, while the faded view shrinks,
 					// fades and slides down in the second half.
-					anim.Add(0, 0.3, new Xamarin.Forms.Animation((v, o) => viewToHide.Opacity = o, 1, 0));
+					anim.Add(0, 0.3, new Animation((v, o) => viewToHide.Opacity = o, 1, 0));
 				}
-				anim.Add(0.5, 1.0, new Xamarin.Forms.Animation((v, s) => viewToFade.Scale = s, 1.0, 0.7));
-				anim.Add(0.5, 1.0, new Xamarin.Forms.Animation((v, o) => viewToFade.Opacity = o, 1, 0));
-				anim.Add(0.5, 1.0, new Xamarin.Forms.Animation((v, y) => viewToFade.TranslationY = y, 0, viewToFadeHeight, Xamarin.Forms.Easing.CubicIn));
+				anim.Add(0.5, 1.0, new Animation((v, s) => viewToFade.Scale = s, 1.0, 0.7));
+				anim.Add(0.5, 1.0, new Animation((v, o) => viewToFade.Opacity = o, 1, 0));
+				anim.Add(0.5, 1.0, new Animation((v, y) => viewToFade.TranslationY = y, 0, viewToFadeHeight, Xamarin.Forms.Easing.CubicIn));
 			}
 			anim.Commit(viewToSelect, "select_animation", 16, 1000, finished: (a, b, c) => {
 				tcs.SetResult(null);
@@ -306,8 +306,8 @@ namespace WelneRel.Forms.Xaml
 			// In 300 ms the view fades and slides 100.Scale() to the left. ResetViewsProperties
 			// undoes both.
 			var anim = new Xamarin.Forms.Animation {
-				{ 0, 1, new Xamarin.Forms.Animation((v, o) => viewToDelete.Opacity = o, 1, 0, Xamarin.Forms.Easing.CubicOut) }, 
-				{ 0, 1, new Xamarin.Forms.Animation((v, x) => viewToDelete.TranslationX = x, 0, -100.Scale(), Xamarin.Forms.Easing.CubicIn) }
+				{ 0, 1, new Animation((v, o) => viewToDelete.Opacity = o, 1, 0, Xamarin.Forms.Easing.CubicOut) }, 
+				{ 0, 1, new Animation((v, x) => viewToDelete.TranslationX = x, 0, -100.Scale(), Xamarin.Forms.Easing.CubicIn) }
 			};
 			anim.Commit(viewToDelete, "delete_animation", 16, 300, finished: (a, b, c) => {
 				tcs.SetResult(null);
@@ -331,11 +331,11 @@ namespace WelneRel.Forms.Xaml
 					// This button grows to 1.1 while its siblings shrink to 0.8 and dim to 0.4.
 					// Nothing here restores them.
 					if (item.Equals(this)) {
-						anim.Add(0, 1, new Xamarin.Forms.Animation((v, s) => item.Scale = s, 1, 1.1));
+						anim.Add(0, 1, new Animation((v, s) => item.Scale = s, 1, 1.1));
 					} else {
 						// Scale and opacity are added as separate animations
-						anim.Add(0, 1, new Xamarin.Forms.Animation((v, s) => item.Scale = s, 1, 0.8));
-						anim.Add(0, 1, new Xamarin.Forms.Animation((v, o) => item.Opacity = o, 1, 0.4));
+						anim.Add(0, 1, new Animation((v, s) => item.Scale = s, 1, 0.8));
+						anim.Add(0, 1, new Animation((v, o) => item.Opacity = o, 1, 0.4));
 					}
 				}
 			}
@@ -365,12 +365,12 @@ namespace WelneRel.Forms.Xaml
 			var duration = Animations.GetLength(element);
 			var anim = new Xamarin.Forms.Animation();
 			// first animate showing
-			anim.Add(0, 0.2, new Xamarin.Forms.Animation((v, o) => element.Opacity = o, 0, 1));
-			anim.Add(0, 0.3, new Xamarin.Forms.Animation((v, s) => element.Scale = s, 0.5, 1));
-			anim.Add(0, 0.3, new Xamarin.Forms.Animation((v, y) => element.TranslationY = y, 0, initTrY, Xamarin.Forms.Easing.CubicOut));
-			anim.Add(0.8, 1, new Xamarin.Forms.Animation((v, o) => element.Opacity = o, 1, 0));
-			anim.Add(0.7, 1, new Xamarin.Forms.Animation((v, s) => element.Scale = s, 1, 0.5));
-			anim.Add(0.7, 1, new Xamarin.Forms.Animation((v, y) => element.TranslationY = y, initTrY, 0, Xamarin.Forms.Easing.CubicIn));
+			anim.Add(0, 0.2, new Animation((v, o) => element.Opacity = o, 0, 1));
+			anim.Add(0, 0.3, new Animation((v, s) => element.Scale = s, 0.5, 1));
+			anim.Add(0, 0.3, new Animation((v, y) => element.TranslationY = y, 0, initTrY, Xamarin.Forms.Easing.CubicOut));
+			anim.Add(0.8, 1, new Animation((v, o) => element.Opacity = o, 1, 0));
+			anim.Add(0.7, 1, new Animation((v, s) => element.Scale = s, 1, 0.5));
+			anim.Add(0.7, 1, new Animation((v, y) => element.TranslationY = y, initTrY, 0, Xamarin.Forms.Easing.CubicIn));
 			anim.Commit(element, AnimationKeyHint, length: (uint)duration, finished: (a, b, c) => {
 				// Puts the resting offset back, because the hide phase leaves it at 0.
 				element.TranslationY = initTrY;

@@ -4,8 +4,6 @@ using WelneRel.Core.ViewModels;
 using Xamarin.Forms;
 using WelneRel.Core;
 using WelneRel.Core.Extensions;
-using WelneRel.Core.Misc;
-using WelneRel.Forms.ViewModels;
 using WelneRel.Forms.Views;
 
 namespace WelneRel.Forms.Xaml

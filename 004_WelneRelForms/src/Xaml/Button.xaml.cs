@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelneRel.Core;
 using WelneRel.Core.Extensions;
-using WelneRel.Core.LayoutData;
 using WelneRel.Core.Models;
 using WelneRel.Core.ViewModels;
 

@@ -206,7 +206,7 @@ namespace WelneRel.Forms.Xaml
 			{
 				return value.ToInt();
 			}
-			else if (targetType.IsValueType())
+			else if (targetType.IsValueType)
 			{
 				// A null value for a value-type target gives that type's default instance, such as
 				// TimeSpan.Zero. Non-null values are returned unchanged.

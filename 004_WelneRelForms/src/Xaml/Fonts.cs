@@ -28,7 +28,7 @@ namespace WelneRel.Forms.Xaml
 				return;
 			}
 
-			if (obj is Button b)
+			if (obj is Xamarin.Forms.Button b)
 			{
 				b.FontFamily = GetFontFamily((FontType?)newValue);
 				return;

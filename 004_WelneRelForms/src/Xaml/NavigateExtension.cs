@@ -13,7 +13,7 @@ namespace WelneRel.Forms.Xaml
 	/// Command that performs Operation in Mode with the page type Type.
 	/// </summary>
 	[ContentProperty(nameof(NavigateExtension.Operation))]
-	public class NavigateExtension : AsyncCommand
+	public partial class NavigateExtension : AsyncCommand
 	{
 		/// <summary>
 		/// This flag is static and shared by every instance. A command started while another

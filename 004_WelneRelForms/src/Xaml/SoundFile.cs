@@ -7,6 +7,6 @@ namespace WelneRel.Forms.Xaml
     public enum SoundFile {
         None, Collect, Warning, UnlockSystem, UseItem, Notification, NBALifeTheme, ScoreCounter,
         BigButton, BigSlide, FadeOut, PopulatingButtons, QuickSlide, LittleButton, LoadExerciseSystem,
-        LoadNumberSelection, Close, GameTheme
+        LoadNumberSelection, Close, GameTheme, MELTANIALifeTheme = NBALifeTheme
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using WelneRel.Core;
+using Element = Xamarin.Forms.Element;
 
 namespace WelneRel.Forms.Xaml
 {

@@ -1,0 +1,16 @@
+using System;
+using System.Globalization;
+
+namespace WelneRel.Forms.Xaml
+{
+	/// <summary>
+	/// The opposite of EqualsConverter.
+	/// </summary>
+	public class NotEqualsConverter : EqualsConverter
+	{
+		public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return !(bool)base.Convert(value, targetType, parameter, culture);
+		}
+	}
+}
