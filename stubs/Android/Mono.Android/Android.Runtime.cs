@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android (the Android host), written for this project: the JNI runtime layer.
-// JNIEnv is a handle table with no JVM behind it: a call that returns an object gives a new handle, one that returns a value gives its default.
+// JNIEnv is a handle table with no JVM behind it: a call on a class that has a Java-side stand-in (stubs/Android/Java) is answered by it;
+// any other call that returns an object gives a new handle, one that returns a value gives its default.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -139,7 +140,7 @@ namespace Android.Runtime
 		public static string GetClassNameFromInstance (IntPtr jobject) => Lookup (jobject)?.ClassName;
 		public static bool IsInstanceOf (IntPtr obj, IntPtr clazz) => obj != IntPtr.Zero && clazz != IntPtr.Zero;
 
-		// a member ID stands for its signature (a method's) or name (an instance field's): that is all the table needs
+		// a member ID stands for its name and signature (a method's) or name (an instance field's): that is all the table needs
 		static IntPtr Member (string kind, string value)
 		{
 			lock (_lock) {
@@ -149,8 +150,8 @@ namespace Android.Runtime
 			}
 		}
 
-		public static IntPtr GetMethodID (IntPtr kls, string name, string signature) => Member ("method", signature);
-		public static IntPtr GetStaticMethodID (IntPtr kls, string name, string signature) => Member ("method", signature);
+		public static IntPtr GetMethodID (IntPtr kls, string name, string signature) => Member ("method", name + signature);
+		public static IntPtr GetStaticMethodID (IntPtr kls, string name, string signature) => Member ("method", name + signature);
 		public static IntPtr GetFieldID (IntPtr kls, string name, string signature) => Member ("field", name);
 		public static IntPtr GetStaticFieldID (IntPtr kls, string name, string signature) => Member ("field", ":" + signature);
 
@@ -180,43 +181,71 @@ namespace Android.Runtime
 
 		public static IntPtr NewObject (IntPtr jclass, IntPtr jmethod, params JValue[] parameters) => NewValue (Lookup (jclass)?.Value as string, null);
 
-		// calls
-		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod) => NewResult (jmethod);
-		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) => NewResult (jmethod);
-		public static unsafe IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => NewResult (jmethod);
-		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => NewResult (jmethod);
-		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => NewResult (jmethod);
-		public static unsafe IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => NewResult (jmethod);
-		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod) => NewResult (jmethod);
-		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, params JValue[] parms) => NewResult (jmethod);
-		public static unsafe IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => NewResult (jmethod);
+		// calls: the Java-side stand-in of the target's class answers, if it has the method; else the table's default
+		static string ClassOf (IntPtr target)
+		{
+			var r = Lookup (target);
+			return r?.ClassName == "java/lang/Class" ? r.Value as string : r?.ClassName;
+		}
 
-		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod) => false;
-		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) => false;
-		public static unsafe bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => false;
-		public static bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => false;
-		public static bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
-		public static unsafe bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
-		public static bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod) => false;
-		public static bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
-		public static unsafe bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
+		static bool Answer (IntPtr target, IntPtr jmethod, JValue[] parms, out JValue result)
+			=> JavaSide.JavaClasses.TryCall (ClassOf (target), Lookup (jmethod)?.Value as string, target, parms ?? new JValue [0], out result);
 
-		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod) => 0;
-		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) => 0;
-		public static unsafe int CallIntMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
-		public static int CallNonvirtualIntMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => 0;
-		public static int CallNonvirtualIntMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
-		public static unsafe int CallNonvirtualIntMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
+		static unsafe JValue[] Args (IntPtr jmethod, JValue* parms)
+		{
+			var method = Lookup (jmethod)?.Value as string ?? "()";
+			var args = new List<JValue> ();
+			for (int i = method.IndexOf ('(') + 1; method [i] != ')'; i++) {
+				while (method [i] == '[')
+					i++;
+				if (method [i] == 'L')
+					i = method.IndexOf (';', i);
+				args.Add (parms [args.Count]);
+			}
+			return args.ToArray ();
+		}
 
-		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod) { }
-		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) { }
-		public static unsafe void CallVoidMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) { }
-		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) { }
-		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) { }
-		public static unsafe void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) { }
-		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod) { }
-		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod, params JValue[] parms) { }
-		public static unsafe void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) { }
+		static IntPtr CallObject (IntPtr target, IntPtr jmethod, JValue[] parms) => Answer (target, jmethod, parms, out var r) ? new IntPtr (r.Value) : NewResult (jmethod);
+		static bool CallBoolean (IntPtr target, IntPtr jmethod, JValue[] parms) => Answer (target, jmethod, parms, out var r) && r.Value != 0;
+		static int CallInt (IntPtr target, IntPtr jmethod, JValue[] parms) => Answer (target, jmethod, parms, out var r) ? (int) r.Value : 0;
+		static void CallVoid (IntPtr target, IntPtr jmethod, JValue[] parms) => Answer (target, jmethod, parms, out _);
+
+		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod) => CallObject (jobject, jmethod, null);
+		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallObject (jobject, jmethod, parms);
+		public static unsafe IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => CallObject (jobject, jmethod, Args (jmethod, parms));
+		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => CallObject (jobject, jmethod, null);
+		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallObject (jobject, jmethod, parms);
+		public static unsafe IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => CallObject (jobject, jmethod, Args (jmethod, parms));
+		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod) => CallObject (jclass, jmethod, null);
+		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallObject (jclass, jmethod, parms);
+		public static unsafe IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => CallObject (jclass, jmethod, Args (jmethod, parms));
+
+		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod) => CallBoolean (jobject, jmethod, null);
+		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallBoolean (jobject, jmethod, parms);
+		public static unsafe bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => CallBoolean (jobject, jmethod, Args (jmethod, parms));
+		public static bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => CallBoolean (jobject, jmethod, null);
+		public static bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallBoolean (jobject, jmethod, parms);
+		public static unsafe bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => CallBoolean (jobject, jmethod, Args (jmethod, parms));
+		public static bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod) => CallBoolean (jclass, jmethod, null);
+		public static bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallBoolean (jclass, jmethod, parms);
+		public static unsafe bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => CallBoolean (jclass, jmethod, Args (jmethod, parms));
+
+		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod) => CallInt (jobject, jmethod, null);
+		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallInt (jobject, jmethod, parms);
+		public static unsafe int CallIntMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => CallInt (jobject, jmethod, Args (jmethod, parms));
+		public static int CallNonvirtualIntMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => CallInt (jobject, jmethod, null);
+		public static int CallNonvirtualIntMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallInt (jobject, jmethod, parms);
+		public static unsafe int CallNonvirtualIntMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => CallInt (jobject, jmethod, Args (jmethod, parms));
+
+		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod) => CallVoid (jobject, jmethod, null);
+		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallVoid (jobject, jmethod, parms);
+		public static unsafe void CallVoidMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => CallVoid (jobject, jmethod, Args (jmethod, parms));
+		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => CallVoid (jobject, jmethod, null);
+		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallVoid (jobject, jmethod, parms);
+		public static unsafe void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => CallVoid (jobject, jmethod, Args (jmethod, parms));
+		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod) => CallVoid (jclass, jmethod, null);
+		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallVoid (jclass, jmethod, parms);
+		public static unsafe void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => CallVoid (jclass, jmethod, Args (jmethod, parms));
 
 		// fields
 		static string FieldName (IntPtr jfieldID) => Lookup (jfieldID)?.Value as string;
