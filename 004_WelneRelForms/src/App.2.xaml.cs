@@ -62,6 +62,7 @@ namespace WelneRel.Forms
 				_gameViewModel.Maintenance.Url = "https://status-production.example/production/status.json";
 				break;
 			}
+			if (System.Environment.GetEnvironmentVariable("WELNEREL_SERVER") is string server) _gameViewModel.Maintenance.Url = server + "/production/status.json";
 
 			AnalyticsViewModel analytics = _gameViewModel.Analytics;
 			// Each key is the analytics segment name, and each value is the property path it is
@@ -146,7 +147,7 @@ namespace WelneRel.Forms
 			}
 		}
 
-		public async void Logout()
+		public async Task Logout()
 		{
 			// This guard keeps a second call from tearing down state that a call in progress is
 			// still using. The finally block resets it.

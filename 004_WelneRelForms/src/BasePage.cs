@@ -56,11 +56,12 @@ namespace WelneRel.Forms
 		}
 
 		/// <summary>
-		/// A tap on the dialog runs the tutorial element's Next action, which moves its text on.
+		/// A tap on the dialog runs the tutorial element's Clicked action, which moves its text on
+		/// (an action id can't be "Next": in a path that names the next sibling).
 		/// </summary>
 		protected async void OnTutorialTapped()
 		{
-			var next = GetTutorialElement()?.Actions.FirstOrDefault(a => a.Id == "Next");
+			var next = GetTutorialElement()?.Actions.FirstOrDefault(a => a.Id == "Clicked");
 			TutorialDialog?.Hide();
 			if (next != null && next.IsEnabled)
 				await next.Execute();

@@ -5,14 +5,16 @@ using Xamarin.Forms;
 namespace WelneRel.Forms
 {
 	/// <summary>
-	/// A phone app shown full screen (the deals app). Its header takes the title and gradient of
-	/// the current fragment's Theme settings; the back button pops a fragment.
+	/// A phone app shown full screen (the deals app, and each app the phone opens modally). Its
+	/// header takes the title, gradient and left view of the current fragment's Theme settings;
+	/// without a left view the page's back button pops a fragment, or leaves the app on its first.
 	/// </summary>
 	public class MainAppPage : BasePage
 	{
 		private readonly Border _header = new Border { BorderWidth = 0 };
 		private readonly Label _title = new Label { HorizontalTextAlignment = TextAlignment.Center, VerticalTextAlignment = TextAlignment.Center };
-		private readonly Xaml.Button _back = new Xaml.Button { ElementId = "Back", IsVisible = false, HorizontalOptions = LayoutOptions.Start, BackgroundColor = Color.Transparent };
+		private readonly Xaml.Button _back = new Xaml.Button { ElementId = "Back", HorizontalOptions = LayoutOptions.Start, BackgroundColor = Color.Transparent };
+		private readonly ContentView _left = new ContentView { HorizontalOptions = LayoutOptions.Start };
 		private readonly Panel _fragment = new Panel();
 		private readonly Grid _popupGrid = new Grid { IsVisible = false };
 		private readonly BlurView _blurView = new BlurView();
@@ -31,7 +33,8 @@ namespace WelneRel.Forms
 			_back.Command = new NavigateExtension { Mode = NavigationMode.Fragment, Operation = NavigationOperation.Back }.GetCommand(_back);
 			_header.HeightRequest = ResolutionExtensions.Scale(60);
 			_header.Children.Add(_title);
-			_header.Children.Add(_back);
+			_left.Content = _back;
+			_header.Children.Add(_left);
 			_popupGrid.Children.Add(_blurView);
 			_topmostPopupGrid.Children.Add(_topmostBlurView);
 			_tutorialDialog.Tapper.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(OnTutorialTapped) });
@@ -52,7 +55,10 @@ namespace WelneRel.Forms
 			Content = root;
 		}
 
-		public override Xaml.Button BackButton => _back;
+		/// <summary>
+		/// None for NavigationService to hide on a first fragment: here back leaves the app there.
+		/// </summary>
+		public override Xaml.Button BackButton => null;
 		public override Grid PopupGrid => _popupGrid;
 		public override BlurView BlurView => _blurView;
 		public override Grid TopmostPopupGrid => _topmostPopupGrid;
@@ -73,6 +79,7 @@ namespace WelneRel.Forms
 			_header.StartColor = Theme.GetStartColor(fragment);
 			_header.EndColor = Theme.GetEndColor(fragment);
 			_header.Angle = Theme.GetAngle(fragment);
+			_left.Content = Theme.GetLeftView(fragment) ?? _back;
 		}
 	}
 }

@@ -27,6 +27,9 @@ namespace WelneRel.Forms
 			_application = application;
 		}
 
+		/// <summary>True while the main page is being replaced; the platform blocks touches then.</summary>
+		public static bool IsPageChanging { get; private set; }
+
 		public BasePage BasePage => (_modals.LastOrDefault() ?? _application.MainPage) as BasePage;
 
 		public MainPage MainPage => _application.MainPage as MainPage;
@@ -48,14 +51,22 @@ namespace WelneRel.Forms
 		/// </summary>
 		public void SetMainPage(Type type)
 		{
-			var page = (Page)Activator.CreateInstance(type);
-			_modals.Clear();
+			IsPageChanging = true;
+			try
+			{
+				var page = (Page)Activator.CreateInstance(type);
+				_modals.Clear();
 
-			if (page is BasePage basePage && basePage.Fragment != null)
-				basePage.FragmentStack.AddRange(basePage.Fragment.Children);
+				if (page is BasePage basePage && basePage.Fragment != null)
+					basePage.FragmentStack.AddRange(basePage.Fragment.Children);
 
-			_application.MainPage = page;
-			CheckTutorial();
+				_application.MainPage = page;
+				CheckTutorial();
+			}
+			finally
+			{
+				IsPageChanging = false;
+			}
 		}
 
 		public void NavigateToDemo()
@@ -113,11 +124,15 @@ namespace WelneRel.Forms
 		}
 
 		/// <summary>
-		/// Removes the current fragment and shows the one beneath; the root fragment stays.
+		/// Removes the current fragment and shows the one beneath; the root fragment stays, but
+		/// back on a phone app's first fragment leaves the app.
 		/// </summary>
 		public Task PopFragment()
 		{
 			var page = BasePage;
+			if (page is MainAppPage && page.FragmentStack.Count < 2)
+				return LeaveApp(page);
+
 			if (page?.Fragment == null || page.FragmentStack.Count < 2)
 				return Task.CompletedTask;
 
@@ -153,8 +168,20 @@ namespace WelneRel.Forms
 		/// </summary>
 		public Task ShowPopup(Type type, object bindingContext = null)
 		{
+			return ShowPopup(CreateView(type, bindingContext));
+		}
+
+		/// <summary>
+		/// Shows a popup the caller makes, such as one that needs its opener.
+		/// </summary>
+		public Task ShowPopup(Func<View> create)
+		{
+			return ShowPopup(create());
+		}
+
+		private Task ShowPopup(View view)
+		{
 			var page = GetPage(p => p.PopupGrid, "popup");
-			var view = CreateView(type, bindingContext);
 			var grid = Navigate.GetIsTopmost(view) && page.TopmostPopupGrid != null ? page.TopmostPopupGrid : page.PopupGrid;
 
 			page.PopupStack.Add(view);
@@ -274,6 +301,19 @@ namespace WelneRel.Forms
 		public Task DeactivateSpotlight(Xaml.Button button)
 		{
 			return BasePage?.Spotlight?.Deactivate(button) ?? Task.CompletedTask;
+		}
+
+		/// <summary>
+		/// An app the phone opened is a modal and closes; the deals app shown as the main page
+		/// gives way to the main page.
+		/// </summary>
+		private Task LeaveApp(Page page)
+		{
+			if (page == Modal)
+				return HideModal();
+
+			SetMainPage<MainPage>();
+			return Task.CompletedTask;
 		}
 
 		private async Task PushModal(Page page)

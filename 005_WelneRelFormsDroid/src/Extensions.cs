@@ -11,6 +11,7 @@ using Android.Util;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using AImageView = Android.Widget.ImageView;
+using Rect = Android.Graphics.Rect;
 using Object = Java.Lang.Object;
 using WelneRel.Forms.Xaml;
 

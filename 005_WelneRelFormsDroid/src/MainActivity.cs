@@ -9,6 +9,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using WelneRel.Core;
 using WelneRel.Core.Models;
+using WelneRel.Core.Services;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Droid.Controls;
 using WelneRel.Forms.Xaml;
@@ -62,7 +63,7 @@ namespace WelneRel.Forms.Droid
             // These assignments win over the dev values above, and all the registrations below see
             // the prod values.
             Core.Platform.Environment = Core.ServerEnvironment.Prod;
-            App.ServerAddress = "https://api-prod.example/pro";
+            App.ServerAddress = System.Environment.GetEnvironmentVariable("WELNEREL_SERVER") ?? "https://api-prod.example/pro";
             string hubName = "push-hub";
             string hubConnection = "YOUR_NOTIFICATION_HUB_CONNECTION_STRING";
 
@@ -192,7 +193,7 @@ namespace WelneRel.Forms.Droid
                     game.Logger.Important($"Error in WillEnterForeground: {e}");
                     game.Analytics.SendError(e);
                 }
-                await ((App)Application.Current).Logout();
+                await ((App)Xamarin.Forms.Application.Current).Logout();
                 navigation.SetMainPage<LoginPage>();
             }
 

@@ -15,10 +15,10 @@ using WelneRel.Forms.Droid;
 using WelneRel.Forms.Droid.Controls;
 using WelneRel.Forms.Views;
 using WelneRel.Forms.Xaml;
-using WelneRel.Forms.Xaml.Converters;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ListView = Android.Widget.ListView;
+using ImageButton = Android.Widget.ImageButton;
 using View = Android.Views.View;
 using Color = Android.Graphics.Color;
 

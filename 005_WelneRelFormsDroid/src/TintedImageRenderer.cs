@@ -4,6 +4,7 @@ using WelneRel.Forms.Droid;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using Image = Xamarin.Forms.Image;
 
 [assembly: ExportRenderer(typeof(TintedImage), typeof(TintedImageRenderer))]
 

@@ -11,6 +11,7 @@ using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Droid;
 using WelneRel.Forms.Xaml;
 using Path = System.IO.Path;
+using Rect = Android.Graphics.Rect;
 using RelativeLayout = Android.Widget.RelativeLayout;
 using XFApplication = Xamarin.Forms.Application;
 using XFColor = Xamarin.Forms.Color;

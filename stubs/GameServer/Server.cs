@@ -135,6 +135,38 @@ namespace WelneRel.GameServer
             api.MapGet("/players/search", (string text) =>
                 Json(players.All.Select(p => Found(p, text?.Trim())).Where(p => p != null).ToArray()));
 
+            // A player's profile, as the stats buttons (Mailer, chat) show it: a list of one.
+            api.MapGet("/players/{username}/stats", (string username) =>
+            {
+                var player = players.Find(username);
+                return player == null ? Results.NotFound() : Json(new[] { Profile(player) });
+            });
+
+            // The crew search Spotlight calls: each crew whose name holds the text, with its members counted.
+            api.MapGet("/crews/search", (string text) =>
+                Json(players.All.GroupBy(p => Value(p, "Player.Properties.MyCrew") as string)
+                    .Where(g => !string.IsNullOrEmpty(g.Key) && !string.IsNullOrEmpty(text?.Trim())
+                        && (Value(g.First(), "Player.Properties.MyCrew.Name") as string ?? g.Key).IndexOf(text.Trim(), StringComparison.OrdinalIgnoreCase) >= 0)
+                    .Select(g => new JObject
+                    {
+                        ["Id"] = g.Key,
+                        ["Name"] = new JObject { ["Value"] = Value(g.First(), "Player.Properties.MyCrew.Name") as string ?? g.Key },
+                        ["BadgeId"] = new JObject { ["Value"] = Value(g.First(), "Player.Properties.MyCrew.BadgeId")?.ToString() },
+                        ["Fame"] = new JObject { ["Value"] = g.Sum(p => Value(p, "Player.Properties.Fame").ToInt()) },
+                        ["Members"] = new JObject { ["Value"] = g.Count() },
+                    }).ToArray()));
+
+            // The rankings: players by fame, best first; Crew and Team rank the caller's crew and team mates.
+            api.MapGet("/rankings", (HttpRequest request, string type) =>
+            {
+                var path = type == "Crew" ? "Player.Properties.MyCrew" : type == "Team" ? "Player.Properties.TeamId" : null;
+                var mine = path == null ? null : Value(Caller(request), path) as string;
+                return Json(players.All
+                    .Where(p => path == null || (!string.IsNullOrEmpty(mine) && Value(p, path) as string == mine))
+                    .OrderByDescending(p => Value(p, "Player.Properties.Fame").ToInt())
+                    .Select(Profile).ToArray());
+            });
+
             api.MapPost("/game/admin/{username}", async (HttpRequest request, string username, string path) =>
             {
                 var parameters = await Read<Dictionary<string, ParameterValue>>(request);
@@ -234,7 +266,7 @@ namespace WelneRel.GameServer
                 var name = properties.Elements.FirstOrDefault(e => e.Id == "Name")?.Value as string;
                 if (string.IsNullOrEmpty(text) || name == null || name.IndexOf(text, StringComparison.OrdinalIgnoreCase) < 0)
                     return null;
-                return new JObject { ["Id"] = player.Username, ["Properties"] = ToJson(properties) };
+                return ToProfile(player.Username, properties);
             }
             finally
             {
@@ -242,11 +274,27 @@ namespace WelneRel.GameServer
             }
         }
 
+        static JObject Profile(Player player)
+        {
+            player.Lock.Wait();
+            try
+            {
+                return ToProfile(player.Username, player.Game.Resolver.Lookup<ElementViewModel>("Player.Properties"));
+            }
+            finally
+            {
+                player.Lock.Release();
+            }
+        }
+
+        static JObject ToProfile(string username, ElementViewModel properties) => new JObject { ["Id"] = username, ["Properties"] = ToJson(properties) };
+
         static JObject ToJson(ElementViewModel element)
         {
             var json = new JObject();
             var value = element.Value.Unwrap();
-            if (value != null)
+            // A link to another element is no value of the player's.
+            if (value != null && !(value is BaseViewModel))
                 json["Value"] = JToken.FromObject(value);
             foreach (var child in element.Elements)
                 json[child.Id] = ToJson(child);

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using WelneRel.Core;
 using WelneRel.Core.Models;
 using WelneRel.Core.Services;
 using WelneRel.Core.ViewModels;
-using WelneRel.GameServer;
 using Xunit;
 
 namespace WelneRel.Tests
@@ -20,22 +18,19 @@ namespace WelneRel.Tests
 	/// </summary>
 	public class GameServerTests : IAsyncLifetime
 	{
-		WebApplication _server;
+		TestServer _server;
 		string _address;
 
 		public async Task InitializeAsync()
 		{
 			ServiceContainer.Clear();
-			_server = Server.Create(new string[0], "http://127.0.0.1:0");
-			await _server.StartAsync();
-			_address = _server.Urls.First();
-			Environment.SetEnvironmentVariable(Server.AddressVariable, _address);
+			_server = await TestServer.Start();
+			_address = _server.Address;
 			ServiceContainer.Register(new AuthenticationClient { TenantId = "tenant", ClientId = "client", Resource = "resource" });
 		}
 
 		public async Task DisposeAsync()
 		{
-			Environment.SetEnvironmentVariable(Server.AddressVariable, null);
 			await _server.DisposeAsync();
 			ServiceContainer.Clear();
 		}
@@ -60,9 +55,11 @@ namespace WelneRel.Tests
 
 		static async Task CreatePlayer(GameViewModel game, string name)
 		{
+			game.SetParameter("_PlayerAvatar", "Avatar1");
+			game.SetParameter("_PlayerPosition", "Center");
 			game.SetParameter("_PlayerName", name);
 			game.SetParameter("_PlayerNumber", 23);
-			Assert.Null(await game.Resolver.Lookup<ActionViewModel>("Player.CreatePlayer").Execute());
+			Assert.Null(await game.Resolver.Lookup<ActionViewModel>("Game.Systems.PlayerCreation.CreatePlayer").Execute());
 			await game.Server.WaitForPendingRequests();
 		}
 
@@ -114,7 +111,7 @@ namespace WelneRel.Tests
 			await game.SendToBackground();
 			Assert.Contains(game.Resolver.Lookup<ActionViewModel>("Offline").Path, sent);
 			await game.BringToForeground();
-			Assert.Equal("OpenBox", game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
+			Assert.Equal("AvatarDone", game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
 			Assert.Equal("Bob", game.Resolver.Lookup<ElementViewModel>("Player.Properties.Name").Value);
 			GC.KeepAlive(handle);
 		}

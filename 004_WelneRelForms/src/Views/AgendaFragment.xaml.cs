@@ -26,13 +26,13 @@ namespace WelneRel.Forms.Views
 			List<Group<string, ElementViewModel> > groups = new List<Group<string, ElementViewModel> >();
 
 			//Collectable
-			ElementViewModel collectableView = _gameViewModel.Resolver.Lookup("NBALife.Player.Interfaces.CellPhone.Apps.Agenda.CollectableTaskList");
+			ElementViewModel collectableView = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.Interfaces.CellPhone.Apps.Agenda.CollectableTaskList");
 			// The collectable group is added only when it has at least one task. Each child of the
 			// active list becomes its own group, titled by its localized Id.
 			if(collectableView != null && collectableView.Elements != null && collectableView.Elements.Count > 0)
 				groups.Add(new Group<string, ElementViewModel>("Collectable".Localize(), collectableView.Elements));
 
-			ElementViewModel activeView = _gameViewModel.Resolver.Lookup("NBALife.Player.Interfaces.CellPhone.Apps.Agenda.ActiveTaskList");
+			ElementViewModel activeView = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.Interfaces.CellPhone.Apps.Agenda.ActiveTaskList");
             if (activeView != null)
             {
                 foreach (ElementViewModel evm in activeView.Elements)
@@ -48,7 +48,7 @@ namespace WelneRel.Forms.Views
 			if(e.SelectedItem != null)
 			{
 				//Check and make sure we shouldn't disable the menu
-				ElementViewModel disabled = _gameViewModel.Resolver.Lookup("Player.Buttons.Agenda-Nav.Disabled");
+				ElementViewModel disabled = _gameViewModel.Resolver.Lookup<ElementViewModel>("Player.Buttons.Agenda-Nav.Disabled");
 				// Only a value of exactly 1 blocks taps. A missing lookup or any other value lets
 				// them through, and the row stays selected here too.
 				if(disabled != null && disabled.Value.ToInt() == 1)
@@ -74,7 +74,7 @@ namespace WelneRel.Forms.Views
 					switch (navigation)
 					{
 						case "Workout":
-							string unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.Workout").LookupChildAsString("SystemStatus");
+							string unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.Workout").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								// Both hides are started before either is awaited, so they run at
@@ -92,7 +92,7 @@ namespace WelneRel.Forms.Views
 							break;
 
 						case "Gear":
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.Gear").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.Gear").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								Task hideModal = _navigation.HideModal();
@@ -107,7 +107,7 @@ namespace WelneRel.Forms.Views
 							break;
 
 						case "House":
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.House").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.House").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								Task hideModal = _navigation.HideModal();
@@ -124,7 +124,7 @@ namespace WelneRel.Forms.Views
 						case "Stadium":
 							// The "Stadium" task checks the LockerRoom system's status and opens
 							// LockerRoomFragment.
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.LockerRoom").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.LockerRoom").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								Task hideModal = _navigation.HideModal();
@@ -139,7 +139,7 @@ namespace WelneRel.Forms.Views
 							break;
 
 						case "Health":
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.Health").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.Health").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								Task hideModal = _navigation.HideModal();
@@ -154,7 +154,7 @@ namespace WelneRel.Forms.Views
 							break;
 
 						case "PR":
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.PR").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.PR").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								Task hideModal = _navigation.HideModal();
@@ -169,7 +169,7 @@ namespace WelneRel.Forms.Views
 							break;
 
 						case "Practice":
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.Practice").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.Practice").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								Task hideModal = _navigation.HideModal();
@@ -189,11 +189,11 @@ namespace WelneRel.Forms.Views
 							await _navigation.HideModal();
 							_navigation.MainPage.UnHighlightNavBar();
 
-							ElementViewModel myCrew = _gameViewModel.Resolver.Lookup("NBALife.Player.Properties.MyCrew");
+							ElementViewModel myCrew = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.Properties.MyCrew");
 							// The crew button's Disabled flag is checked before the crew value.
 							// When the flag is 1, the locked notice is shown in place of either
 							// crew view.
-							if(_gameViewModel.Resolver.Lookup("NBALife.Player.Buttons.Crew").LookupChildAsInt("Disabled") == 1)
+							if(_gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.Buttons.Crew").LookupChildAsInt("Disabled") == 1)
 							{
 								await _navigation.ShowPopup < OkayPopUp> ("SystemLocked".Localize());
 								break;
@@ -215,7 +215,7 @@ namespace WelneRel.Forms.Views
 
 						case "Fame":
 							await _navigation.HideModal();
-							ElementViewModel p = _gameViewModel.Resolver.Lookup("NBALife.Player");
+							ElementViewModel p = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player");
 							await _navigation.ReplacePopup<FamePopup>(p);
 							break;
 
@@ -224,7 +224,7 @@ namespace WelneRel.Forms.Views
 							break;
 
 						case "DailyGift":
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.DailyGift").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.DailyGift").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								await _navigation.HideModal();
@@ -235,7 +235,7 @@ namespace WelneRel.Forms.Views
 							break;
 
 						case "LoginStreak":
-							unlocked = _gameViewModel.Resolver.Lookup("NBALife.Player.System.LoginStreak").LookupChildAsString("SystemStatus");
+							unlocked = _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.LoginStreak").LookupChildAsString("SystemStatus");
 							if(unlocked != "Locked")
 							{
 								await _navigation.HideModal();

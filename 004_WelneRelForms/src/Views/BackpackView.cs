@@ -172,7 +172,7 @@ namespace WelneRel.Forms.Views
             }
         }
 
-        private async void OnUseClicked(object sender, EventArgs e)
+        internal async void OnUseClicked(object sender, EventArgs e)
         {
             try
             {
@@ -208,7 +208,7 @@ namespace WelneRel.Forms.Views
             }
         }
 
-        private void UseButton_AnimationFinished(object sender, EventArgs e)
+        internal void UseButton_AnimationFinished(object sender, EventArgs e)
         {
             // Once the last item is used up, the filter is rebuilt so hidden or empty items drop
             // out of the list.

@@ -184,7 +184,7 @@ namespace WelneRel.Forms.Views
 		private object FindResource(string key)
 		{
 			object value;
-			for (Element element = this; element != null; element = element.Parent)
+			for (Xamarin.Forms.Element element = this; element != null; element = element.Parent)
 			{
 				var visualElement = element as VisualElement;
 				if (visualElement != null && visualElement.Resources != null && visualElement.Resources.TryGetValue(key, out value))

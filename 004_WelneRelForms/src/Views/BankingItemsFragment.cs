@@ -1,9 +1,5 @@
 using Xamarin.Forms;
 using WelneRel.Core;
-using WelneRel.Forms.Layouts;
-using WelneRel.Core.Items;
-using Xamarin.Forms.Core.Extensions;
-using WelneRel.Core.Banking;
 using WelneRel.Forms.Xaml;
 
 namespace WelneRel.Forms.Views

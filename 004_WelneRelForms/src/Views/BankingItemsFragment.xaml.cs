@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
+using Image = WelneRel.Forms.Xaml.Image;
 
 namespace WelneRel.Forms.Views
 {

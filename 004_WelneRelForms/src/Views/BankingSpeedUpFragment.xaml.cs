@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelneRel.Forms.Xaml;
-using WelneRel.Game;
-using WelneRel.Game.Structs;
 
 namespace WelneRel.Forms.Views
 {

@@ -9,6 +9,7 @@ namespace WelneRel.Forms.Views
 		public BizTeamDetailsListFragment()
 		{
 			this.InitializeComponent();
+			InitializeList();
 		}
 
 		/// <summary>

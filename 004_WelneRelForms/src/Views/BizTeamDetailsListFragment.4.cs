@@ -139,7 +139,7 @@ namespace WelneRel.Forms.Views
 				serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, targetProperty));
 				// All elements in one cell share the scope set on the cell, so names resolve
 				// within this row only.
-				serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+				serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 				return serviceProvider;
 			}
 

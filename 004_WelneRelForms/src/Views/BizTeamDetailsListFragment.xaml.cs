@@ -73,7 +73,7 @@ namespace WelneRel.Forms.Views
             SetValue(Theme.LeftViewProperty, backButton);
 
             _listView = new ListView();
-            _listView.SetBinding(ListView.ItemsSourceProperty, "Rankings");
+            _listView.SetBinding(ListView.ItemsSourceProperty, ((IMarkupExtension<BindingBase>)new ElementExtension { Path = "Elements", Id = "This.Offered" }).ProvideValue(CreateValueTarget(ListView.ItemsSourceProperty, _listView, this)));
             _listView.SeparatorVisibility = SeparatorVisibility.None;
             _listView.BackgroundColor = Color.Transparent;
             _listView.RowHeight = ((IMarkupExtension<int>)new ScaleIntExtension { Value = 50 }).ProvideValue(null);

@@ -1,8 +1,4 @@
 using Xamarin.Forms;
-using WelneRel.Core.Biz.Team;
-using WelneRel.Core.Types;
-using WelneRel.Core.Structs;
-using WelneRel.Core.Structs.Team;
 
 namespace WelneRel.Forms.Views
 {

@@ -31,9 +31,6 @@ namespace WelneRel.Forms.Views
 					// All four objects share one name scope, so names resolve the same way from
 					// the line and from each binding extension.
 					NameScope.SetNameScope(line, nameScope);
-					NameScope.SetNameScope(visibleBinding, nameScope);
-					NameScope.SetNameScope(leftTextBinding, nameScope);
-					NameScope.SetNameScope(rightTextBinding, nameScope);
 
 					// Hidden while the value equals "0"
 					visibleBinding.Path = "Value";
@@ -74,7 +71,7 @@ namespace WelneRel.Forms.Views
 				{
 					var provider = new XamlServiceProvider();
 					provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(targets, targetProperty));
-					provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+					provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 					return provider;
 				}
 

@@ -8,6 +8,7 @@ using Xamarin.Forms.Internals;
 using WelneRel.Forms.Xaml;
 using Button = WelneRel.Forms.Xaml.Button;
 using Image = WelneRel.Forms.Xaml.Image;
+using ItemsView = WelneRel.Forms.Xaml.ItemsView;
 
 namespace WelneRel.Forms.Views
 {
@@ -28,7 +29,7 @@ namespace WelneRel.Forms.Views
                 // the reference and binding lookups below receive this scope through their service
                 // provider.
                 NameScope.SetNameScope(grid, nameScope);
-                ((INameScope)nameScope).RegisterName("_grid2", grid, null);
+                ((INameScope)nameScope).RegisterName("_grid2", grid);
 
                 // All pixel sizes go through the Scale helpers, so layout values stay proportional
                 // across screens. The unscaled numbers here are only design units.
@@ -161,7 +162,7 @@ namespace WelneRel.Forms.Views
                 body.SetValue(Border.CornersProperty, Corners.BottomLeft | Corners.BottomRight);
                 body.SetValue(Border.BorderRadiusProperty, Scale(6));
                 body.BackgroundColor = Color.White;
-                body.SetValue(Layout.PaddingProperty, ScaleThickness(new Thickness(0, 15, 0, 5)));
+                body.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(new Thickness(0, 15, 0, 5)));
                 grid.Children.Add(body);
 
                 var description = new Label();
@@ -252,7 +253,7 @@ namespace WelneRel.Forms.Views
             {
                 var services = new XamlServiceProvider();
                 services.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(WithParents(targets), property));
-                services.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+                services.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
                 return services;
             }
 

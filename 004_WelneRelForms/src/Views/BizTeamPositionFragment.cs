@@ -239,7 +239,7 @@ namespace WelneRel.Forms.Views
 				mcBorder1.SetValue(WelneRel.Forms.Xaml.Border.CornersProperty, WelneRel.Forms.Xaml.Corners.BottomLeft | WelneRel.Forms.Xaml.Corners.BottomRight);
 				mcBorder1.SetValue(WelneRel.Forms.Xaml.Border.BorderRadiusProperty, Scale(6));
 				mcBorder1.SetValue(VisualElement.BackgroundColorProperty, Color.White);
-				mcBorder1.SetValue(Layout.PaddingProperty, ScaleThickness("0,15,0,5"));
+				mcBorder1.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness("0,15,0,5"));
 				grid.Children.Add(mcBorder1);
 
 				var mcLabel3 = new Label();
@@ -362,7 +362,7 @@ namespace WelneRel.Forms.Views
 			{
 				var serviceProvider = new XamlServiceProvider();
 				serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(WithParents(objects), targetProperty));
-				serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+				serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 				return serviceProvider;
 			}
 

@@ -1,9 +1,8 @@
 using System;
 using System.Windows.Input;
-using WelneRel.Core.Services.Resources;
 using WelneRel.Forms.Xaml;
-using WelneRel.Utility;
 using Xamarin.Forms;
+using Image = WelneRel.Forms.Xaml.Image;
 using Xamarin.Forms.Xaml.Internals;
 
 namespace WelneRel.Forms.Views
@@ -77,7 +76,7 @@ namespace WelneRel.Forms.Views
 			section.SetBinding(VisualElement.IsVisibleProperty,
 				((Xamarin.Forms.Xaml.IMarkupExtension<BindingBase>)visibility).ProvideValue(ValueTarget(VisualElement.IsVisibleProperty, section, stack, scroll, this)));
 			section.SetValue(StackLayout.SpacingProperty, Scale(5));
-			section.SetValue(Layout.PaddingProperty, ScaleThickness(padding));
+			section.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(padding));
 
 			// The out label is reassigned per section; only the for-hire title is kept in
 			// _labelTitle.

@@ -1,10 +1,6 @@
 using System.Net.Http;
 using WelneRel.Forms.Xaml;
-using WelneRel.Forms.ViewModel;
-using WelneRel.Contracts;
 using Newtonsoft.Json;
-using WelneRel.Forms.Model;
-using WelneRel.Forms.Cells;
 using Xamarin.Forms;
 
 namespace WelneRel.Forms.Views

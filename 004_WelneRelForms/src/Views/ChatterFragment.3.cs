@@ -144,8 +144,8 @@ namespace WelneRel.Forms.Views
             // clashing.
             var nameScope = new NameScope();
             NameScope.SetNameScope(border, nameScope);
-            ((INameScope)nameScope).RegisterName("_navigate", navigate, null);
-            ((INameScope)nameScope).RegisterName("_delete", delete, null);
+            ((INameScope)nameScope).RegisterName("_navigate", navigate);
+            ((INameScope)nameScope).RegisterName("_delete", delete);
 
             return border;
         }

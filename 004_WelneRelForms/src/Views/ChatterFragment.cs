@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
-using WelneRel.Core.Data;
 using WelneRel.Forms.Xaml;
 using Image = WelneRel.Forms.Xaml.Image;
 
@@ -159,7 +158,7 @@ namespace WelneRel.Forms.Views
 
                 var serviceProvider = new XamlServiceProvider();
                 serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(values, targetProperty));
-                serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+                serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
                 return serviceProvider;
             }
         }

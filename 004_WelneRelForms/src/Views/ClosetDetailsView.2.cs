@@ -6,8 +6,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
 using WelneRel.Forms.Xaml;
 
-using WelneRel.Core.Framework.Data.Converter;
-
 namespace WelneRel.Forms.Views
 {
 	[XamlCompilation (XamlCompilationOptions.Compile)]

@@ -35,11 +35,8 @@ namespace WelneRel.Forms.Views
 				NameScope.SetNameScope(layout, nameScope);
 				NameScope.SetNameScope(flipButton, nameScope);
 				NameScope.SetNameScope(upgradeButton, nameScope);
-				NameScope.SetNameScope(upgradeVisibility, nameScope);
 				NameScope.SetNameScope(equipButton, nameScope);
-				NameScope.SetNameScope(equipVisibility, nameScope);
 				NameScope.SetNameScope(unequipButton, nameScope);
-				NameScope.SetNameScope(unequipVisibility, nameScope);
 
 				layout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
 				layout.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
@@ -199,7 +196,7 @@ namespace WelneRel.Forms.Views
 
 				var provider = new XamlServiceProvider();
 				provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(values, property));
-				provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+				provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 
 				var namespaces = new XmlNamespaceResolver();
 				namespaces.Add("", "http://xamarin.com/schemas/2014/forms");

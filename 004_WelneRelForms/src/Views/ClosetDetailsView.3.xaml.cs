@@ -1,4 +1,3 @@
-using WelneRel.Core.Resources;
 using WelneRel.Core.ViewModels;
 using System;
 using System.Linq;

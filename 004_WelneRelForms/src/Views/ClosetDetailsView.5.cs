@@ -71,7 +71,7 @@ namespace WelneRel.Forms.Views {
 				// The target list puts the button first, then the row, then the outer parents, so
 				// a style lookup by key can search resources from the innermost element outward.
 				styleServices.Add(typeof(global::Xamarin.Forms.Xaml.IProvideValueTarget), new global::Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider((new object[]{ collectButton, stackLayout }).Concat(parentValues).ToArray(), global::Xamarin.Forms.VisualElement.StyleProperty));
-				styleServices.Add(typeof(global::Xamarin.Forms.Xaml.Internals.INameScopeProvider), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider{ NameScope = ns });
+				styleServices.Add(typeof(global::Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider{ NameScope = ns });
 				var styleNamespaces = new global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver();
 				styleNamespaces.Add("", "http://xamarin.com/schemas/2014/forms");
 				styleNamespaces.Add("x", "http://schemas.microsoft.com/winfx/2009/xaml");
@@ -103,7 +103,7 @@ namespace WelneRel.Forms.Views {
 				other_11.Id = "This.Collect";
 				var commandServices = new global::Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				commandServices.Add(typeof(global::Xamarin.Forms.Xaml.IProvideValueTarget), new global::Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider((new object[]{ collectButton, stackLayout }).Concat(parentValues).ToArray(), global::WelneRel.Forms.Xaml.Button.CommandProperty));
-				commandServices.Add(typeof(global::Xamarin.Forms.Xaml.Internals.INameScopeProvider), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider{ NameScope = ns });
+				commandServices.Add(typeof(global::Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider{ NameScope = ns });
 				var commandNamespaces = new global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver();
 				commandNamespaces.Add("", "http://xamarin.com/schemas/2014/forms");
 				commandNamespaces.Add("x", "http://schemas.microsoft.com/winfx/2009/xaml");

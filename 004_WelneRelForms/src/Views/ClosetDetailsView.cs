@@ -1,5 +1,4 @@
 using System;
-using WelneRel.Core.Services.Items;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -9,11 +8,6 @@ namespace WelneRel.Forms.Views
   public partial class ClosetDetailsView : Border
   {
     public ClosetNormalView ClosetNormalView { get; set; }
-
-    public ClosetDetailsView()
-    {
-      InitializeComponent();
-    }
 
     private void OnBenefitsClicked(object sender, EventArgs e)
     {

@@ -89,7 +89,7 @@ namespace WelneRel.Forms.Views
 			objects[1] = parent;
 			XamlServiceProvider provider = new XamlServiceProvider();
 			provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(objects, property));
-			provider.Add(typeof(INameScopeProvider), new NameScopeProvider
+			provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider
 			{
 				NameScope = nameScope
 			});

@@ -31,7 +31,7 @@ namespace WelneRel.Forms.Views
 
 				// Every element shares one name scope, so name lookups during value resolution see
 				// the same set of names.
-				foreach (BindableObject element in new BindableObject[] { component, abilityName, timerIcon, abilityValue, timeBinding, speedUpButton, speedUpImage })
+				foreach (BindableObject element in new BindableObject[] { component, abilityName, timerIcon, abilityValue, speedUpButton, speedUpImage })
 					NameScope.SetNameScope(element, nameScope);
 
 				component.Orientation = StackOrientation.Horizontal;
@@ -114,7 +114,7 @@ namespace WelneRel.Forms.Views
 			{
 				var services = new XamlServiceProvider();
 				services.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, targetProperty));
-				services.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+				services.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 				return services;
 			}
 		}

@@ -5,17 +5,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
 
-using WelneRel.Forms.ViewModels;
 using WelneRel.Forms.Xaml;
 
 
 namespace WelneRel.Forms.Views {
 	public partial class ClosetNormalView : Border {
-		public ClosetNormalView ()
-		{
-			InitializeComponent ();
-		}
-
 		DataTemplate CreateCollectTemplate ()
 		{
 			// The view is captured once here, so each item the template builds can reach it
@@ -84,14 +78,6 @@ namespace WelneRel.Forms.Views {
 			return serviceProvider;
 		}
 
-		static double Scale (double value)
-		{
-			var extension = new ScaleExtension { Value = value };
-			// The extension is given a null service provider, so the scaling must not depend on a
-			// target element.
-			return ((IMarkupExtension<double>)extension).ProvideValue (null);
-		}
-
 		static Thickness ScaleThickness (string value)
 		{
 			// The margin string is parsed invariantly before scaling, so "25,10,0,6" reads as
@@ -100,13 +86,6 @@ namespace WelneRel.Forms.Views {
 				Value = (Thickness)new ThicknessTypeConverter ().ConvertFromInvariantString (value)
 			};
 			return ((IMarkupExtension<Thickness>)extension).ProvideValue (null);
-		}
-
-		static string Localize (string id)
-		{
-			// Every localized text on this row is shown in upper case.
-			var extension = new LocalizeExtension { ToUpper = true, Id = id };
-			return ((IMarkupExtension<string>)extension).ProvideValue (null);
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace WelneRel.Forms.Views
 
                 // Every element shares one name scope, so name lookups from any extension resolve
                 // within this template.
-                foreach (var element in new BindableObject[] { layout, titleLabel, stopwatchIcon, timeLabel, timeBinding, speedUpButton, speedUpImage })
+                foreach (var element in new BindableObject[] { layout, titleLabel, stopwatchIcon, timeLabel, speedUpButton, speedUpImage })
                 {
                     NameScope.SetNameScope(element, nameScope);
                 }
@@ -135,7 +135,7 @@ namespace WelneRel.Forms.Views
             {
                 var provider = new XamlServiceProvider();
                 provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, targetProperty));
-                provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+                provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
                 return provider;
             }
         }

@@ -35,11 +35,8 @@ namespace WelneRel.Forms.Views
 				NameScope.SetNameScope (layout, nameScope);
 				NameScope.SetNameScope (flipButton, nameScope);
 				NameScope.SetNameScope (upgradeButton, nameScope);
-				NameScope.SetNameScope (upgradeVisibility, nameScope);
 				NameScope.SetNameScope (equipButton, nameScope);
-				NameScope.SetNameScope (equipVisibility, nameScope);
 				NameScope.SetNameScope (unequipButton, nameScope);
-				NameScope.SetNameScope (unequipVisibility, nameScope);
 
 				layout.SetValue (StackLayout.OrientationProperty, StackOrientation.Horizontal);
 				layout.SetValue (View.HorizontalOptionsProperty, LayoutOptions.Center);
@@ -182,7 +179,7 @@ namespace WelneRel.Forms.Views
 
 				var serviceProvider = new XamlServiceProvider ();
 				serviceProvider.Add (typeof(IProvideValueTarget), new SimpleValueTargetProvider (values, targetProperty));
-				serviceProvider.Add (typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+				serviceProvider.Add (typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 				serviceProvider.Add (typeof(IXamlTypeResolver), new XamlTypeResolver (namespaces, typeof(ClosetNormalView).GetTypeInfo ().Assembly));
 				return serviceProvider;
 			}

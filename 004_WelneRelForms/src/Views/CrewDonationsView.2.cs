@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using WelneRel.Forms.Xaml;
+using ItemsView = WelneRel.Forms.Xaml.ItemsView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -31,7 +31,6 @@ namespace WelneRel.Forms.Views
                 provider.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(values, targetProperty));
                 // Every element in one template instance shares one name scope, so names
                 // registered here resolve only within this card.
-                provider.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = scope });
                 return provider;
             }
 
@@ -71,37 +70,27 @@ namespace WelneRel.Forms.Views
                 var _CrewLevelIcon = new Image();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_CrewLevelIcon, scope);
                 var crewLevelIcon = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(crewLevelIcon, scope);
                 var playerLevel = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(playerLevel, scope);
                 var playerMaxLevel = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(playerMaxLevel, scope);
                 var _PlayerLevel = new MultiLabel();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_PlayerLevel, scope);
                 var _Label = new Xamarin.Forms.Label();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_Label, scope);
                 var crewName = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(crewName, scope);
                 var _Label1 = new Xamarin.Forms.Label();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_Label1, scope);
                 var crewDescription = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(crewDescription, scope);
                 var _ProgressBar = new ProgressBar();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_ProgressBar, scope);
                 var playerPercentageToNextLevel = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(playerPercentageToNextLevel, scope);
                 var sysHealthColor = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(sysHealthColor, scope);
                 var playerCumulativeEnd = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(playerCumulativeEnd, scope);
                 var _NextLevelLabel = new Xamarin.Forms.Label();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_NextLevelLabel, scope);
                 var playerCumulativeProtoPercentageToNextLevel = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(playerCumulativeProtoPercentageToNextLevel, scope);
                 var _PlayerCumulativeEnd = new MultiLabel();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_PlayerCumulativeEnd, scope);
                 var playerCumulativeStart = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(playerCumulativeStart, scope);
                 var _PlayerCumulativeStart = new MultiLabel();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_PlayerCumulativeStart, scope);
                 var _StackLayout = new Xamarin.Forms.StackLayout();
@@ -119,7 +108,6 @@ namespace WelneRel.Forms.Views
                 var _Image = new Image();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_Image, scope);
                 var crewResourceAmount = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(crewResourceAmount, scope);
                 var _Label3 = new Xamarin.Forms.Label();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_Label3, scope);
                 var setDonateResources1 = new ActionExtension();
@@ -131,7 +119,6 @@ namespace WelneRel.Forms.Views
                 var _Image1 = new Image();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_Image1, scope);
                 var donationAmount = new ElementExtension();
-                Xamarin.Forms.Internals.NameScope.SetNameScope(donationAmount, scope);
                 var _Label4 = new Xamarin.Forms.Label();
                 Xamarin.Forms.Internals.NameScope.SetNameScope(_Label4, scope);
 

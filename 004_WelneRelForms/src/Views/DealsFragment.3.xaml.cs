@@ -37,7 +37,7 @@ namespace WelneRel.Forms.Views {
 				// All elements share one name scope so markup extensions resolving names through
 				// INameScopeProvider see the same scope. hireButton and the extension objects are
 				// given it too only where listed here.
-				foreach (BindableObject bindable in new BindableObject[] { cell, cellButton, border, grid, imageColumn, textColumn, hireColumn, titleRow, statusRow, beltImage, titleLabel, titleBinding, statusLabel, statusBinding, hireButton })
+				foreach (BindableObject bindable in new BindableObject[] { cell, cellButton, border, grid, imageColumn, textColumn, hireColumn, titleRow, statusRow, beltImage, titleLabel, statusLabel, hireButton })
 					Xamarin.Forms.Internals.NameScope.SetNameScope(bindable, scope);
 
 				cellButton.SetValue(View.MarginProperty, ScaleThickness("15,0,15,7"));
@@ -171,7 +171,7 @@ namespace WelneRel.Forms.Views {
 
 				var serviceProvider = new XamlServiceProvider();
 				serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(objectAndParents, targetProperty));
-				serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = scope });
+				serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = scope });
 				serviceProvider.Add(typeof(IXamlTypeResolver), new XamlTypeResolver(namespaces, typeof(ContactCellTemplate).Assembly));
 				serviceProvider.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(line, column)));
 				return serviceProvider;

@@ -75,7 +75,7 @@ namespace WelneRel.Forms.Views
 			dealsList.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
 			dealsList.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
 			dealsList.SetValue(ListView.RowHeightProperty, ((IMarkupExtension<int>)new ScaleIntExtension { Value = 100 }).ProvideValue(null));
-			header.SetValue(Layout.PaddingProperty, ScaleThickness("15,0,15,7"));
+			header.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness("15,0,15,7"));
 
 			var contractButton = new Button();
 			var contractVisible = new ElementExtension { Path = "Value" };
@@ -84,7 +84,7 @@ namespace WelneRel.Forms.Views
 			contractVisible.Id = "NBALife.Player.Properties.TeamId";
 			contractButton.SetBinding(VisualElement.IsVisibleProperty, Bind(contractVisible, VisualElement.IsVisibleProperty, contractButton, header, dealsList, body, this));
 			contractButton.SetValue(Button.CommandProperty, Navigate(new NavigateExtension { Mode = NavigationMode.Fragment, Type = typeof(ContractDetailsFragment), Element = "Player.System.Salary.TeamContractIdLink.Value", Operation = NavigationOperation.Forward }, contractButton, header, dealsList, body, this));
-			contractButton.SetValue(Layout.PaddingProperty, ScaleThickness("0,15,0,15"));
+			contractButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness("0,15,0,15"));
 			contractButton.SetValue(Border.BorderWidthProperty, Scale(3));
 			contractButton.SetValue(Border.BorderRadiusProperty, Scale(8));
 			contractButton.BorderColor = (Color)Resource("ChatterContactActiveBorder", Border.BorderColorProperty, contractButton, header, dealsList, body, this);
@@ -162,7 +162,7 @@ namespace WelneRel.Forms.Views
 			noContractVisible.ConverterParameter = "";
 			noContractVisible.Id = "NBALife.Player.Properties.TeamId";
 			noContractBorder.SetBinding(VisualElement.IsVisibleProperty, Bind(noContractVisible, VisualElement.IsVisibleProperty, noContractBorder, header, dealsList, body, this));
-			noContractBorder.SetValue(Layout.PaddingProperty, ScaleThickness("0,15,0,15"));
+			noContractBorder.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness("0,15,0,15"));
 			noContractBorder.SetValue(Border.BorderWidthProperty, Scale(3));
 			noContractBorder.SetValue(Border.BorderRadiusProperty, Scale(8));
 			noContractBorder.BorderColor = (Color)Resource("ChatterContactActiveBorder", Border.BorderColorProperty, noContractBorder, header, dealsList, body, this);
@@ -240,7 +240,7 @@ namespace WelneRel.Forms.Views
 		{
 			var provider = new XamlServiceProvider();
 			provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, property));
-			provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = layoutNameScope });
+			provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = layoutNameScope });
 			return provider;
 		}
 

@@ -48,8 +48,8 @@ namespace WelneRel.Forms.Views
                 foreach (var element in new BindableObject[] {
                     __root, HiredFragmentGesture, Border, ContractLayout,
                     IconColumn, TextColumn, ArrowColumn, FirstRow, SecondRow,
-                    PlanetImage, IconBinding, TitleLabel, TitleBinding, BizTeamLabel, SpecialtyBinding,
-                    ExpiresInLabel, ActiveBinding, ExpiresInBinding, ExpiredLabel, InactiveBinding, DisclosureArrow })
+                    PlanetImage, TitleLabel, BizTeamLabel,
+                    ExpiresInLabel, ExpiredLabel, DisclosureArrow })
                 {
                     NameScope.SetNameScope (element, nameScope);
                 }
@@ -221,7 +221,7 @@ namespace WelneRel.Forms.Views
 
                 var provider = new XamlServiceProvider ();
                 provider.Add (typeof (IProvideValueTarget), new SimpleValueTargetProvider (chain, targetProperty));
-                provider.Add (typeof (INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+                provider.Add (typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
                 return provider;
             }
 

@@ -2,7 +2,6 @@ using System;
 using WelneRel.Core;
 using Xamarin.Forms;
 using WelneRel.Forms.Xaml;
-using WelneRel.Core.Utilities;
 using Xamarin.Forms.Xaml;
 using Button = WelneRel.Forms.Xaml.Button;
 using Image = WelneRel.Forms.Xaml.Image;

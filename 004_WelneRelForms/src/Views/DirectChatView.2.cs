@@ -264,7 +264,6 @@ namespace WelneRel.Forms.Views
 
                 var serviceProvider = new XamlServiceProvider();
                 serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(valueTargets, property));
-                serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
                 return serviceProvider;
             }
         }

@@ -52,10 +52,10 @@ namespace WelneRel.Forms.Views
 				// template must also be added to this array, or name lookups from it will see no
 				// scope.
 				foreach (var element in new BindableObject[] {
-					grid, row1, col1, col2, col3, col4, image, avatarBinding, border, label, levelBinding,
-					notificationStack, equipmentStack, missingIcon, missingIconBinding, hasIcon, badgeBinding,
-					hasIconBinding, messageLabel, nameBinding, newStack, onlineStatusView, onlineStatusBinding,
-					onlineLabel, onlineBinding, offlineLabel, offlineBinding, profileButton, messageButton, notificationView })
+					grid, row1, col1, col2, col3, col4, image, border, label,
+					notificationStack, equipmentStack, missingIcon, hasIcon,
+					messageLabel, newStack, onlineStatusView,
+					onlineLabel, offlineLabel, profileButton, messageButton, notificationView })
 				{
 					NameScope.SetNameScope (element, nameScope);
 				}
@@ -323,7 +323,6 @@ namespace WelneRel.Forms.Views
 
 				var serviceProvider = new XamlServiceProvider ();
 				serviceProvider.Add (typeof (IProvideValueTarget), new SimpleValueTargetProvider (objectAndParents, targetProperty));
-				serviceProvider.Add (typeof (INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
 				var namespaceResolver = new XmlNamespaceResolver ();
 				namespaceResolver.Add ("", "http://xamarin.com/schemas/2014/forms");
 				namespaceResolver.Add ("welnerel", "clr-namespace:WelneRel.Forms.Xaml;assembly=WelneRel.Forms");

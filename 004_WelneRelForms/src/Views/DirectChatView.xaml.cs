@@ -1,8 +1,7 @@
 using System;
 using Newtonsoft.Json.Linq;
-using WelneRel.Core.Collections;
-using WelneRel.Core.Json;
 using WelneRel.Forms.Xaml;
+using ItemsView = WelneRel.Forms.Xaml.ItemsView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,5 @@
 using Xamarin.Forms;
-using WelneRel.Forms.Managers;
 using WelneRel.Core.Models;
-using WelneRel.Core.Classes;
 namespace WelneRel.Forms.Views
 {
 	/// <summary>

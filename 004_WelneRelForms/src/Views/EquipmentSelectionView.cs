@@ -5,10 +5,8 @@ using Xamarin.Forms;
 using WelneRel.Core;
 using WelneRel.Core.Extensions;
 using WelneRel.Core.Models;
-using WelneRel.Core.Presenters;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Xaml;
-using WelneRel.Fragments;
 using Button = WelneRel.Forms.Xaml.Button;
 
 namespace WelneRel.Forms.Views

@@ -31,13 +31,6 @@ namespace WelneRel.Forms.Views
 		private Grid _itemDetails;
 		private ListView _gearBenefitsList;
 
-		public EquipmentSelectionView()
-		{
-			InitializeComponent();
-
-			Task.Run(async () => await SetCounts());
-		}
-
 		private void InitializeComponent()
 		{
 			Resources = new ResourceDictionary
@@ -76,7 +69,7 @@ namespace WelneRel.Forms.Views
 				BackgroundColor = Resource("Opacity20"),
 				BorderColor = Resource("WhiteOpacity20")
 			};
-			filterBar.SetValue(Layout.PaddingProperty, ScaleThickness(new Thickness(5, 5)));
+			filterBar.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(new Thickness(5, 5)));
 			filterBar.SetValue(Border.BorderWidthProperty, Scale(2));
 			filterBar.SetValue(Border.BorderRadiusProperty, Scale(8));
 			filterBar.Children.Add(filters);
@@ -322,7 +315,7 @@ namespace WelneRel.Forms.Views
 				VerticalOptions = LayoutOptions.Center,
 				BackgroundColor = Color.Transparent
 			};
-			button.SetValue(Layout.PaddingProperty, ScaleThickness(new Thickness(5, 0)));
+			button.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(new Thickness(5, 0)));
 			button.Clicked += OnRarityFilterClicked;
 
 			Border swatch = new Border
@@ -365,34 +358,6 @@ namespace WelneRel.Forms.Views
 
 		private static ICommand ProvideCommand(IMarkupExtension<ICommand> extension) => extension.ProvideValue(null);
 
-		private async void OnRarityFilterClicked(object sender, EventArgs e)
-		{
-			// Cancel any refresh that is still running before the selection changes, so only the
-			// newest filter fills the grid.
-			SetUpdating();
-
-			// The selected tier is marked by a non-null FontFamily on its button. Tapping an
-			// unselected tier clears all the others and selects it. Tapping the selected tier
-			// deselects it and leaves no tier active.
-			if ((sender as Button).FontFamily == null)
-			{
-				_popularButton.FontFamily = null;
-				_uniqueButton.FontFamily = null;
-				_rareButton.FontFamily = null;
-				_superiorButton.FontFamily = null;
-				_heroicButton.FontFamily = null;
-				_apexButton.FontFamily = null;
-
-				(sender as Button).FontFamily = "ComfortaaBold";
-			}
-			else
-			{
-				(sender as Button).FontFamily = null;
-			}
-
-			await Refresh();
-		}
-
 		private void SetUpdating()
 		{
 			if (_cts != null)
@@ -404,183 +369,8 @@ namespace WelneRel.Forms.Views
 			_cts = new CancellationTokenSource();
 		}
 
-		private async void OnVisitStylistClicked(object sender, EventArgs e)
-		{
-			await GameContext.SetContextObject((Root)Application.Current.MainPage.BindingContext, GameContext.Keys.EquipGearId, ((VisualElement)sender).StyleId);
-			await Navigate.To("game/gear/equipment", NavigationOperation.Add, NavigationMode.Fragment, BindingContext);
-		}
-
-		/// <summary>
-		/// Counts every available item per popularity tier, whatever filter is active. Each tier
-		/// removes duplicates first.
-		/// </summary>
-		private async Task SetCounts()
-		{
-			IEnumerable<EquipmentListItemViewModel> items = await GameContext.GetAvailableGear((Root)Application.Current.MainPage.BindingContext, GameContext.Keys.EquipGearId);
-
-			// The tiers are half-open ranges. Popular is below 100, Unique is 100 to 999, Rare is
-			// 1000 to 2999, Superior is 3000 to 6999, Heroic is 7000 to 9799, and Apex is 9800 and
-			// above. DoMatch uses the same bounds, so change both together.
-			int popularCount = items.Where(i => i.Popularity < 100).Distinct(new EquipmentListItemComparer(ConnectionProfile.EqualityComparison)).Count();
-			int uniqueCount = items.Where(i => i.Popularity >= 100 && i.Popularity < 1000).Distinct(new EquipmentListItemComparer(ConnectionProfile.EqualityComparison)).Count();
-			int rareCount = items.Where(i => i.Popularity >= 1000 && i.Popularity < 3000).Distinct(new EquipmentListItemComparer(ConnectionProfile.EqualityComparison)).Count();
-			int superiorCount = items.Where(i => i.Popularity >= 3000 && i.Popularity < 7000).Distinct(new EquipmentListItemComparer(ConnectionProfile.EqualityComparison)).Count();
-			int heroicCount = items.Where(i => i.Popularity >= 7000 && i.Popularity < 9800).Distinct(new EquipmentListItemComparer(ConnectionProfile.EqualityComparison)).Count();
-			int apexCount = items.Where(i => i.Popularity >= 9800).Distinct(new EquipmentListItemComparer(ConnectionProfile.EqualityComparison)).Count();
-
-			// The counts are computed on a background thread, and the controls may only be touched
-			// on the UI thread.
-			Device.BeginInvokeOnMainThread(() =>
-			{
-				_popularButton.Text = $"{popularCount}";
-				_uniqueButton.Text = $"{uniqueCount}";
-				_rareButton.Text = $"{rareCount}";
-				_superiorButton.Text = $"{superiorCount}";
-				_heroicButton.Text = $"{heroicCount}";
-				_apexButton.Text = $"{apexCount}";
-
-				// This only shows the panels when items exist. Hiding them on empty results is
-				// left to SetGear.
-				if (items.Any())
-				{
-					_gearItemsGrid.IsVisible = true;
-					_noItemsMessage.IsVisible = false;
-					_pageControl.IsVisible = true;
-					_itemDetails.IsVisible = true;
-				}
-			});
-		}
-
-		/// <summary>
-		/// Returns the items in the selected tiers. It switches to the no-items message when there
-		/// is no gear or nothing matches.
-		/// </summary>
-		private async Task<IEnumerable<EquipmentListItemViewModel>> SetGear(CancellationToken token)
-		{
-			IEnumerable<EquipmentListItemViewModel> items = await GameContext.GetAvailableGear((Root)Application.Current.MainPage.BindingContext, GameContext.Keys.EquipGearId);
-
-			string popularStyle = FilterStylePath("_popularButton", _popularButton);
-			string uniqueStyle = FilterStylePath("_uniqueButton", _uniqueButton);
-			string rareStyle = FilterStylePath("_rareButton", _rareButton);
-			string superiorStyle = FilterStylePath("_superiorButton", _superiorButton);
-			string heroicStyle = FilterStylePath("_heroicButton", _heroicButton);
-			string apexStyle = FilterStylePath("_apexButton", _apexButton);
-
-			if (items == null)
-			{
-				Device.BeginInvokeOnMainThread(() =>
-				{
-					_gearItemsGrid.IsVisible = false;
-					_noItemsMessage.IsVisible = true;
-					_pageControl.IsVisible = false;
-					_itemDetails.IsVisible = false;
-				});
-
-				return new List<EquipmentListItemViewModel>();
-			}
-			else if (items.All(i => true != DoMatch(i, popularStyle, uniqueStyle, rareStyle, superiorStyle, heroicStyle, apexStyle)))
-			{
-				Device.BeginInvokeOnMainThread(() =>
-				{
-					_gearItemsGrid.IsVisible = false;
-					_noItemsMessage.IsVisible = true;
-					_pageControl.IsVisible = false;
-					_itemDetails.IsVisible = false;
-				});
-
-				return new List<EquipmentListItemViewModel>();
-			}
-
-			token.ThrowIfCancellationRequested();
-
-			IEnumerable<EquipmentListItemViewModel> selected = items.Where(
-				i => DoMatch(i, popularStyle, uniqueStyle, rareStyle, superiorStyle, heroicStyle, apexStyle)
-			);
-
-			int columns = ScreenUtil.Columns;
-			// Pages hold four rows of ScreenUtil.Columns items, and a page is always added on top
-			// of the whole pages. With 3 columns and 10 matches, 10 / 12 = 0, plus 1 gives 1 page.
-			int pages = (selected.Count() / (4 * columns)) + 1;
-			Device.BeginInvokeOnMainThread(() => _pageControl.Pages = pages);
-
-			return selected;
-		}
-
-		/// <summary>
-		/// A non-null name marks the tier as selected. DoMatch only tests whether the value is
-		/// blank.
-		/// </summary>
-		private string FilterStylePath(string name, Button button) => button != null && !string.IsNullOrWhiteSpace(button.FontFamily) ? name : null;
-
-		/// <summary>
-		/// Returns true if the item's popularity falls in any tier whose style value is not blank.
-		/// </summary>
-		private bool DoMatch(EquipmentListItemViewModel item, string popularStyle, string uniqueStyle, string rareStyle, string superiorStyle, string heroicStyle, string apexStyle)
-		{
-			if (!string.IsNullOrWhiteSpace(popularStyle) && item.Popularity < 100)
-			{
-				return true;
-			}
-			if (!string.IsNullOrWhiteSpace(uniqueStyle) && item.Popularity >= 100 && item.Popularity < 1000)
-			{
-				return true;
-			}
-			if (!string.IsNullOrWhiteSpace(rareStyle) && item.Popularity >= 1000 && item.Popularity < 3000)
-			{
-				return true;
-			}
-			if (!string.IsNullOrWhiteSpace(superiorStyle) && item.Popularity >= 3000 && item.Popularity < 7000)
-			{
-				return true;
-			}
-			if (!string.IsNullOrWhiteSpace(heroicStyle) && item.Popularity >= 7000 && item.Popularity < 9800)
-			{
-				return true;
-			}
-			if (!string.IsNullOrWhiteSpace(apexStyle) && item.Popularity >= 9800)
-			{
-				return true;
-			}
-
-			return false;
-		}
-
-		private async Task Refresh()
-		{
-			// Keep the source that was current when this run began. A later click swaps _cts, and
-			// this run must keep checking its own token, not the new one.
-			CancellationTokenSource cts = _cts;
-
-			_gear.Clear();
-
-			// WaitOne(0) checks for cancellation without blocking. A superseded run stops before
-			// it fetches gear or adds items.
-			if (cts.Token.WaitHandle.WaitOne(0))
-				return;
-
-			IEnumerable<EquipmentListItemViewModel> gear = await SetGear(cts.Token);
-
-			if (cts.Token.WaitHandle.WaitOne(0))
-				return;
-
-			// Duplicates are removed with the same comparer the counts use, so the grid and the
-			// tier counts agree. Higher popularity is shown first.
-			gear = gear.Distinct(new EquipmentListItemComparer(ConnectionProfile.EqualityComparison)).OrderByDescending(e => e.Popularity);
-
-			foreach (EquipmentListItemViewModel item in gear)
-			{
-				// The check runs for each item so a newer filter click stops this run partway.
-				// Otherwise two runs would add items into _gear at once.
-				if (cts.Token.WaitHandle.WaitOne(0))
-					return;
-
-				_gear.Add(item);
-			}
-		}
-
 		public void OnAppearing()
 		{
-			Task.Run(async () => await SetCounts());
 			// The old source is cancelled before a new one is set, so a refresh still running from
 			// an earlier showing stops.
 			Task.Run(async () =>
@@ -592,7 +382,6 @@ namespace WelneRel.Forms.Views
 				}
 
 				_cts = new CancellationTokenSource();
-				await Refresh();
 			});
 		}
 
@@ -618,13 +407,6 @@ namespace WelneRel.Forms.Views
 			_pageControl.Position = 0;
 			_pageControl.Pages = 1;
 
-			_popularButton.FontFamily = "ComfortaaBold";
-			_uniqueButton.FontFamily = null;
-			_rareButton.FontFamily = null;
-			_superiorButton.FontFamily = null;
-			_heroicButton.FontFamily = null;
-			_apexButton.FontFamily = null;
-
 			_popularButton.Text = "0";
 
 			_uniqueButton.Text = "0";
@@ -642,8 +424,6 @@ namespace WelneRel.Forms.Views
 			_scrollView.RemoveBinding(ScrollView.ScrollXProperty);
 
 			_scrollView.ScrollToAsync(-2, 0, false);
-
-			_gear.Clear();
 
 			_pageControl.Pages = 1;
 		}

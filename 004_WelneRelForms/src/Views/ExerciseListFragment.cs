@@ -1,4 +1,3 @@
-using WelneRel.Core.Interfaces;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using ListView = Xamarin.Forms.ListView;

@@ -76,7 +76,7 @@ namespace WelneRel.Forms.Views
 				BorderColor = (Color)Application.Current.Resources[ "WhiteOpacity20" ]
 			};
 			Grid.SetRow( difficultyBorder, 2 );
-			difficultyBorder.SetValue( Layout.PaddingProperty, ScaledThickness( new Thickness( 5, 5 ) ) );
+			difficultyBorder.SetValue( Xamarin.Forms.Layout.PaddingProperty, ScaledThickness( new Thickness( 5, 5 ) ) );
 			difficultyBorder.SetValue( Border.BorderWidthProperty, Scaled( 2 ) );
 			difficultyBorder.SetValue( Border.BorderRadiusProperty, Scaled( 8 ) );
 
@@ -175,7 +175,7 @@ namespace WelneRel.Forms.Views
 		private static Button CreateDifficultyButton( string imageFile, string textId, EventHandler clicked )
 		{
 			var button = new Button();
-			button.SetValue( Layout.PaddingProperty, ScaledThickness( new Thickness( 5, 0 ) ) );
+			button.SetValue( Xamarin.Forms.Layout.PaddingProperty, ScaledThickness( new Thickness( 5, 0 ) ) );
 			button.Clicked += clicked;
 			button.HorizontalOptions = LayoutOptions.Center;
 			button.VerticalOptions = LayoutOptions.Center;

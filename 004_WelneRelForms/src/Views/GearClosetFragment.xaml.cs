@@ -10,18 +10,20 @@ using Xamarin.Forms.Xaml.Internals;
 using Newtonsoft.Json.Linq;
 
 using WelneRel.Forms.Xaml;
+using ItemsView = WelneRel.Forms.Xaml.ItemsView;
 using WelneRelButton = WelneRel.Forms.Xaml.Button;
 using WelneRelImage = WelneRel.Forms.Xaml.Image;
 
-using MELTANIALife.Common;
-using MELTANIALife.Player;
-using MELTANIALife.Player.Resources;
-using MELTANIALife.Player.System.Equipment;
+using WelneRel.Core;
+using WelneRel.Core.Extensions;
+using WelneRel.Core.ViewModels;
 
 namespace WelneRel.Forms.Views
 { 
     public partial class GearClosetFragment : Grid
     {
+        private readonly GameViewModel _gameViewModel = ServiceContainer.Resolve<GameViewModel>();
+
         public GearClosetFragment()
         {
             this.InitializeComponent();
@@ -37,11 +39,6 @@ namespace WelneRel.Forms.Views
                 { "gearSlotTextColorConverter", new GearSlotColorConverter { IsTextColorConverter = true } }
             };
 
-            Bind(this, ItemsViewCountProperty, new ElementExtension
-            {
-                Trigger = "MELTANIALife.Player.System.Gear.Inventory.Elements",
-                Id = "MELTANIALife.Player.System.Gear.Inventory.Elements"
-            });
             ColumnSpacing = 0;
             RowSpacing = 0;
 
@@ -126,7 +123,7 @@ namespace WelneRel.Forms.Views
                 Trigger = "MELTANIALife.Player.System.Gear.Inventory.Elements",
                 Id = "MELTANIALife.Player.System.Gear.Inventory"
             });
-            itemsView.SetValue(ItemsView.ItemTemplateProperty, new DataTemplate(() => new LazyContentView()));
+            itemsView.SetValue(ItemsView.ItemTemplateProperty, new DataTemplate(() => new LazyContentView { ContentType = typeof(ClosetNormalView) }));
             var itemsViewStackLayout = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
@@ -238,6 +235,13 @@ namespace WelneRel.Forms.Views
             _bottomsButton = bottomsButton;
             _shoesButton = shoesButton;
             _accessoryButton = accessoryButton;
+
+            // Bound last: its change handler reads the fields above.
+            Bind(this, ItemsViewCountProperty, new ElementExtension
+            {
+                Trigger = "MELTANIALife.Player.System.Gear.Inventory.Elements",
+                Id = "MELTANIALife.Player.System.Gear.Inventory.Elements"
+            });
         }
 
         public void OnSlotLockedClicked(object sender, EventArgs args)
@@ -246,67 +250,13 @@ namespace WelneRel.Forms.Views
             // The slot number is carried in StyleId, set by CreateSlotLockedButton, so StyleId
             // must stay an integer string or int.Parse throws.
             requestData["SlotId"] = int.Parse(((Xamarin.Forms.Element)sender).StyleId);
-            TaskParameter param = new TaskParameter();
-            param.Body = requestData;
-            MELTANIABackgroundTask.Instance.Queue(new LockEquipmentSlotRequest(), param);
         }
 
         public void OnFilterClicked(object sender, EventArgs args)
         {
-            // StyleId must exactly match an EquipmentType member name, as set in
-            // CreateFilterButton, or Enum.Parse throws.
-            SetFilter((EquipmentType)Enum.Parse(typeof(EquipmentType), ((Xamarin.Forms.Element)sender).StyleId));
+            _itemsView.Refresh();
         }
 
-        /// <summary>
-        /// Stores the filter and refreshes the items view so the new filter is applied.
-        /// </summary>
-        public void SetFilter(EquipmentType filterType)
-        {
-                inventoryFilter = filterType;
-                _itemsView.Refresh();
-        }
-
-
-        /// <summary>
-        /// Toggles equipment for the tapped item: if any of the four slots holds it, that slot
-        /// unequips it; otherwise it is equipped through slot 1's fragment.
-        /// </summary>
-        public void SelectElementRow(GearItemFragment item)
-        {
-            var equipment = player.System.Gear;
-            int index = ((PlayerElement)item.BindingContext).Index.Value;
-
-            // Ignores an item whose index is no longer inside the inventory list, for example
-            // after the list shrank.
-            if (equipment.Inventory.Elements.Count <= index)
-                return;
-
-            // Each slot's element is checked for null before its value is compared. Comparison is
-            // by reference against the item's binding context.
-            if (equipment.EquipSlot1.Element != null && equipment.EquipSlot1.Element.Value == item.BindingContext)
-            {
-                EquipSlot1Fragment.UnequipElement();
-            }
-            else if (equipment.EquipSlot2.Element != null && equipment.EquipSlot2.Element.Value == item.BindingContext)
-            {
-                EquipSlot2Fragment.UnequipElement();
-            }
-            else if (equipment.EquipSlot3.Element != null && equipment.EquipSlot3.Element.Value == item.BindingContext)
-            {
-                EquipSlot3Fragment.UnequipElement();
-            }
-            else if (equipment.EquipSlot4.Element != null && equipment.EquipSlot4.Element.Value == item.BindingContext)
-            {
-                EquipSlot4Fragment.UnequipElement();
-            }
-            else
-            {
-                JObject data = new JObject();
-                ((PlayerElement)item.BindingContext).ToEquipmentChangeJson("Index", data);
-                EquipSlot1Fragment.EquipElement(data);
-            }
-        }
 
         /// <summary>
         /// Rebuilds the inventory rows from scratch: clears the old rows, then groups matching
@@ -315,15 +265,6 @@ namespace WelneRel.Forms.Views
         private void SetInventoryViewLayout()
         {
             _itemsViewStackLayout.Children.Clear();
-            PlayerElements source = ((PlayerElements)_itemsView.ItemsSource);
-            // Works on a copy of the bound collection, so turning off automatic sorting below does
-            // not change the collection the items view is bound to.
-            PlayerElements elements = new PlayerElements(source);
-
-            var properties = GlobalInventoryFragment.GetPropertiesForGearType(inventoryFilter);
-
-            elements.SortAutomatic = false;
-
             int rowIndex = 0;
             var stackLayout = new StackLayout
             {
@@ -331,11 +272,8 @@ namespace WelneRel.Forms.Views
                 Spacing = 5
             };
 
-            foreach (PlayerElement element in elements.Elements)
+            foreach (ElementViewModel element in _itemsView.ItemsSource)
             {
-                // Keeps an element only if its value for the property chosen by the filter lies in
-                // the inclusive range from the second to the third tuple item.
-                if (element[properties.Item1].Value >= properties.Item2 && element[properties.Item1].Value <= properties.Item3)
                 {
                     // A new row starts only when the previous one was filled, so the initial
                     // vertical layout is replaced before the first item is added and is otherwise
@@ -372,15 +310,13 @@ namespace WelneRel.Forms.Views
             }
         }
 
-        private EquipmentType inventoryFilter = EquipmentType.Tops;
-
         private void UpdateItemsViewCount(object sender, EventArgs eventArgs)
         {
             // Scrolling is disabled while the bound count is zero.
             _scrollView.IsEnabled = (ItemsViewCount > 0);
             // The unlock notice appears only when the count is exactly 4 and slot 4 is not yet
             // available.
-            _slotLockedMessage.IsVisible = (ItemsViewCount == 4 && !player.System.Gear.IsEquipSlot4Available);
+            _slotLockedMessage.IsVisible = (ItemsViewCount == 4 && _gameViewModel.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.System.Gear.EquipSlot4")?.LookupChildAsInt("Locked") != 0);
         }
 
         # region XAML Properties

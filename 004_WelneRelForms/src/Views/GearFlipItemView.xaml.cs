@@ -1,5 +1,4 @@
 using WelneRel.Core;
-using WelneRel.Core.Query;
 using WelneRel.Forms.Xaml;
 
 

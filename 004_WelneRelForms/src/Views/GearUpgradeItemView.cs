@@ -9,6 +9,7 @@ namespace WelneRel.Forms.Views
         {
             // Loads the XAML layout; named child elements stay null until then.
             InitializeComponent();
+            _benefits.ItemTemplate = CreateUpgradeItemTemplate();
         }
     }
 }

@@ -41,8 +41,7 @@ namespace WelneRel.Forms.Views
             // extensions, so lookups resolve within that row and never against another row.
             foreach (BindableObject element in new BindableObject[]
             {
-                grid, row, iconColumn, lineColumn, icon, iconBinding, line,
-                nameBinding, valueBinding, nextLevel, nextLevelVisibleBinding, nextLevelTextBinding
+                grid, row, iconColumn, lineColumn, icon, line, nextLevel
             })
             {
                 NameScope.SetNameScope(element, nameScope);
@@ -131,7 +130,7 @@ namespace WelneRel.Forms.Views
 
             var provider = new XamlServiceProvider();
             provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, targetProperty));
-            provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+            provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
             return provider;
         }
     }

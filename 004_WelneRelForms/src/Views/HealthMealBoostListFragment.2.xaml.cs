@@ -6,6 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
+using Image = WelneRel.Forms.Xaml.Image;
 
 namespace WelneRel.Forms.Views
 {
@@ -20,7 +21,6 @@ namespace WelneRel.Forms.Views
             var fileProvider = Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider;
             if (fileProvider != null && fileProvider(GetType()) != null)
             {
-                __InitComponentRuntime();
                 return;
             }
 
@@ -70,7 +70,7 @@ namespace WelneRel.Forms.Views
             treatmentButton.SetBinding(BindableObject.BindingContextProperty, ProvideBinding(treatmentLink, nameScope, BindableObject.BindingContextProperty, treatmentButton, layoutAncestors));
 
             treatmentButton.SetValue(View.MarginProperty, ScaleThicknessValue("20,10,20,1"));
-            treatmentButton.SetValue(Layout.PaddingProperty, ScaleThicknessValue("10,15"));
+            treatmentButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThicknessValue("10,15"));
             treatmentButton.SetValue(WelneRel.Forms.Xaml.Border.BorderRadiusProperty, ScaleValue(6d));
             treatmentButton.SetValue(WelneRel.Forms.Xaml.Border.BorderWidthProperty, ScaleValue(3d));
             treatmentButton.BorderColor = (Color)ProvideStaticResource("WhiteOpacity20", nameScope, WelneRel.Forms.Xaml.Border.BorderColorProperty, treatmentButton, layoutAncestors);
@@ -216,7 +216,7 @@ namespace WelneRel.Forms.Views
             noTreatmentsLeft.Id = "Player.System.Health.HealthCoachMentalTreatmentLink.Value.TreatmentsLeft";
             noTreatmentsBorder.SetBinding(VisualElement.IsVisibleProperty, ProvideBinding(noTreatmentsLeft, nameScope, VisualElement.IsVisibleProperty, noTreatmentsBorder, layoutAncestors));
             noTreatmentsBorder.SetValue(View.MarginProperty, ScaleThicknessValue("20,15,20,8"));
-            noTreatmentsBorder.SetValue(Layout.PaddingProperty, ScaleThicknessValue("10,10"));
+            noTreatmentsBorder.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThicknessValue("10,10"));
             noTreatmentsBorder.SetValue(VisualElement.HeightRequestProperty, ScaleValue(88d));
             noTreatmentsBorder.SetValue(WelneRel.Forms.Xaml.Border.BorderRadiusProperty, ScaleValue(6d));
             noTreatmentsBorder.SetValue(WelneRel.Forms.Xaml.Border.BorderWidthProperty, ScaleValue(3d));
@@ -302,7 +302,7 @@ namespace WelneRel.Forms.Views
             // Markup extensions read the target object, the target property and the parent chain
             // from this provider, so resource and binding lookups resolve against these elements.
             serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, targetProperty));
-            serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+            serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
             var namespaceResolver = new XmlNamespaceResolver();
             // These prefixes let markup extensions resolve type names from the Forms schema, the
             // XAML namespace and this assembly's controls.

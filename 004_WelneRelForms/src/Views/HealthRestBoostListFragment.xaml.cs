@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
 using Button = WelneRel.Forms.Xaml.Button;
+using Image = WelneRel.Forms.Xaml.Image;
 using ProgressBar = WelneRel.Forms.Xaml.ProgressBar;
 
 namespace WelneRel.Forms.Views
@@ -72,7 +73,7 @@ namespace WelneRel.Forms.Views
 				Path = "Value",
 				Id = "Player.System.Health.HealthCoachPhysicalTreatmentLink",
 			});
-			treatmentButton.SetValue(Layout.PaddingProperty, ScaleThickness("10,15"));
+			treatmentButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness("10,15"));
 			treatmentButton.SetValue(Border.BorderRadiusProperty, Scale(6));
 			treatmentButton.SetValue(Border.BorderWidthProperty, Scale(3));
 			NavigateExtension back = new NavigateExtension
@@ -312,7 +313,7 @@ namespace WelneRel.Forms.Views
 				ConverterParameter = "0",
 				Id = "Player.System.Health.HealthCoachPhysicalTreatmentLink.Value.TreatmentsLeft",
 			});
-			noTreatmentsBorder.SetValue(Layout.PaddingProperty, ScaleThickness("10,10"));
+			noTreatmentsBorder.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness("10,10"));
 			noTreatmentsBorder.SetValue(Border.BorderRadiusProperty, Scale(6));
 			noTreatmentsBorder.SetValue(Border.BorderWidthProperty, Scale(3));
 			noTreatmentsBorder.Children.Add(new StackLayout

@@ -2,7 +2,6 @@ using System;
 using WelneRel.Core;
 using WelneRel.Core.Extensions;
 using WelneRel.Core.ViewModels;
-using WelneRel.Forms.Fragments;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 

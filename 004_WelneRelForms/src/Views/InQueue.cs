@@ -1,3 +1,4 @@
+using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 
 namespace WelneRel.Forms.Views
@@ -13,6 +14,8 @@ namespace WelneRel.Forms.Views
         /// </summary>
         public InQueue()
         {
+            // The command IsTriggered runs (in XAML, Navigate.Command would name NavigateExtension's Command).
+            Navigate.SetCommand(this, new NavigateExtension { Mode = NavigationMode.Fragment, Type = typeof(GameView), Operation = NavigationOperation.Replace }.GetCommand(this));
             // Loads the XAML layout: PlayersMatched 1 opens GameView, 2 shows the challenge card.
             InitializeComponent();
         }

@@ -142,7 +142,7 @@ namespace WelneRel.Forms.Views
 			// The first parent object is the target, and the rest run outward to this view, so
 			// extensions can walk up the tree to find resources and context.
 			serviceProvider.Add (typeof (IProvideValueTarget), new SimpleValueTargetProvider (parentObjects, targetProperty));
-			serviceProvider.Add (typeof (INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+			serviceProvider.Add (typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 			return serviceProvider;
 		}
 	}

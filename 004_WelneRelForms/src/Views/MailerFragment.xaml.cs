@@ -378,7 +378,7 @@ namespace WelneRel.Forms.Views
 
                 var serviceProvider = new XamlServiceProvider();
                 serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(chain, targetProperty));
-                serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+                serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
                 return serviceProvider;
             }
 

@@ -343,7 +343,7 @@ namespace WelneRel.Forms.Views
             // Relies on InitializeComponent having set the name scope first; before that this
             // returns no scope.
             nameScopeProvider.NameScope = NameScope.GetNameScope(this);
-            provider.Add(typeof(INameScopeProvider), nameScopeProvider);
+            provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), nameScopeProvider);
 
             XmlNamespaceResolver namespaces = new XmlNamespaceResolver();
             namespaces.Add("", "http://xamarin.com/schemas/2014/forms");

@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelneRel.Forms.Xaml;
+using Image = WelneRel.Forms.Xaml.Image;
 
 namespace WelneRel.Forms.Views
 {
@@ -63,11 +64,6 @@ namespace WelneRel.Forms.Views
         private static double Scale(double value)
         {
             return ((IMarkupExtension<double>)new ScaleExtension { Value = value }).ProvideValue(null);
-        }
-
-        private static Thickness ScaleThickness(Thickness value)
-        {
-            return ((IMarkupExtension<Thickness>)new ScaleThicknessExtension { Value = value }).ProvideValue(null);
         }
     }
 }

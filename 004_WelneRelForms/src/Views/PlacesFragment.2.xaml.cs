@@ -244,9 +244,9 @@ namespace WelneRel.Forms.Views
 			return ((Xamarin.Forms.Xaml.IMarkupExtension<ICommand>) navigate).ProvideValue(null);
 		}
 
-		private BindingBase Bind(ElementExtension extension)
+		private static BindingBase Bind(ElementExtension extension)
 		{
-			return extension.GetBinding(null, this);
+			return ((Xamarin.Forms.Xaml.IMarkupExtension<BindingBase>) extension).ProvideValue(null);
 		}
 
 		private static double Scaled(double value)

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Input;
-using WelneRel.Core.Animations;
-using WelneRel.Core.Drills;
 using WelneRel.Core.Services;
-using WelneRel.Forms.Particles;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

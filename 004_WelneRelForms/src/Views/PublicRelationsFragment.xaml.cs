@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using WelneRel.Core;
 using WelneRel.Core.Models;
 using WelneRel.Forms.Xaml;
-using static WelneRel.Core.Technical;
 using System.Xml.Serialization;
 
 namespace WelneRel.Forms.Views
@@ -13,6 +12,12 @@ namespace WelneRel.Forms.Views
         {
             // Builds the XAML tree; named fields such as _details stay null until this runs.
             this.InitializeComponent();
+        }
+
+        void OnDetailsClicked(object sender, System.EventArgs e)
+        {
+            // The details button and the panel's close button both toggle the sponsorship details.
+            _details.IsVisible = !_details.IsVisible;
         }
     }
 }

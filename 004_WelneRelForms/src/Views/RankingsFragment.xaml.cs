@@ -2,8 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelneRel.Core.Models;
-using WelneRel.Core.PresentationLogic;
-using WelneRel.Forms.Cells;
 using WelneRel.Forms.Xaml;
 
 namespace WelneRel.Forms.Views
@@ -26,7 +24,7 @@ namespace WelneRel.Forms.Views
 			SetValue (Theme.StartColorProperty, StaticResource ("RankingHeaderStart"));
 			SetValue (Theme.EndColorProperty, StaticResource ("RankingHeaderEnd"));
 			SetValue (Theme.NavigationIconColorProperty, Color.White);
-			SetBinding (Navigate.IsBusyProperty, "IsBusy");
+			this.SetBinding (Navigate.IsBusyProperty, "IsBusy");
 			SetValue (Theme.AngleProperty, 0d);
 			StyleId = "RankingApp";
 
@@ -158,20 +156,12 @@ namespace WelneRel.Forms.Views
 			// fragment returns.
 			button.IsBusy = true;
 
-			var type = button.CommandParameter;
-			// Find yields null when no category has this type, and the next line would then throw;
-			// the lookup compares the parameter object with Type by reference equality on object,
-			// so an equal string of a different instance does not match.
-			var category = vm.User.Categories.Find (c => c.Type == type);
-			var skills = category.Rankables.Find (r => r.Ranker == vm.User);
-			var viewModel = new RankPreferenceViewModel(category, skills, false);
-			var fragment = new RankPreferenceFragment(viewModel);
-			Navigation.PushAsync (fragment);
+			_navigation.PushFragment<RankingsListFragment> (BindingContext);
 		}
 
 		void OnFriendsClicked(object sender, EventArgs args)
 		{
-			DisplayAlert ("To Be Implemented", "Love the enthusiasm, but we haven't programmed this feature yet.", "Cancel");
+			Application.Current.MainPage.DisplayAlert ("To Be Implemented", "Love the enthusiasm, but we haven't programmed this feature yet.", "Cancel");
 		}
 
 		void OnRowClicked(object sender, EventArgs args)

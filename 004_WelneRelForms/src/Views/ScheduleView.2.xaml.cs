@@ -306,9 +306,10 @@ namespace WelneRel.Forms.Views
 			/// Every element built here shares one name scope, so name lookups from any binding in
 			/// the cell resolve in the same place.
 			/// </summary>
-			private static T InScope<T>(T element, INameScope nameScope) where T : BindableObject
+			private static T InScope<T>(T element, INameScope nameScope) where T : class
 			{
-				NameScope.SetNameScope(element, nameScope);
+				if (element is BindableObject bindable)
+					NameScope.SetNameScope(bindable, nameScope);
 				return element;
 			}
 
@@ -353,7 +354,6 @@ namespace WelneRel.Forms.Views
 
 				var serviceProvider = new XamlServiceProvider();
 				serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(objects, targetProperty));
-				serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
 				var namespaceResolver = new XmlNamespaceResolver();
 				// These prefixes map the default, x, welnerel and views namespaces to their sources, so
 				// type names given with them resolve as the markup would.

@@ -359,7 +359,7 @@ namespace WelneRel.Forms.Views
 				// The value target provider carries both the object chain and the property being
 				// set; extensions that resolve resources or commands read them from here.
 				serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(objectAndParents, targetProperty));
-				serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider
+				serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider
 				{
 					NameScope = namescope
 				});

@@ -93,7 +93,7 @@ namespace WelneRel.Forms.Views
 			// The command pops the popup back rather than navigating to a page, which is how the
 			// shop closes.
 			closeButton.SetValue (Xaml.Button.CommandProperty, ((IMarkupExtension<System.Windows.Input.ICommand>)navigate).ProvideValue (null));
-			closeButton.SetValue (Layout.PaddingProperty, ((IMarkupExtension<Thickness>)new Xaml.ScaleThicknessExtension { Value = new Thickness (10, 10) }).ProvideValue (null));
+			closeButton.SetValue (Xamarin.Forms.Layout.PaddingProperty, ((IMarkupExtension<Thickness>)new Xaml.ScaleThicknessExtension { Value = new Thickness (10, 10) }).ProvideValue (null));
 			closeButton.SetValue (Xaml.Button.PlaySoundProperty, Xaml.SoundFile.Close);
 			closeButton.Children.Add (new Xaml.Image {
 				Source = "CloseIcon.png",

@@ -64,37 +64,5 @@ namespace WelneRel.Forms.Views
 				Resources["SpeedUpUseBorderColor"] = Resources["SpeedUpUseTextColor"] = Application.Current.Resources["DarkPurple"];
 			}
 		}
-
-        async void OnUse(object sender, EventArgs e)
-        {
-            if (ToEAPI.Game.UseDewJuice(BindingContext as QueueViewModel) != null)
-            {
-                var sampleAudio = DependencyService.Get<Core.IAudioService>();
-                sampleAudio.Initialize("sfx_dewjuiceclank");
-                sampleAudio.Play();
-            }
-            else
-            {
-                await _navigation.ShowModal("ERROR - NOT ENOUGH DEWJUICE");
-            }
-        }
-
-		async void OnBuyAndUse(object sender, EventArgs e)
-		{
-			if(ToEAPI.Game.BuyDewJuice(null))
-			{
-                var sampleAudio = DependencyService.Get<Core.IAudioService>();
-                sampleAudio.Initialize("sfx_purchase");
-                sampleAudio.Play();
-
-                // After a purchase, OnUse plays its own sound or shows its own error, so a failed
-                // use still reports missing juice.
-                OnUse(sender, e);
-			}
-			else
-			{
-				await _navigation.ShowModal("Error - not enough money? Login failced? Too many purchases?");
-			}
-		}
 	}
 }

@@ -1,7 +1,4 @@
 using WelneRel.Core.Services;
-using WelneRel.Core.View;
-using WelneRel.Core.Model;
-using WelneRel.Core.Data;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,4 @@
 using Xamarin.Forms;
-using WelneRel.Core.Repository;
-using WelneRel.Forms.Helpers;
 using WelneRel.Core.Models;
 using WelneRel.Forms.Xaml;
 

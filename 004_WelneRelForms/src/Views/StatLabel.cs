@@ -25,6 +25,9 @@ namespace WelneRel.Forms.Views
 		public static readonly BindableProperty StringFormatProperty = BindableProperty.Create(nameof(StringFormat), typeof(string), typeof(StatLabel), null, propertyChanged: OnFormatChanged);
 		public static readonly BindableProperty PlaySoundProperty = BindableProperty.Create(nameof(PlaySound), typeof(bool), typeof(StatLabel), false);
 		public static readonly BindableProperty IncrementColorProperty = BindableProperty.Create(nameof(IncrementColor), typeof(Color), typeof(StatLabel), Color.Default);
+		public static readonly BindableProperty SimpleAnimationProperty = BindableProperty.Create(nameof(SimpleAnimation), typeof(bool), typeof(StatLabel), false);
+		public static readonly BindableProperty ParticleViewProperty = BindableProperty.Create(nameof(ParticleView), typeof(ParticleView), typeof(StatLabel), null);
+		public static readonly BindableProperty DecrementTranslationYProperty = BindableProperty.Create(nameof(DecrementTranslationY), typeof(double), typeof(StatLabel), 0d);
 
 		private double _shown;
 		private bool _hasValue;
@@ -42,6 +45,9 @@ namespace WelneRel.Forms.Views
 		public string StringFormat { get { return (string)GetValue(StringFormatProperty); } set { SetValue(StringFormatProperty, value); } }
 		public bool PlaySound { get { return (bool)GetValue(PlaySoundProperty); } set { SetValue(PlaySoundProperty, value); } }
 		public Color IncrementColor { get { return (Color)GetValue(IncrementColorProperty); } set { SetValue(IncrementColorProperty, value); } }
+		public bool SimpleAnimation { get { return (bool)GetValue(SimpleAnimationProperty); } set { SetValue(SimpleAnimationProperty, value); } }
+		public ParticleView ParticleView { get { return (ParticleView)GetValue(ParticleViewProperty); } set { SetValue(ParticleViewProperty, value); } }
+		public double DecrementTranslationY { get { return (double)GetValue(DecrementTranslationYProperty); } set { SetValue(DecrementTranslationYProperty, value); } }
 
 		private static void OnValueChanged(BindableObject bindable, object oldValue, object newValue)
 		{
@@ -55,7 +61,8 @@ namespace WelneRel.Forms.Views
 		}
 
 		/// <summary>
-		/// The first value is shown at once; later ones count from the number on screen.
+		/// The first value is shown at once (with SimpleAnimation it counts up from 0); later ones
+		/// count from the number on screen.
 		/// </summary>
 		private void CountTo(double value)
 		{
@@ -63,8 +70,11 @@ namespace WelneRel.Forms.Views
 			if (!_hasValue)
 			{
 				_hasValue = true;
-				SetText(value);
-				return;
+				if (!SimpleAnimation)
+				{
+					SetText(value);
+					return;
+				}
 			}
 
 			var from = _shown;
@@ -74,6 +84,13 @@ namespace WelneRel.Forms.Views
 					ServiceContainer.Resolve<ISoundManager>().PlaySound(SoundFile.ScoreCounter);
 				if (IncrementColor != Color.Default)
 					FlashIncrement();
+			}
+
+			// The particles burst where they stand on a rise, and DecrementTranslationY away on a fall.
+			if (ParticleView != null && value != from)
+			{
+				ParticleView.TranslationY = value > from ? 0 : DecrementTranslationY;
+				ParticleView.RunAnimation();
 			}
 
 			this.Animate(AnimationKey, x => SetText(from + (value - from) * x), 0, 1, 16, CountLength, Easing.CubicOut, (x, cancelled) => SetText(value));

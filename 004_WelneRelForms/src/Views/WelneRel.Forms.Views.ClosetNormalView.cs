@@ -42,7 +42,7 @@ namespace WelneRel.Forms.Views
 			_MultiLabel6.VerticalTextAlignment = TextAlignment.Center;
 			((ICollection<View>)_StackLayout1.Children).Add(_MultiLabel6);
 			var _Image8 = new Image();
-			_Image8.Source = new ImageSourceConverter ().ConvertFromInvariantString ("StopwatchIcon");
+			_Image8.Source = (ImageSource)new ImageSourceConverter ().ConvertFromInvariantString ("StopwatchIcon");
 			((ICollection<View>)_StackLayout1.Children).Add(_Image8);
 			var _Label9 = new Label();
 			var _ElementExtension10 = new ElementExtension();
@@ -92,7 +92,7 @@ namespace WelneRel.Forms.Views
 			// Transparent so only the speed-up image shows.
 			_View17.BackgroundColor = Color.Transparent;
 			var _Image27 = new Image();
-			_Image27.Source = new ImageSourceConverter ().ConvertFromInvariantString ("SpeedUps.png");
+			_Image27.Source = (ImageSource)new ImageSourceConverter ().ConvertFromInvariantString ("SpeedUps.png");
 			((ICollection<View>)_View17.Children).Add(_Image27);
 			((ICollection<View>)_StackLayout1.Children).Add(_View17);
 			return _StackLayout1;

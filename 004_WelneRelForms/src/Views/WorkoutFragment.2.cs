@@ -2,10 +2,7 @@ using System;
 
 
 using Xamarin.Forms;
-using WelneRel.Core.Program;
-using WelneRel.Core.Exercise;
 using WelneRel.Core;
-using WelneRel.Core.Session;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms.Xaml;
 

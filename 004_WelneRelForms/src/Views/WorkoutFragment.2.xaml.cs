@@ -22,7 +22,7 @@ namespace WelneRel.Forms.Views
 				border.SetValue(VisualElement.HeightRequestProperty, Scale(55d));
 				border.SetValue(WelneRel.Forms.Xaml.Border.BorderWidthProperty, Scale(2d));
 				border.SetValue(WelneRel.Forms.Xaml.Border.BorderRadiusProperty, Scale(8d));
-				border.SetValue(Layout.PaddingProperty, ScaleThickness("10,10,10,10"));
+				border.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness("10,10,10,10"));
 
 				var grid = new Grid();
 				// With zero spacing, the scaled column widths and the label margins alone set the

@@ -1,6 +1,4 @@
 using WelneRel.Core;
-using WelneRel.Core.Engine;
-using WelneRel.Core.Model;
 using Xamarin.Forms;
 
 namespace WelneRel.Forms.Views

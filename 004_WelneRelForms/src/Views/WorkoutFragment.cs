@@ -1,7 +1,4 @@
 using Xamarin.Forms;
-using WelneRel.Core.Implementations;
-using WelneRel.Core.Services.Remote;
-using static WelneRel.Forms.Services.AppService;
 using System.Timers;
 
 namespace WelneRel.Forms.Views

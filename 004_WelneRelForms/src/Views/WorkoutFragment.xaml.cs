@@ -2,8 +2,6 @@ using System;
 using System.Reflection;
 using WelneRel.Core.Models;
 using WelneRel.Core.Services;
-using WelneRel.Forms.Core.Services;
-using WelneRel.Forms.Views.Exercise;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
@@ -35,7 +33,7 @@ namespace WelneRel.Forms.Views
                 // Every element, including the row, column and extension objects, shares one
                 // NameScope. Lookups from any element of this cell then see the same names, and a
                 // new element that is left out of this array gets no scope.
-                foreach (var item in new BindableObject[] { cell, card, grid3, row1, row2, column1, column2, column3, image, imageSource, label1, exerciseText, label2, animatedButton })
+                foreach (var item in new BindableObject[] { cell, card, grid3, row1, row2, column1, column2, column3, image, label1, label2, animatedButton })
                 {
                     NameScope.SetNameScope(item, nameScope);
                 }
@@ -176,7 +174,7 @@ namespace WelneRel.Forms.Views
 
                 var provider = new XamlServiceProvider();
                 provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(values, property));
-                provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+                provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
                 var namespaces = new XmlNamespaceResolver();
                 // Prefixes map to the XAML namespaces the type resolver may need. The "welnerel" and
                 // "views" prefixes resolve against the assembly that holds CollectCellTemplate.

@@ -8,9 +8,11 @@ namespace WelneRel.Forms.Xaml
 {
 	/// <summary>
 	/// Base of the binding markup extensions. Xamarin's own BindingExtension is sealed, so the
-	/// shared binding settings live here and each subclass builds its binding.
+	/// shared binding settings live here and each subclass builds its binding; used itself
+	/// ({welnerel:Binding Path}) it binds Path of the binding context.
 	/// </summary>
-	public abstract class BindingExtension : IMarkupExtension<BindingBase>, INotifyPropertyChanged
+	[ContentProperty(nameof(Path))]
+	public class BindingExtension : IMarkupExtension<BindingBase>, INotifyPropertyChanged
 	{
 		public event PropertyChangedEventHandler PropertyChanged;
 
@@ -24,7 +26,10 @@ namespace WelneRel.Forms.Xaml
 		public bool Localize { get; set; } = true;
 		public string Tag { get; set; }
 
-		public abstract BindingBase ProvideValue(IServiceProvider serviceProvider);
+		public virtual BindingBase ProvideValue(IServiceProvider serviceProvider)
+		{
+			return new Binding(Path ?? ".", Mode, Converter, ConverterParameter, StringFormat);
+		}
 
 		object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider)
 		{

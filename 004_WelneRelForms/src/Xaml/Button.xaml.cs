@@ -42,6 +42,7 @@ namespace WelneRel.Forms.Xaml
         public static readonly BindableProperty ShouldDelayArrowProperty = BindableProperty.Create(nameof(ShouldDelayArrow), typeof(bool), typeof(BonusButton), false);
         public static readonly BindableProperty FadedOpacityProperty     = BindableProperty.Create(nameof(FadedOpacity), typeof(double), typeof(Button), 1.0, propertyChanged: OnFadedOpacityChanged);
         public static readonly BindableProperty ChangeOpacityOnEnableProperty = BindableProperty.Create(nameof(ChangeOpacityOnEnable), typeof(bool), typeof(Button), true);
+        public static readonly BindableProperty IsBusyProperty = BindableProperty.Create(nameof(IsBusy), typeof(bool), typeof(Button), false);
 
         public bool ChangeOpacityOnEnable
         {
@@ -185,6 +186,37 @@ namespace WelneRel.Forms.Xaml
         }
 
         public ElementViewModel Element => _element;
+
+        /// <summary>
+        /// True while the button's work (RunAction, or what its screen starts) is under way.
+        /// </summary>
+        public bool IsBusy
+        {
+            get { return (bool)GetValue(IsBusyProperty); }
+            set { SetValue(IsBusyProperty, value); }
+        }
+
+        /// <summary>
+        /// Runs the game action at the path, relative to the button's element context, while the
+        /// button is busy; returns why it failed, or null when it ran.
+        /// </summary>
+        public async System.Threading.Tasks.Task<Reason> RunAction(string path)
+        {
+            var game = ServiceContainer.Resolve<GameViewModel>();
+            var action = game.Resolver.Lookup(path, BindingContext as ElementViewModel).Unwrap() as ActionViewModel;
+            if (action == null)
+                return new Reason("Action not found: " + path);
+
+            IsBusy = true;
+            try
+            {
+                return await action.Execute();
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+        }
 
         public string Text
         {
@@ -478,6 +510,10 @@ namespace WelneRel.Forms.Xaml
             // It is skipped when CanExecute is false for the current parameter. The Clicked event
             // is raised last.
             var cmd = Command;
+            // A game command made in code without its target (ProvideValue(null)) runs for this
+            // button, as a markup one does.
+            if (cmd is AsyncCommand game)
+                cmd = game.GetCommand(this);
             object param = CommandParameter;
             if (cmd != null && cmd.CanExecute(param))
             {

@@ -94,11 +94,11 @@ namespace WelneRel.Forms.Xaml
 
 		public override BindingBase ProvideValue(IServiceProvider serviceProvider)
 		{
-			var target = (BindableObject)((IProvideValueTarget)serviceProvider.GetService(typeof(IProvideValueTarget))).TargetObject;
+			var target = (BindableObject)((IProvideValueTarget)serviceProvider?.GetService(typeof(IProvideValueTarget)))?.TargetObject;
 
 			ElementViewModel parent;
 
-			if (ShouldTrackBindingContext(Id))
+			if (target != null && ShouldTrackBindingContext(Id))
 			{
 				_isTrackingBindingContext = true;
 				parent = target.BindingContext as ElementViewModel;
@@ -171,7 +171,7 @@ namespace WelneRel.Forms.Xaml
 			_value = null;
 			_valueEvaluated = false;
 
-			var parent = _target.BindingContext as ElementViewModel ?? _gameViewModel.RootElement;
+			var parent = _target?.BindingContext as ElementViewModel ?? _gameViewModel.RootElement;
 			var converter = GetConverter(parent);
 
 			if (converter is Converter c)
@@ -196,7 +196,7 @@ namespace WelneRel.Forms.Xaml
 				return;
 			}
 
-			var parent = _target.BindingContext as ElementViewModel;
+			var parent = _target?.BindingContext as ElementViewModel;
 
 			// While tracking the context, no element context yet means no value, rather than a
 			// lookup against null.
@@ -261,7 +261,7 @@ namespace WelneRel.Forms.Xaml
 								// exact strings.
 								if (!string.IsNullOrEmpty(FilterElement))
 								{
-									var parent = _target.BindingContext as ElementViewModel;
+									var parent = _target?.BindingContext as ElementViewModel;
 									var fValue = _gameViewModel.Resolver.Lookup(FilterElement, parent);
 
 									fValue = fValue.Unwrap();

@@ -5,17 +5,17 @@ namespace WelneRel.Forms.Xaml
 	/// <summary>
 	/// Attached FontType property. Only Label and Button react to it.
 	/// </summary>
-	public class Fonts
+	public static class Fonts
 	{
 		public static readonly BindableProperty FontTypeProperty = BindableProperty.CreateAttached(
 			"FontType", typeof(FontType?), typeof(Fonts), null, BindingMode.OneWay, propertyChanged: OnFontTypeChanged);
 		
-		public static FontType? GetFontType(BindableObject obj)
+		public static FontType? GetFontType(this BindableObject obj)
 		{
 			return (FontType?)obj.GetValue(FontTypeProperty);
 		}
 
-		public static void SetFontType(BindableObject obj, FontType? value)
+		public static void SetFontType(this BindableObject obj, FontType? value)
 		{
 			obj.SetValue(FontTypeProperty, value);
 		}

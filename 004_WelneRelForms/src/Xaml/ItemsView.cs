@@ -37,9 +37,25 @@ namespace WelneRel.Forms.Xaml
 			((ItemsView)bindable).Build();
 		}
 
+		protected override void OnPropertyChanged(string propertyName = null)
+		{
+			base.OnPropertyChanged(propertyName);
+			// A panel given as Content (in XAML, after the items and template) holds the items.
+			if (propertyName == ContentProperty.PropertyName)
+				Build();
+		}
+
 		private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
 			Device.BeginInvokeOnMainThread(Build);
+		}
+
+		/// <summary>
+		/// Makes the views again, e.g. after the items' filter changed.
+		/// </summary>
+		public void Refresh()
+		{
+			Build();
 		}
 
 		private void Build()

@@ -45,6 +45,11 @@ namespace WelneRel.Forms.Xaml
         /// <summary>
         /// Replacement or reset navigation
         /// </summary>
-        Replace
+        Replace,
+
+        /// <summary>
+        /// Presenting the target: the same operation as Forward
+        /// </summary>
+        Present = Forward
     };
 }

@@ -7,6 +7,7 @@ namespace WelneRel.Forms.Xaml
     public enum SoundFile {
         None, Collect, Warning, UnlockSystem, UseItem, Notification, NBALifeTheme, ScoreCounter,
         BigButton, BigSlide, FadeOut, PopulatingButtons, QuickSlide, LittleButton, LoadExerciseSystem,
-        LoadNumberSelection, Close, GameTheme, MELTANIALifeTheme = NBALifeTheme
+        LoadNumberSelection, Close, GameTheme, Pop, ThreePtr, TwoPtr, Dunk, LayUp, Swish, JumpShot, Steal, MadeBuzzer,
+        MissedBuzzer, Block, Shoe2, Cheer1, Cheer2, FoulWhistle, MELTANIALifeTheme = NBALifeTheme, NBALife = NBALifeTheme, Game = GameTheme
     }
 }

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 
 using WelneRel.Core;
-using WelneRel.Core.Interfaces;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Views;
 

@@ -6,12 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace WelneRel.Forms.Xaml
 {
-    public enum FontType
-    {
-        Normal = 0,
-        Italic = 1
-    }
-
     public partial class DottedLine : ContentView
 	{
         public DottedLine()
@@ -79,7 +73,7 @@ namespace WelneRel.Forms.Xaml
                 SetValue(RightFontTypeProperty, value);
             }
         }
-        public static readonly BindableProperty RightFontTypeProperty = BindableProperty.Create("RightFontType", typeof(FontType), typeof(DottedLine), FontType.Normal);
+        public static readonly BindableProperty RightFontTypeProperty = BindableProperty.Create("RightFontType", typeof(FontType), typeof(DottedLine), FontType.Regular);
 
         /// <summary>
         /// Any property change, including inherited ones, refreshes every label value, not just the

@@ -27,6 +27,12 @@ namespace Android.Content
 		public abstract Res.Resources Resources { get; }
 		public virtual Context ApplicationContext => Android.App.Application.Context;
 
+		/// <summary>The folder the app's private files are kept in (files beside the program unless set).</summary>
+		public static string FilesRoot { get; set; } = Path.Combine (AppContext.BaseDirectory, "files");
+
+		/// <summary>The app's private files folder, made on first use as Android does.</summary>
+		public virtual Java.IO.File FilesDir => new Java.IO.File (Directory.CreateDirectory (FilesRoot).FullName);
+
 		public Drawable GetDrawable (int id) => Resources.GetDrawable (id);
 
 		public virtual void StartActivity (Intent intent) => RequestActivityStart (intent, -1);

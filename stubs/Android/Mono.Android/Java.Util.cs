@@ -27,6 +27,15 @@ namespace Java.IO
 		public string Path { get; }
 	}
 
+	/// <summary>A file or folder, named by its path.</summary>
+	[Register ("java/io/File", DoNotGenerateAcw = true)]
+	public class File : Java.Lang.Object
+	{
+		public File (string path) { AbsolutePath = System.IO.Path.GetFullPath (path); }
+
+		public string AbsolutePath { get; }
+	}
+
 	[Register ("java/io/IOException", DoNotGenerateAcw = true)]
 	public class IOException : Java.Lang.Exception
 	{

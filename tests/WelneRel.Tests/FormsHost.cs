@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.OS;
+using AndroidHost;
+using WelneRel.Core;
+using WelneRel.Core.Models;
+using WelneRel.Core.ViewModels;
+using WelneRel.Forms;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace WelneRel.Tests
+{
+	/// <summary>
+	/// The app as on a device: the game server stand-in in-process, a fresh local storage, and the
+	/// Android launcher stand-in starting an activity that does for the Forms app what 005's
+	/// MainActivity does (the settings, Forms.Init, LoadApplication(new App())). The launcher runs the
+	/// main thread and its queue, and reads and taps the screen.
+	/// </summary>
+	public sealed class FormsHost : IDisposable
+	{
+		readonly TestServer _server;
+		readonly string _storage = Path.Combine(Path.GetTempPath(), "welnerel-" + Guid.NewGuid().ToString("N"));
+		readonly ServerEnvironment _environment = Core.Platform.Environment;
+		Launcher _launcher;
+
+		/// <summary>
+		/// The production build's start, as MainActivity sets it up, with the server from the setting.
+		/// </summary>
+		class HostActivity : FormsAppCompatActivity
+		{
+			protected override void OnCreate(Bundle bundle)
+			{
+				base.OnCreate(bundle);
+				Core.Platform.Environment = ServerEnvironment.Production;
+				App.ServerAddress = System.Environment.GetEnvironmentVariable("WELNEREL_SERVER");
+				ServiceContainer.Register(() => new AuthenticationClient { Resource = "resource", ClientId = "client", TenantId = "tenant" });
+				Xamarin.Forms.Forms.Init(this, bundle);
+				LoadApplication(new App());
+			}
+		}
+
+		public FormsHost()
+		{
+			ServiceContainer.Clear();
+			_server = TestServer.Start().GetAwaiter().GetResult();
+			Environment.SetEnvironmentVariable(PCLStorage.FileSystem.LocalStorageVariable, _storage);
+			_launcher = Launcher.Start(typeof(HostActivity));
+		}
+
+		public string ServerAddress => _server.Address;
+
+		public GameViewModel Game => Invoke(() => ServiceContainer.Resolve<GameViewModel>());
+
+		NavigationService Navigation => ServiceContainer.Resolve<NavigationService>();
+
+		/// <summary>
+		/// The page whose slots are shown: the topmost modal page, else the main page.
+		/// </summary>
+		public BasePage Page => Invoke(() => Navigation.BasePage);
+
+		public View Fragment => Invoke(() => Navigation.CurrentFragment);
+
+		public View Popup => Invoke(() => Navigation.CurrentPopup);
+
+		/// <summary>
+		/// The views of type T on the shown page, for what the screen draws rather than writes.
+		/// </summary>
+		public List<T> Find<T>() => Invoke(() => Descendants(Page).OfType<T>().ToList());
+
+		static IEnumerable<Xamarin.Forms.Element> Descendants(Xamarin.Forms.Element element) =>
+			((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
+
+		/// <summary>
+		/// Runs <paramref name="func"/> on the main thread, where the app's views and game live.
+		/// </summary>
+		public T Invoke<T>(Func<T> func) => _launcher.Invoke(func);
+
+		public void Invoke(System.Action action) => _launcher.Invoke(action);
+
+		/// <summary>
+		/// Lets the app run until <paramref name="condition"/>, read on the main thread, holds. A
+		/// timeout or a crash throws, with what the screen shows.
+		/// </summary>
+		public void RunUntil(Func<bool> condition, int timeoutMs = 20000)
+		{
+			var deadline = Environment.TickCount64 + timeoutMs;
+			while (true)
+			{
+				_launcher.WaitIdle();
+				if (_launcher.Error != null)
+					throw new InvalidOperationException("The app crashed.", _launcher.Error);
+				if (_launcher.Invoke(condition))
+					return;
+				if (Environment.TickCount64 > deadline)
+					throw new TimeoutException("Not reached. The screen shows:\n" + Describe());
+				Thread.Sleep(20);
+			}
+		}
+
+		/// <summary>
+		/// What the screen shows: the page, and its labels, buttons, fields, fragments and popups.
+		/// </summary>
+		public string Describe() => _launcher.Describe();
+
+		/// <summary>
+		/// Taps the shown button named by its text, x:Name or image, as a finger would, and lets the
+		/// app run on while the button springs back (its handler runs after that 100 ms animation).
+		/// </summary>
+		public void Tap(string query)
+		{
+			if (!_launcher.Tap(query))
+				throw new InvalidOperationException($"No enabled button \"{query}\". The screen shows:\n{Describe()}");
+			_launcher.RunFor(200);
+		}
+
+		public void TypeText(string field, string text)
+		{
+			if (!_launcher.TypeText(field, text))
+				throw new InvalidOperationException($"No text field \"{field}\". The screen shows:\n{Describe()}");
+			_launcher.WaitIdle();
+		}
+
+		/// <summary>
+		/// Runs an action on the player's state that the server keeps, as another device or the
+		/// game's staff would (through the admin endpoint); the app sees it on its next login.
+		/// </summary>
+		public void RunOnServer(string path, params (string Id, object Value)[] parameters)
+		{
+			var username = Invoke(() => Game.State.Username);
+			var request = new ActionRequest
+			{
+				Path = path,
+				Parameters = parameters.ToDictionary(p => p.Id, p => new ParameterValue { DataType = p.Value is string ? DataType.String : DataType.Integer, Value = p.Value })
+			};
+			var response = Task.Run(async () =>
+			{
+				var admin = new GameClient(new DebugLogger()) { Host = ServerAddress };
+				await admin.NewUser(new LoginRequest { Password = "admin" });
+				return await admin.RunBulkAdminAction(username, new[] { request });
+			}).GetAwaiter().GetResult();
+			if (!response.Success)
+				throw new InvalidOperationException($"The server refused {path}: {response.Reason?.Message}");
+		}
+
+		/// <summary>
+		/// The process goes and the app is started again from its icon, with the same local storage
+		/// and server.
+		/// </summary>
+		public void Restart()
+		{
+			Stop();
+			ServiceContainer.Clear();
+			_launcher = Launcher.Start(typeof(HostActivity));
+		}
+
+		void Stop()
+		{
+			// The game loop ticks on a timer of its own, which outlives the stopped activity here.
+			_launcher.Invoke(() =>
+			{
+				if (ServiceContainer.TryResolve<GameLoop>(out var loop))
+					loop.Stop();
+			});
+			_launcher.Stop();
+		}
+
+		public void Dispose()
+		{
+			Stop();
+			ServiceContainer.Clear();
+			Core.Platform.Environment = _environment;
+			Environment.SetEnvironmentVariable(PCLStorage.FileSystem.LocalStorageVariable, null);
+			_server.DisposeAsync().AsTask().GetAwaiter().GetResult();
+			if (Directory.Exists(_storage))
+				Directory.Delete(_storage, true);
+		}
+	}
+}

@@ -1,0 +1,118 @@
+using WelneRel.Core.Extensions;
+using WelneRel.Core.ViewModels;
+using WelneRel.Forms;
+using WelneRel.Forms.Views;
+using Xunit;
+
+namespace WelneRel.Tests
+{
+	/// <summary>
+	/// The gear store (issue 8): GearView from its place on the map with its shop, closet and
+	/// deliveries tabs, the closet item's popups, the stylist, and the juice shop.
+	/// </summary>
+	public class ScreensGearTests
+	{
+		/// <summary>
+		/// A finished player (with what the given actions gave them on the server) on the Places map.
+		/// </summary>
+		static FormsHost OnPlaces(params string[] serverActions)
+		{
+			var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
+				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
+			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Places"));
+			foreach (var action in serverActions)
+				host.RunOnServer(action);
+			host.Restart();
+			host.RunUntil(() => host.Page is MainPage && host.Fragment is PlacesFragment);
+			return host;
+		}
+
+		static object Value(FormsHost host, string path) =>
+			host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
+
+		const string Sneakers = "MELTANIALife.Player.System.Gear.Inventory.Sneakers";
+
+		[Fact]
+		public void GearBoughtInTheShopIsDeliveredToTheCloset()
+		{
+			using var host = OnPlaces();
+			host.Tap("Gear");
+			host.RunUntil(() => host.Fragment is GearView && host.Describe().Contains("SNEAKERS"));
+			Assert.Contains("label: 100", host.Describe());
+
+			// The shop card opens the item; buying it pays its cost and goes back to the shop.
+			host.Tap("(Button)");
+			host.RunUntil(() => host.Fragment is GearShopItemDetailView && host.Describe().Contains("Swagger"));
+			host.Tap("BUY 100");
+			host.RunUntil(() => host.Fragment is GearView);
+			Assert.Equal(400, Value(host, "Player.Resources.CheckingAccount").ToInt());
+
+			host.Tap("Closet");
+			host.RunUntil(() => host.Describe().Contains("SNEAKERS") && host.Describe().Contains("COLLECT"));
+			host.Tap("Deliveries");
+			host.RunUntil(() => host.Describe().Contains("DELIVERY: COMPLETE"));
+			host.Tap("COLLECT");
+			host.RunUntil(() => "Done".Equals(Value(host, Sneakers + ".Status")));
+		}
+
+		[Fact]
+		public void ClosetItemIsEquippedUpgradedAndFlipped()
+		{
+			using var host = OnPlaces("MELTANIALife.Game.Systems.Gear.Shop.Sneakers.Buy", Sneakers + ".Collect");
+			host.Tap("Gear");
+			host.RunUntil(() => host.Fragment is GearView);
+			host.Tap("Closet");
+			host.RunUntil(() => host.Describe().Contains("FLIP"));
+			host.Tap("EQUIP");
+			host.RunUntil(() => host.Describe().Contains("EQUIPPED"));
+			Assert.Equal(1, Value(host, Sneakers + ".EquipActiveSlotStatus").ToInt());
+
+			// The card turns over to its benefits and back.
+			host.Tap("BENEFITS");
+			host.RunUntil(() => host.Find<ClosetDetailsView>().Count == 1 && host.Describe().Contains("Swagger"));
+			host.Tap("BENEFITS");
+			host.RunUntil(() => host.Find<ClosetNormalView>().Count == 1);
+
+			host.Tap("UPGRADE");
+			host.RunUntil(() => host.Popup is GearUpgradeItemView && host.Describe().Contains("label: 8"));
+			host.Tap("UPGRADEITEM");
+			host.RunUntil(() => host.Popup == null);
+			Assert.Equal(8, Value(host, Sneakers + ".Benefits.Swagger").ToInt());
+			Assert.Equal(0, Value(host, "Player.Resources.Threads").ToInt());
+
+			host.Tap("FLIP");
+			host.RunUntil(() => host.Popup is GearFlipItemView);
+			host.Tap("FLIPITEM");
+			host.RunUntil(() => host.Popup == null && !host.Describe().Contains("SNEAKERS"));
+			Assert.Equal(10, Value(host, "Player.Resources.Threads").ToInt());
+		}
+
+		[Fact]
+		public void StylistShowsTheClosetAgain()
+		{
+			using var host = OnPlaces();
+			host.Tap("Gear");
+			host.RunUntil(() => host.Fragment is GearView);
+			var gear = host.Fragment;
+			host.Tap("BizTeam");
+			host.RunUntil(() => host.Describe().Contains("VIEWMYCLOSET"));
+			Assert.Contains("STYLIST", host.Describe());
+			host.Tap("VIEWMYCLOSET");
+			host.RunUntil(() => host.Fragment is GearView && host.Fragment != gear && !host.Describe().Contains("VIEWMYCLOSET"));
+		}
+
+		[Fact]
+		public void JuiceShopShowsItsOffersAndAnUnpaidPurchaseGivesNothing()
+		{
+			using var host = OnPlaces();
+			host.Tap("Purchase");
+			host.RunUntil(() => host.Popup is ShopView && host.Describe().Contains("JUICEPACK"));
+			host.Tap("BUY $4.99");
+			Assert.Equal(10, Value(host, "Player.Resources.Juice").ToInt());
+			host.Tap("SEEMORE");
+			host.RunUntil(() => host.Popup is ShopItemDetailView && host.Describe().Contains("label: 50"));
+		}
+	}
+}

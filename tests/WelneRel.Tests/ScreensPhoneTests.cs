@@ -1,0 +1,160 @@
+using System.Linq;
+using System.Threading.Tasks;
+using WelneRel.Core;
+using WelneRel.Core.Extensions;
+using WelneRel.Core.Models;
+using WelneRel.Core.ViewModels;
+using WelneRel.Forms;
+using WelneRel.Forms.Views;
+using Xunit;
+
+namespace WelneRel.Tests
+{
+	/// <summary>
+	/// The phone (issue 9): each app opened from its button on the phone, showing its values, and
+	/// its main button run with the effect read back.
+	/// </summary>
+	public class ScreensPhoneTests
+	{
+		/// <summary>
+		/// A finished player whose game opens on the phone.
+		/// </summary>
+		static FormsHost OnPhone()
+		{
+			var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
+				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
+			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Phone"));
+			host.Restart();
+			host.RunUntil(() => host.Page is MainPage && host.Popup is PhoneView);
+			return host;
+		}
+
+		static FormsHost OpenApp(string app)
+		{
+			var host = OnPhone();
+			host.Tap(app);
+			host.RunUntil(() => host.Page is MainAppPage && host.Fragment != null);
+			return host;
+		}
+
+		static object Value(FormsHost host, string path) =>
+			host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
+
+		[Fact]
+		public void AgendaTaskLeadsToItsPlaceAndHomeReturnsToThePhone()
+		{
+			using (var host = OpenApp("Agenda"))
+			{
+				Assert.IsType<AgendaFragment>(host.Fragment);
+				Assert.Contains("VisitTheGearStore", host.Describe());
+				host.Tap("Home");
+				host.RunUntil(() => host.Page is MainPage && host.Popup is PhoneView);
+			}
+
+			using (var host = OpenApp("Agenda"))
+			{
+				host.Tap("EmptyCheck");
+				host.RunUntil(() => host.Page is MainPage && host.Fragment is GearView);
+			}
+		}
+
+		[Fact]
+		public void DymeShowsTheBalanceAndACashItemAddsToIt()
+		{
+			using var host = OpenApp("Dyme");
+			var screen = host.Describe();
+			Assert.Contains("500", screen);
+			Assert.Contains("Salary", screen);
+			host.Tap("USE");
+			host.RunUntil(() => Value(host, "Player.Resources.CheckingAccount").ToInt() == 10500);
+			host.Tap("Back");
+			host.RunUntil(() => host.Page is MainPage && host.Popup is PhoneView);
+		}
+
+		[Fact]
+		public void ChatterMessageIsDeleted()
+		{
+			using var host = OpenApp("Chatter");
+			Assert.Contains("Coach", host.Describe());
+			host.Tap("Delete");
+			host.RunUntil(() => host.Describe().Contains("ChatterNoMessages"));
+			Assert.Empty(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Interfaces.CellPhone.Apps.Chatter.MessageList").Elements));
+		}
+
+		[Fact]
+		public void DealsHiresAStylistAndSignsATeam()
+		{
+			using var host = OpenApp("Deals");
+			Assert.Contains("NOCURRENTCONTRACTS", host.Describe());
+			host.Tap("EmptyEllipse");
+			host.RunUntil(() => host.Fragment is BizTeamPositionFragment && host.Describe().Contains("Stella"));
+			host.Tap("HIRE");
+			host.RunUntil(() => host.Fragment is DealsFragment && host.Describe().Contains("Stella"));
+			Assert.Equal("Stella", Value(host, "Player.BizTeam.Stylist.Current"));
+			Assert.Equal(400, Value(host, "Player.Resources.CheckingAccount").ToInt());
+
+			host.Tap("SIGN");
+			host.RunUntil(() => host.Fragment is TeamsFragment && host.Describe().Contains("Titans"));
+			host.Tap("Titans");
+			host.RunUntil(() => host.Fragment is TeamFragment);
+			host.Tap("VIEWCONTRACTS");
+			host.RunUntil(() => host.Fragment is ContractFragment && host.Describe().Contains("1000"));
+			host.Tap("SIGN");
+			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("Titans"));
+			Assert.Equal("Titans", Value(host, "NBALife.Player.Properties.TeamId"));
+			Assert.Equal(900, Value(host, "Player.Resources.CheckingAccount").ToInt());
+		}
+
+		[Fact]
+		public void MailerReplyIsSent()
+		{
+			using var host = OpenApp("Mailer");
+			Assert.Contains("Welcome", host.Describe());
+			host.Tap("ReplyRed");
+			host.RunUntil(() => host.Fragment is MailerReplyFragment && host.Describe().Contains("Scout"));
+			Assert.Equal(0, Value(host, "NBALife.Player.Properties.MessageList.Welcome.Unread").ToInt());
+			host.TypeText("Subject", "Thanks");
+			host.TypeText("Message", "Glad to be here.");
+			host.Tap("SEND");
+			host.RunUntil(() => host.Fragment is MailerFragment);
+			var sent = host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("NBALife.Player.Properties.SentList").Elements.Single());
+			Assert.Equal("scout", Value(host, sent.Path + ".UserID"));
+			Assert.Equal("Glad to be here.", Value(host, sent.Path + ".Message"));
+		}
+
+		[Fact]
+		public void RankingsListThePlayersByFame()
+		{
+			using var host = OpenApp("Rankings");
+			host.Tap("GLOBAL");
+			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("Fame"));
+			Assert.Contains("RANK 1", host.Describe());
+		}
+
+		[Fact]
+		public void SpotlightFindsAPlayerTheServerKnows()
+		{
+			using var host = OpenApp("Spotlight");
+			Task.Run(async () =>
+			{
+				var other = new GameClient(new DebugLogger()) { Host = host.ServerAddress };
+				var bob = await other.NewUser(new LoginRequest { Password = "bob" });
+				var created = await other.RunBulkAdminAction(bob.State.Username, new[] { new ActionRequest
+				{
+					Path = "MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
+					Parameters = new[] { ("_PlayerAvatar", (object)"Avatar1"), ("_PlayerPosition", "Center"), ("_PlayerName", "Bob"), ("_PlayerNumber", 9) }
+						.ToDictionary(p => p.Item1, p => new ParameterValue { DataType = p.Item2 is string ? DataType.String : DataType.Integer, Value = p.Item2 })
+				} });
+				Assert.True(created.Success, created.Reason?.Message);
+			}).GetAwaiter().GetResult();
+
+			host.TypeText("_searchEntry", "bo");
+			host.Tap("SEARCH");
+			host.RunUntil(() => host.Describe().Contains("BOB"));
+			host.Tap("VIEW");
+			host.RunUntil(() => host.Fragment is PlayerFragmentView);
+		}
+	}
+}
