@@ -130,7 +130,7 @@ namespace WelneRel.Tests
 			host.Tap("CLOSE");
 
 			host.Tap("Monument");
-			host.RunUntil(() => host.Popup is FutureLevelsView && host.Describe().Contains("House"));
+			host.RunUntil(() => host.Popup is FutureLevelsView && host.Describe().Contains("LEVEL 3"));
 		}
 	}
 }
