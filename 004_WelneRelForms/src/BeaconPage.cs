@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using WelneRel.Forms.Xaml;
-using WelneRel.Core.Math;
 
 namespace WelneRel.Forms
 {

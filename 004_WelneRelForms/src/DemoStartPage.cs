@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 using WelneRel.Core;
-using WelneRel.Forms.Demo;
 using WelneRel.Forms.Xaml;
 using WelneRel.Forms.Views;
 

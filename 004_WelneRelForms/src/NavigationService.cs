@@ -14,11 +14,6 @@ namespace WelneRel.Forms
 	/// </summary>
 	public class NavigationService
 	{
-		/// <summary>
-		/// The demo menu is part of demo builds only; without it the demo button does nothing.
-		/// </summary>
-		private const string DemoStartPageType = "WelneRel.Forms.DemoStartPage";
-
 		private readonly Application _application;
 		private readonly List<Page> _modals = new List<Page>();
 
@@ -71,9 +66,7 @@ namespace WelneRel.Forms
 
 		public void NavigateToDemo()
 		{
-			var type = typeof(NavigationService).Assembly.GetType(DemoStartPageType);
-			if (type != null)
-				_application.MainPage = new NavigationPage((Page)Activator.CreateInstance(type));
+			_application.MainPage = new NavigationPage(new DemoStartPage());
 		}
 
 		public Task SetRootFragment<T>(object bindingContext = null) where T : View

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
@@ -24,6 +25,18 @@ namespace WelneRel.Forms.Droid
         }
 
         public override bool IsSignedIn => _accessToken != null;
+
+        /// <summary>
+        /// Signed out, asks the SDK to log in with the friends permission: its callback ends the
+        /// login, and a success runs this again, signed in, for the base login.
+        /// </summary>
+        public override Task Login()
+        {
+            if (IsSignedIn)
+                return base.Login();
+            LoginManager.Instance.LogInWithReadPermissions((Activity)Xamarin.Forms.Forms.Context, new[] { Permission });
+            return Task.CompletedTask;
+        }
 
         /// <summary>
         /// Every result goes to the SDK's callback manager, which picks out its own, so the result
@@ -58,6 +71,7 @@ namespace WelneRel.Forms.Droid
             /// </summary>
             public void OnCancel()
             {
+                ServiceContainer.Resolve<Logger>().Important("Facebook login cancelled");
             }
 
             public void OnError(FacebookException error)

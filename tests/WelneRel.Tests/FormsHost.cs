@@ -26,17 +26,24 @@ namespace WelneRel.Tests
 		readonly TestServer _server;
 		readonly string _storage = Path.Combine(Path.GetTempPath(), "welnerel-" + Guid.NewGuid().ToString("N"));
 		readonly ServerEnvironment _environment = Core.Platform.Environment;
+		readonly Type _activity;
+		readonly TextWriter _output;
 		Launcher _launcher;
 
 		/// <summary>
-		/// The production build's start, as MainActivity sets it up, with the server from the setting.
+		/// The environment the build sets at start: Production, or Development in a dev build.
+		/// </summary>
+		static ServerEnvironment _build;
+
+		/// <summary>
+		/// The build's start, as MainActivity sets it up, with the server from the setting.
 		/// </summary>
 		class HostActivity : FormsAppCompatActivity
 		{
 			protected override void OnCreate(Bundle bundle)
 			{
 				base.OnCreate(bundle);
-				Core.Platform.Environment = ServerEnvironment.Production;
+				Core.Platform.Environment = _build;
 				App.ServerAddress = System.Environment.GetEnvironmentVariable("WELNEREL_SERVER");
 				ServiceContainer.Register(() => new AuthenticationClient { Resource = "resource", ClientId = "client", TenantId = "tenant" });
 				Xamarin.Forms.Forms.Init(this, bundle);
@@ -44,13 +51,24 @@ namespace WelneRel.Tests
 			}
 		}
 
-		public FormsHost()
+		/// <summary>
+		/// Starts <paramref name="activity"/> (by default the stand-in for MainActivity above), printing
+		/// the screens to <paramref name="output"/> if given. The app's files folder is the local
+		/// storage, as on Android.
+		/// </summary>
+		public FormsHost(ServerEnvironment build = ServerEnvironment.Production, Type activity = null, TextWriter output = null)
 		{
+			_build = build;
 			ServiceContainer.Clear();
 			_server = TestServer.Start().GetAwaiter().GetResult();
 			Environment.SetEnvironmentVariable(PCLStorage.FileSystem.LocalStorageVariable, _storage);
-			_launcher = Launcher.Start(typeof(HostActivity));
+			Android.Content.Context.FilesRoot = _storage;
+			_activity = activity ?? typeof(HostActivity);
+			_output = output;
+			_launcher = Launcher.Start(_activity, _output);
 		}
+
+		public Launcher Launcher => _launcher;
 
 		public string ServerAddress => _server.Address;
 
@@ -155,7 +173,7 @@ namespace WelneRel.Tests
 		{
 			Stop();
 			ServiceContainer.Clear();
-			_launcher = Launcher.Start(typeof(HostActivity));
+			_launcher = Launcher.Start(_activity, _output);
 		}
 
 		void Stop()

@@ -15,7 +15,7 @@ namespace WelneRel.Tests
 		/// <summary>
 		/// A finished player (Ann, #7 point guard) on the Places map.
 		/// </summary>
-		static FormsHost OnPlaces()
+		internal static FormsHost OnPlaces()
 		{
 			var host = new FormsHost();
 			host.RunUntil(() => host.Page is DraftDayPage);

@@ -128,16 +128,17 @@ namespace WelneRel.Tests
 		public void RankingsListThePlayersByFame()
 		{
 			using var host = OpenApp("Rankings");
+			host.RunOnServer("MELTANIALife.Player.Properties.Fame.Set", ("_Value", 50));
 			host.Tap("GLOBAL");
-			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("Fame"));
-			Assert.Contains("RANK 1", host.Describe());
+			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("RANK 1"));
+			Assert.Contains("Ann", host.Describe());
 		}
 
 		[Fact]
-		public void SpotlightFindsAPlayerTheServerKnows()
+		public async Task SpotlightFindsAPlayerTheServerKnows()
 		{
 			using var host = OpenApp("Spotlight");
-			Task.Run(async () =>
+			await Task.Run(async () =>
 			{
 				var other = new GameClient(new DebugLogger()) { Host = host.ServerAddress };
 				var bob = await other.NewUser(new LoginRequest { Password = "bob" });
@@ -148,7 +149,7 @@ namespace WelneRel.Tests
 						.ToDictionary(p => p.Item1, p => new ParameterValue { DataType = p.Item2 is string ? DataType.String : DataType.Integer, Value = p.Item2 })
 				} });
 				Assert.True(created.Success, created.Reason?.Message);
-			}).GetAwaiter().GetResult();
+			});
 
 			host.TypeText("_searchEntry", "bo");
 			host.Tap("SEARCH");

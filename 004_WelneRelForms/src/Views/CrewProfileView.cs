@@ -18,6 +18,7 @@ namespace WelneRel.Forms.Views
 		public CrewProfileView()
 		{
 			InitializeComponent();
+			_members.ItemTemplate = new DataTemplate(new ml().LoadDataTemplate);
 		}
 
 		public bool HideManagementButton

@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using WelneRel.Forms.Xaml;
+using Image = WelneRel.Forms.Xaml.Image;
 
 namespace WelneRel.Forms.Views {
 

@@ -66,11 +66,38 @@ namespace WelneRel.Forms.Xaml
 			}
 		}
 
+		/// <summary>
+		/// With no provider there is no target to follow. The first binding of the MultiBinding
+		/// passes the target's binding context in here; the second reads Value as a provided
+		/// binding does, and goes through the converter with the target's type.
+		/// </summary>
+		class ContextConverter : IValueConverter, IMultiValueConverter
+		{
+			public ElementExtension Extension;
+
+			public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+			{
+				Extension._context = value;
+				Extension.OnBindingContextChanged(null, EventArgs.Empty);
+				return value;
+			}
+
+			public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+			{
+				return Extension._converter.Convert(values[1], targetType, parameter, culture);
+			}
+
+			public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) => value;
+
+			public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture) => null;
+		}
+
 		private static readonly object Null = new NullElement();
 		private readonly GameViewModel _gameViewModel = ServiceContainer.Resolve<GameViewModel>();
 		private BindableObject _target;
 		private WrapperConverter _converter;
 		private object _value;
+		private object _context;
 		private object _triggerHandle;
 		private bool _valueEvaluated;
 		private bool _isTrackingBindingContext;
@@ -109,10 +136,26 @@ namespace WelneRel.Forms.Xaml
 			}
 			else
 			{
+				// With no provider, the binding context comes in through the MultiBinding below.
+				_isTrackingBindingContext = target == null && ShouldTrackBindingContext(Id);
 				parent = _gameViewModel.RootElement;
 			}
 
 			var binding = GetBinding(parent, target);
+
+			if (target == null && _isTrackingBindingContext)
+			{
+				var context = new ContextConverter { Extension = this };
+
+				return new MultiBinding
+				{
+					Bindings = { new Binding(".", converter: context), new Binding(binding.Path, Mode, source: this) },
+					Converter = context,
+					ConverterParameter = ConverterParameter,
+					StringFormat = StringFormat,
+					Mode = BindingMode.OneWay
+				};
+			}
 
 			return binding;
 		}
@@ -171,7 +214,7 @@ namespace WelneRel.Forms.Xaml
 			_value = null;
 			_valueEvaluated = false;
 
-			var parent = _target?.BindingContext as ElementViewModel ?? _gameViewModel.RootElement;
+			var parent = Context as ElementViewModel ?? _gameViewModel.RootElement;
 			var converter = GetConverter(parent);
 
 			if (converter is Converter c)
@@ -196,7 +239,7 @@ namespace WelneRel.Forms.Xaml
 				return;
 			}
 
-			var parent = _target?.BindingContext as ElementViewModel;
+			var parent = Context as ElementViewModel;
 
 			// While tracking the context, no element context yet means no value, rather than a
 			// lookup against null.
@@ -212,6 +255,8 @@ namespace WelneRel.Forms.Xaml
 			_valueEvaluated = true;
 		}
 		
+		private object Context => _target != null ? _target.BindingContext : _context;
+
 		public object Value
 		{
 			get
@@ -261,7 +306,7 @@ namespace WelneRel.Forms.Xaml
 								// exact strings.
 								if (!string.IsNullOrEmpty(FilterElement))
 								{
-									var parent = _target?.BindingContext as ElementViewModel;
+									var parent = Context as ElementViewModel;
 									var fValue = _gameViewModel.Resolver.Lookup(FilterElement, parent);
 
 									fValue = fValue.Unwrap();

@@ -206,6 +206,9 @@ namespace AndroidHost
 		{
 			if (IsEnded || intent?.ComponentType == null || !typeof (Activity).IsAssignableFrom (intent.ComponentType))
 				return;
+			// An activity of an ended run (a process gone) starts nothing in this one.
+			if (caller != null && _stack.All (r => r.Activity != caller))
+				return;
 			var previous = Top;
 			if (previous?.Resumed == true)
 				Pause (previous);
@@ -360,12 +363,32 @@ namespace AndroidHost
 			top?.Finish ();
 		});
 
+		/// <summary>The home button: the shown activity pauses and stops, and the app stays in the background.</summary>
+		public void Home () => Invoke (() => {
+			var top = Top;
+			if (top == null || top.Stopped)
+				return;
+			if (top.Resumed)
+				Pause (top);
+			Stop (top);
+		});
+
+		/// <summary>Back to the app from the recent apps: the activity left by <see cref="Home"/> starts and resumes again.</summary>
+		public void Return () => Invoke (() => {
+			var top = Top;
+			if (top == null || !top.Stopped)
+				return;
+			top.Stopped = false;
+			Step (top, "OnStart", a => a.PerformStart ());
+			Resume (top);
+		});
+
 		/// <summary>Ends the run as when the process goes away: pause, stop and destroy.</summary>
 		public void Stop () => Invoke (End);
 
 		public bool WaitEnded (int timeoutMs = Timeout.Infinite) => _ended.Wait (timeoutMs);
 
-		/// <summary>One line of input: "tap X" (or just X), "back", "type FIELD=TEXT", "wait MS", "wait TEXT" (until shown), "quit". False once the run ended.</summary>
+		/// <summary>One line of input: "tap X" (or just X), "back", "home", "return", "type FIELD=TEXT", "wait MS", "wait TEXT" (until shown), "quit". False once the run ended.</summary>
 		public bool Command (string line)
 		{
 			line = line.Trim ();
@@ -392,6 +415,12 @@ namespace AndroidHost
 				break;
 			case "back":
 				Back ();
+				break;
+			case "home":
+				Home ();
+				break;
+			case "return":
+				Return ();
 				break;
 			case "wait":
 				if (int.TryParse (rest, out var ms))

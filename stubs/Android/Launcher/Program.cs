@@ -17,6 +17,10 @@ namespace AndroidHost
 				Console.Error.WriteLine ("No activity with [Activity(MainLauncher = true)] found.");
 				return 2;
 			}
+			// On Android the app's files folder is also PCLStorage's local storage: one folder holds both.
+			var storage = Environment.GetEnvironmentVariable ("WELNEREL_LOCAL_STORAGE");
+			if (!string.IsNullOrEmpty (storage))
+				Android.Content.Context.FilesRoot = storage;
 			var launcher = Launcher.Start (activity, Console.Out);
 			new Thread (() => {
 				string line;

@@ -33,6 +33,9 @@ namespace Android.Media
 	[Register ("android/media/SoundPool", DoNotGenerateAcw = true)]
 	public class SoundPool : Java.Lang.Object
 	{
+		/// <summary>Raised for each sound played (its resource id and left volume): the device's speaker.</summary>
+		public static event Action<int, float> Played;
+
 		readonly HashSet<int> _playing = new HashSet<int> ();
 		readonly Dictionary<int, int> _sounds = new Dictionary<int, int> ();
 		int _nextStream;
@@ -58,6 +61,7 @@ namespace Android.Media
 				if (!_sounds.ContainsKey (soundID))
 					return 0;
 				_playing.Add (++_nextStream);
+				Played?.Invoke (_sounds [soundID], leftVolume);
 				return _nextStream;
 			}
 		}
@@ -87,14 +91,31 @@ namespace Android.Media
 
 		State _state;
 
+		/// <summary>Raised as a player starts: the device's speaker.</summary>
+		public static event Action<MediaPlayer> Started;
+
+		/// <summary>The file played (the asset's path).</summary>
+		public string DataSource { get; private set; }
+
 		public virtual bool IsPlaying => _state == State.Started;
 		public virtual bool Looping { get; set; }
 		public float LeftVolume { get; private set; } = 1f;
 		public float RightVolume { get; private set; } = 1f;
 
-		public virtual void SetDataSource (Java.IO.FileDescriptor fd, long offset, long length) => Move (State.Initialized, State.Idle);
+		public virtual void SetDataSource (Java.IO.FileDescriptor fd, long offset, long length)
+		{
+			Move (State.Initialized, State.Idle);
+			DataSource = fd.Path;
+		}
+
 		public virtual void Prepare () => Move (State.Prepared, State.Initialized, State.Stopped);
-		public virtual void Start () => Move (State.Started, State.Prepared, State.Started);
+
+		public virtual void Start ()
+		{
+			Move (State.Started, State.Prepared, State.Started);
+			Started?.Invoke (this);
+		}
+
 		public virtual void Stop () => Move (State.Stopped, State.Prepared, State.Started, State.Stopped);
 		public virtual void Release () => _state = State.Released;
 		public virtual void SetVolume (float leftVolume, float rightVolume) { LeftVolume = leftVolume; RightVolume = rightVolume; }
