@@ -14,7 +14,7 @@ namespace WelneRel.Tests
 		[Fact]
 		public void CodeBuiltRowsShowTheirOwnRowAndFollowItsContext()
 		{
-			using var host = ScreensArenaTests.OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Stadium");
 			host.RunUntil(() => host.Fragment is LockerRoomFragment && host.Describe().Contains("SEASON 1 SCHEDULE"));
 			var screen = host.Describe();

@@ -7,9 +7,11 @@ using System.Threading.Tasks;
 using Android.OS;
 using AndroidHost;
 using WelneRel.Core;
+using WelneRel.Core.Extensions;
 using WelneRel.Core.Models;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms;
+using WelneRel.Forms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
@@ -142,6 +144,32 @@ namespace WelneRel.Tests
 				throw new InvalidOperationException($"No text field \"{field}\". The screen shows:\n{Describe()}");
 			_launcher.WaitIdle();
 		}
+
+		/// <summary>
+		/// A finished player (Ann, #7 point guard), with what the given server actions gave them,
+		/// whose game opens on the given load screen; returns once <paramref name="shown"/> holds.
+		/// </summary>
+		public static FormsHost FinishedPlayer(string loadScreen, Func<FormsHost, bool> shown, params string[] serverActions)
+		{
+			var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
+				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
+			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", loadScreen));
+			foreach (var action in serverActions)
+				host.RunOnServer(action);
+			host.Restart();
+			host.RunUntil(() => host.Page is MainPage && shown(host));
+			return host;
+		}
+
+		/// <summary>A finished player on the Places map.</summary>
+		public static FormsHost OnPlaces(params string[] serverActions) =>
+			FinishedPlayer("Places", h => h.Fragment is PlacesFragment, serverActions);
+
+		/// <summary>The value of the element at the path, unwrapped.</summary>
+		public object Value(string path) =>
+			Invoke(() => Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
 
 		/// <summary>
 		/// Runs an action on the player's state that the server keeps, as another device or the

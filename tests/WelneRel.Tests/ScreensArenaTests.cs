@@ -12,28 +12,10 @@ namespace WelneRel.Tests
 	/// </summary>
 	public class ScreensArenaTests
 	{
-		/// <summary>
-		/// A finished player (Ann, #7 point guard) on the Places map.
-		/// </summary>
-		internal static FormsHost OnPlaces()
-		{
-			var host = new FormsHost();
-			host.RunUntil(() => host.Page is DraftDayPage);
-			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
-			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Places"));
-			host.Restart();
-			host.RunUntil(() => host.Page is MainPage && host.Fragment is PlacesFragment);
-			return host;
-		}
-
-		static object Value(FormsHost host, string path) =>
-			host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
-
 		[Fact]
 		public void StadiumShowsTheScheduleAndItsNextGamePlaysOnTheGamePage()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Stadium");
 			host.RunUntil(() => host.Fragment is LockerRoomFragment && host.Describe().Contains("SEASON 1 SCHEDULE"));
 			var screen = host.Describe();
@@ -45,14 +27,14 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Popup is HealthWarningPopupView);
 			host.Tap("CONTINUE");
 			host.RunUntil(() => host.Page is GamePage && host.Fragment is GameView);
-			Assert.Equal("Game", Value(host, "Player.Navigation.LoadScreen"));
+			Assert.Equal("Game", host.Value("Player.Navigation.LoadScreen"));
 			Assert.Contains("TONIGHT'S MATCHUP", host.Describe());
 
 			host.Tap("PLAY");
 			host.RunUntil(() => host.Fragment is GameResultsView || host.Fragment is YouLostView);
-			var won = Value(host, "Player.System.LockerRoom.PvP.PvPGame.Won").ToInt();
+			var won = host.Value("Player.System.LockerRoom.PvP.PvPGame.Won").ToInt();
 			Assert.Equal(won == 1, host.Fragment is GameResultsView);
-			Assert.Equal(1, Value(host, "Player.Properties.PvEStats.TotalWins").ToInt() + Value(host, "Player.Properties.PvEStats.TotalLosses").ToInt());
+			Assert.Equal(1, host.Value("Player.Properties.PvEStats.TotalWins").ToInt() + host.Value("Player.Properties.PvEStats.TotalLosses").ToInt());
 			if (won == 0)
 			{
 				host.Tap("OKAY");
@@ -62,18 +44,18 @@ namespace WelneRel.Tests
 			// Leaving the results ends the game: the page closes onto the locker room.
 			host.Tap("OKAY");
 			host.RunUntil(() => host.Page is MainPage && host.Fragment is LockerRoomFragment);
-			Assert.Equal("Main", Value(host, "Player.Navigation.LoadScreen"));
+			Assert.Equal("Main", host.Value("Player.Navigation.LoadScreen"));
 		}
 
 		[Fact]
 		public void ScoutOpensTheReportOnTheNextOpponent()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Stadium");
 			host.RunUntil(() => host.Describe().Contains("SCOUT"));
 			host.Tap("SCOUT");
 			host.RunUntil(() => host.Popup is ScoutReportView);
-			Assert.Equal("Titans", Value(host, "UI.Systems.LockerRoom.Scout.Team"));
+			Assert.Equal("Titans", host.Value("UI.Systems.LockerRoom.Scout.Team"));
 			var screen = host.Describe();
 			Assert.Contains("label: TITANS", screen);
 			Assert.Contains("label: PRESSURE", screen);
@@ -84,7 +66,7 @@ namespace WelneRel.Tests
 		[Fact]
 		public void TrainingCampSessionOpensOnTheGamePageWithItsLesson()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Stadium");
 			host.RunUntil(() => host.Fragment is LockerRoomFragment);
 			host.Tap("TRAINING CAMP");
@@ -93,18 +75,18 @@ namespace WelneRel.Tests
 
 			host.Tap("PLAY");
 			host.RunUntil(() => host.Page is GamePage && host.Fragment is TrainingCampStartView);
-			Assert.Equal(2, Value(host, "UI.Systems.LockerRoom.Game.Current.TrainingCamp").ToInt());
+			Assert.Equal(2, host.Value("UI.Systems.LockerRoom.Game.Current.TrainingCamp").ToInt());
 			host.Tap("LET'S GO");
 			host.RunUntil(() => host.Fragment is GameView && host.Popup is TrainingCampSkillPopup);
 			host.Tap("GOT IT");
 			host.RunUntil(() => host.Popup == null);
-			Assert.Equal(1, Value(host, "DalvaVan.UI.Systems.LockerRoom.TrainingCamp.Session2.Seen").ToInt());
+			Assert.Equal(1, host.Value("DalvaVan.UI.Systems.LockerRoom.TrainingCamp.Session2.Seen").ToInt());
 		}
 
 		[Fact]
 		public void AvatarOpensThePlayerCard()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Avatar2");
 			host.RunUntil(() => host.Popup is PlayerView);
 			var screen = host.Describe();

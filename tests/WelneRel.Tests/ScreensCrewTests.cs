@@ -12,28 +12,10 @@ namespace WelneRel.Tests
 	/// </summary>
 	public class ScreensCrewTests
 	{
-		/// <summary>
-		/// A finished player (Ann) on the Places map.
-		/// </summary>
-		static FormsHost OnPlaces()
-		{
-			var host = new FormsHost();
-			host.RunUntil(() => host.Page is DraftDayPage);
-			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
-			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Places"));
-			host.Restart();
-			host.RunUntil(() => host.Page is MainPage && host.Fragment is PlacesFragment);
-			return host;
-		}
-
-		static object Value(FormsHost host, string path) =>
-			host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
-
 		[Fact]
 		public void FameShowsThePlayersProfileAndItsCrewAdvertOpensTheCrewScreen()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("FAME");
 			host.RunUntil(() => host.Popup is FamePopup);
 			Assert.Contains("ANN", host.Describe());
@@ -44,19 +26,19 @@ namespace WelneRel.Tests
 		[Fact]
 		public void WatchGiftOpenedFromItsBoxPaysItsReward()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("WatchIcon");
 			host.RunUntil(() => host.Popup is WatchView);
 			Assert.Contains("12000", host.Describe());
 			host.Tap("_boxButton");
-			host.RunUntil(() => "Collected".Equals(Value(host, "Player.Interfaces.Watch.Gifts.Gift1.Status")));
-			Assert.Equal(550, Value(host, "Player.Resources.CheckingAccount").ToInt());
+			host.RunUntil(() => "Collected".Equals(host.Value("Player.Interfaces.Watch.Gifts.Gift1.Status")));
+			Assert.Equal(550, host.Value("Player.Resources.CheckingAccount").ToInt());
 		}
 
 		[Fact]
 		public void CrewCreatedFromTheCrewlessScreenShowsOnTheCrewScreen()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("CrewIcon");
 			host.RunUntil(() => host.Popup is CrewlessView);
 			host.Tap("CREATE A CREW");
@@ -64,7 +46,7 @@ namespace WelneRel.Tests
 			host.TypeText("CREW NAME", "Hoopers");
 			host.Tap("SAVE EDITS");
 			host.RunUntil(() => host.Popup is CrewView);
-			Assert.Equal("Hoopers", Value(host, "Player.Properties.MyCrew"));
+			Assert.Equal("Hoopers", host.Value("Player.Properties.MyCrew"));
 			var screen = host.Describe();
 			Assert.Contains("Hoopers", screen);
 			Assert.Contains("1/50 MEMBERS", screen);
@@ -74,15 +56,15 @@ namespace WelneRel.Tests
 		[Fact]
 		public void BoxOpenedFromTheBackpackIsGoneAndItsRewardAdded()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("PackIcon");
 			host.RunUntil(() => host.Popup is BackpackView);
 			host.Tap("IconBOXES");
 			host.RunUntil(() => host.Describe().Contains("SHOEBOX"));
 			host.Tap("OPEN");
 			host.RunUntil(() => host.Popup is UseBoxView);
-			Assert.Equal(0, Value(host, "Player.GameItems.Boxes.ShoeBox").ToInt());
-			Assert.Equal(600, Value(host, "Player.Resources.CheckingAccount").ToInt());
+			Assert.Equal(0, host.Value("Player.GameItems.Boxes.ShoeBox").ToInt());
+			Assert.Equal(600, host.Value("Player.Resources.CheckingAccount").ToInt());
 			Assert.Contains("x100", host.Describe());
 			host.RunUntil(() => !host.Describe().Contains("SHOEBOX"));
 		}

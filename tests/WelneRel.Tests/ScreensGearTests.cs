@@ -12,32 +12,12 @@ namespace WelneRel.Tests
 	/// </summary>
 	public class ScreensGearTests
 	{
-		/// <summary>
-		/// A finished player (with what the given actions gave them on the server) on the Places map.
-		/// </summary>
-		static FormsHost OnPlaces(params string[] serverActions)
-		{
-			var host = new FormsHost();
-			host.RunUntil(() => host.Page is DraftDayPage);
-			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
-			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Places"));
-			foreach (var action in serverActions)
-				host.RunOnServer(action);
-			host.Restart();
-			host.RunUntil(() => host.Page is MainPage && host.Fragment is PlacesFragment);
-			return host;
-		}
-
-		static object Value(FormsHost host, string path) =>
-			host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
-
 		const string Sneakers = "MELTANIALife.Player.System.Gear.Inventory.Sneakers";
 
 		[Fact]
 		public void GearBoughtInTheShopIsDeliveredToTheCloset()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Gear");
 			host.RunUntil(() => host.Fragment is GearView && host.Describe().Contains("SNEAKERS"));
 			Assert.Contains("label: 100", host.Describe());
@@ -47,27 +27,27 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is GearShopItemDetailView && host.Describe().Contains("Swagger"));
 			host.Tap("BUY 100");
 			host.RunUntil(() => host.Fragment is GearView);
-			Assert.Equal(400, Value(host, "Player.Resources.CheckingAccount").ToInt());
+			Assert.Equal(400, host.Value("Player.Resources.CheckingAccount").ToInt());
 
 			host.Tap("Closet");
 			host.RunUntil(() => host.Describe().Contains("SNEAKERS") && host.Describe().Contains("COLLECT"));
 			host.Tap("Deliveries");
 			host.RunUntil(() => host.Describe().Contains("DELIVERY: COMPLETE"));
 			host.Tap("COLLECT");
-			host.RunUntil(() => "Done".Equals(Value(host, Sneakers + ".Status")));
+			host.RunUntil(() => "Done".Equals(host.Value(Sneakers + ".Status")));
 		}
 
 		[Fact]
 		public void ClosetItemIsEquippedUpgradedAndFlipped()
 		{
-			using var host = OnPlaces("MELTANIALife.Game.Systems.Gear.Shop.Sneakers.Buy", Sneakers + ".Collect");
+			using var host = FormsHost.OnPlaces("MELTANIALife.Game.Systems.Gear.Shop.Sneakers.Buy", Sneakers + ".Collect");
 			host.Tap("Gear");
 			host.RunUntil(() => host.Fragment is GearView);
 			host.Tap("Closet");
 			host.RunUntil(() => host.Describe().Contains("FLIP"));
 			host.Tap("EQUIP");
 			host.RunUntil(() => host.Describe().Contains("EQUIPPED"));
-			Assert.Equal(1, Value(host, Sneakers + ".EquipActiveSlotStatus").ToInt());
+			Assert.Equal(1, host.Value(Sneakers + ".EquipActiveSlotStatus").ToInt());
 
 			// The card turns over to its benefits and back.
 			host.Tap("BENEFITS");
@@ -79,20 +59,20 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Popup is GearUpgradeItemView && host.Describe().Contains("label: 8"));
 			host.Tap("UPGRADEITEM");
 			host.RunUntil(() => host.Popup == null);
-			Assert.Equal(8, Value(host, Sneakers + ".Benefits.Swagger").ToInt());
-			Assert.Equal(0, Value(host, "Player.Resources.Threads").ToInt());
+			Assert.Equal(8, host.Value(Sneakers + ".Benefits.Swagger").ToInt());
+			Assert.Equal(0, host.Value("Player.Resources.Threads").ToInt());
 
 			host.Tap("FLIP");
 			host.RunUntil(() => host.Popup is GearFlipItemView);
 			host.Tap("FLIPITEM");
 			host.RunUntil(() => host.Popup == null && !host.Describe().Contains("SNEAKERS"));
-			Assert.Equal(10, Value(host, "Player.Resources.Threads").ToInt());
+			Assert.Equal(10, host.Value("Player.Resources.Threads").ToInt());
 		}
 
 		[Fact]
 		public void StylistShowsTheClosetAgain()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Gear");
 			host.RunUntil(() => host.Fragment is GearView);
 			var gear = host.Fragment;
@@ -106,11 +86,11 @@ namespace WelneRel.Tests
 		[Fact]
 		public void JuiceShopShowsItsOffersAndAnUnpaidPurchaseGivesNothing()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Purchase");
 			host.RunUntil(() => host.Popup is ShopView && host.Describe().Contains("JUICEPACK"));
 			host.Tap("BUY $4.99");
-			Assert.Equal(10, Value(host, "Player.Resources.Juice").ToInt());
+			Assert.Equal(10, host.Value("Player.Resources.Juice").ToInt());
 			host.Tap("SEEMORE");
 			host.RunUntil(() => host.Popup is ShopItemDetailView && host.Describe().Contains("label: 50"));
 		}

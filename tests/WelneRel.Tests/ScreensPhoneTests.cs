@@ -16,31 +16,13 @@ namespace WelneRel.Tests
 	/// </summary>
 	public class ScreensPhoneTests
 	{
-		/// <summary>
-		/// A finished player whose game opens on the phone.
-		/// </summary>
-		static FormsHost OnPhone()
-		{
-			var host = new FormsHost();
-			host.RunUntil(() => host.Page is DraftDayPage);
-			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
-			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Phone"));
-			host.Restart();
-			host.RunUntil(() => host.Page is MainPage && host.Popup is PhoneView);
-			return host;
-		}
-
 		static FormsHost OpenApp(string app)
 		{
-			var host = OnPhone();
+			var host = FormsHost.FinishedPlayer("Phone", h => h.Popup is PhoneView);
 			host.Tap(app);
 			host.RunUntil(() => host.Page is MainAppPage && host.Fragment != null);
 			return host;
 		}
-
-		static object Value(FormsHost host, string path) =>
-			host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
 
 		[Fact]
 		public void AgendaTaskLeadsToItsPlaceAndHomeReturnsToThePhone()
@@ -68,7 +50,7 @@ namespace WelneRel.Tests
 			Assert.Contains("500", screen);
 			Assert.Contains("Salary", screen);
 			host.Tap("USE");
-			host.RunUntil(() => Value(host, "Player.Resources.CheckingAccount").ToInt() == 10500);
+			host.RunUntil(() => host.Value("Player.Resources.CheckingAccount").ToInt() == 10500);
 			host.Tap("Back");
 			host.RunUntil(() => host.Page is MainPage && host.Popup is PhoneView);
 		}
@@ -92,8 +74,8 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is BizTeamPositionFragment && host.Describe().Contains("Stella"));
 			host.Tap("HIRE");
 			host.RunUntil(() => host.Fragment is DealsFragment && host.Describe().Contains("Stella"));
-			Assert.Equal("Stella", Value(host, "Player.BizTeam.Stylist.Current"));
-			Assert.Equal(400, Value(host, "Player.Resources.CheckingAccount").ToInt());
+			Assert.Equal("Stella", host.Value("Player.BizTeam.Stylist.Current"));
+			Assert.Equal(400, host.Value("Player.Resources.CheckingAccount").ToInt());
 
 			host.Tap("SIGN");
 			host.RunUntil(() => host.Fragment is TeamsFragment && host.Describe().Contains("Titans"));
@@ -103,8 +85,8 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is ContractFragment && host.Describe().Contains("1000"));
 			host.Tap("SIGN");
 			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("Titans"));
-			Assert.Equal("Titans", Value(host, "NBALife.Player.Properties.TeamId"));
-			Assert.Equal(900, Value(host, "Player.Resources.CheckingAccount").ToInt());
+			Assert.Equal("Titans", host.Value("NBALife.Player.Properties.TeamId"));
+			Assert.Equal(900, host.Value("Player.Resources.CheckingAccount").ToInt());
 		}
 
 		[Fact]
@@ -114,14 +96,14 @@ namespace WelneRel.Tests
 			Assert.Contains("Welcome", host.Describe());
 			host.Tap("ReplyRed");
 			host.RunUntil(() => host.Fragment is MailerReplyFragment && host.Describe().Contains("Scout"));
-			Assert.Equal(0, Value(host, "NBALife.Player.Properties.MessageList.Welcome.Unread").ToInt());
+			Assert.Equal(0, host.Value("NBALife.Player.Properties.MessageList.Welcome.Unread").ToInt());
 			host.TypeText("Subject", "Thanks");
 			host.TypeText("Message", "Glad to be here.");
 			host.Tap("SEND");
 			host.RunUntil(() => host.Fragment is MailerFragment);
 			var sent = host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("NBALife.Player.Properties.SentList").Elements.Single());
-			Assert.Equal("scout", Value(host, sent.Path + ".UserID"));
-			Assert.Equal("Glad to be here.", Value(host, sent.Path + ".Message"));
+			Assert.Equal("scout", host.Value(sent.Path + ".UserID"));
+			Assert.Equal("Glad to be here.", host.Value(sent.Path + ".Message"));
 		}
 
 		[Fact]

@@ -12,28 +12,10 @@ namespace WelneRel.Tests
 	/// </summary>
 	public class ScreensPlacesTests
 	{
-		/// <summary>
-		/// A finished player on the Places map.
-		/// </summary>
-		static FormsHost OnPlaces()
-		{
-			var host = new FormsHost();
-			host.RunUntil(() => host.Page is DraftDayPage);
-			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
-			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Places"));
-			host.Restart();
-			host.RunUntil(() => host.Page is MainPage && host.Fragment is PlacesFragment);
-			return host;
-		}
-
-		static object Value(FormsHost host, string path) =>
-			host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>(path)?.Value.Unwrap());
-
 		[Fact]
 		public void WorkoutStartedFromTheTrainerRunsInTheWorkoutQueue()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Workout");
 			host.RunUntil(() => host.Fragment is WorkoutFragment);
 			Assert.Contains("NOEXERCISES", host.Describe());
@@ -45,7 +27,7 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is ExerciseListFragment && host.Describe().Contains("PUSHUPS"));
 			Assert.DoesNotContain("BOXJUMPS", host.Describe());
 			host.Tap("START");
-			host.RunUntil(() => "Running".Equals(Value(host, "NBALife.Player.System.Workout.Slots.Slot1.Status")));
+			host.RunUntil(() => "Running".Equals(host.Value("NBALife.Player.System.Workout.Slots.Slot1.Status")));
 			Assert.True(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("MELTANIALife.Player.Queues.WorkoutQueue").IsRunning));
 
 			host.Tap("Back");
@@ -57,33 +39,33 @@ namespace WelneRel.Tests
 		[Fact]
 		public void DrillStartedFromItsCardBecomesTheCurrentPractice()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Practice");
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("LAYUPS"));
 			host.Tap("LAYUPS");
 			host.RunUntil(() => host.Fragment is DrillFragment);
 			host.Tap("STARTPRACTICE");
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment);
-			Assert.Equal("Layups", Value(host, "DalvaVan.Player.System.Practice.CurrentPracticeId"));
+			Assert.Equal("Layups", host.Value("DalvaVan.Player.System.Practice.CurrentPracticeId"));
 			Assert.True(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("Player.Queues.PracticeQueue").IsRunning));
 		}
 
 		[Fact]
 		public void InstantHealFillsPhysicalHealthForJuice()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Health");
 			host.RunUntil(() => host.Fragment is HealthFragment);
 			Assert.Contains("50/100", host.Describe());
 			host.Tap("HEALPHYSICAL");
 			host.RunUntil(() => host.Describe().Contains("100/100"));
-			Assert.Equal(7, Value(host, "Player.Resources.Juice").ToInt());
+			Assert.Equal(7, host.Value("Player.Resources.Juice").ToInt());
 		}
 
 		[Fact]
 		public void HouseShowsItsBuiltRoomsAndARoomOpensItsDetail()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("House");
 			host.RunUntil(() => host.Fragment is HouseFragment);
 			var screen = host.Describe();
@@ -97,7 +79,7 @@ namespace WelneRel.Tests
 		[Fact]
 		public void PublicRelationsShowsTheFansAndSchedulesAnEvent()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("PR");
 			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
 			var screen = host.Describe();
@@ -107,26 +89,26 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("RADIOINTERVIEW"));
 			host.Tap("INSTANT");
 			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
-			Assert.Equal(150, Value(host, "Player.System.PR.Casual").ToInt());
-			Assert.Equal(9, Value(host, "MELTANIALife.Player.Resources.FanEnergy").ToInt());
+			Assert.Equal(150, host.Value("Player.System.PR.Casual").ToInt());
+			Assert.Equal(9, host.Value("MELTANIALife.Player.Resources.FanEnergy").ToInt());
 		}
 
 		[Fact]
 		public void DailyGiftIsCollectedOnceFromItsPopup()
 		{
-			using var host = OnPlaces();
+			using var host = FormsHost.OnPlaces();
 			host.Tap("Daily");
 			host.RunUntil(() => host.Popup is DailyGiftView);
 			Assert.Contains("100 Cash", host.Describe());
 			host.Tap("COLLECT");
 			host.RunUntil(() => host.Popup == null);
-			Assert.Equal(600, Value(host, "Player.Resources.CheckingAccount").ToInt());
+			Assert.Equal(600, host.Value("Player.Resources.CheckingAccount").ToInt());
 
 			host.Tap("Streak");
 			host.RunUntil(() => host.Popup is LoginStreakView);
 			host.Tap("COLLECT");
-			host.RunUntil(() => Value(host, "NBALife.Player.System.LoginStreak.Ready").ToInt() == 0);
-			Assert.Equal(650, Value(host, "Player.Resources.CheckingAccount").ToInt());
+			host.RunUntil(() => host.Value("NBALife.Player.System.LoginStreak.Ready").ToInt() == 0);
+			Assert.Equal(650, host.Value("Player.Resources.CheckingAccount").ToInt());
 			host.Tap("CLOSE");
 
 			host.Tap("Monument");
