@@ -31,7 +31,6 @@ namespace WelneRel.Forms
 			foreach (var source in new[] { "Agility", "Coordination", "ReactionTime" })
 			{
 				var image = new AnimatedImage { Source = source, ParticleEffect = ParticleEffectType.Sparks, WidthRequest = ResolutionExtensions.Scale(60), HeightRequest = ResolutionExtensions.Scale(60) };
-				Animations.SetDelay(image, 500);
 				Animations.SetAnimation(image, AnimationType.Custom);
 				images.Children.Add(image);
 			}

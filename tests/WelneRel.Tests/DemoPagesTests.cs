@@ -103,6 +103,9 @@ namespace WelneRel.Tests
 			foreach (var entry in entries)
 			{
 				Open(host, entry.Key, entry.Value);
+				// The bonus labels spring in after their delays (up to 3 s); that runs out here.
+				if (entry.Value == typeof(BonusLabelPage))
+					host.RunUntil(() => Find<BonusLabelView>(host).SelectMany(Descendants).OfType<Label>().All(letter => letter.Opacity == 1));
 				Back(host);
 			}
 
