@@ -329,7 +329,7 @@ namespace AndroidHost
 			return false;
 		}
 
-		/// <summary>What the screen shows: the activity or the Forms page (and modal), then its labels, buttons, rows, fields, fragments and popups.</summary>
+		/// <summary>What the screen shows: the activity or the Forms page (and modal), then its labels, buttons, rows, fields, fragments and popups, then an open alert or action sheet.</summary>
 		public string Describe () => Invoke (() => Screen.Describe (Top?.Activity));
 
 		/// <summary>Taps the shown button (or list row) whose text, x:Name or image is <paramref name="query"/> (add " #2" for the second match).</summary>
@@ -354,9 +354,13 @@ namespace AndroidHost
 			return true;
 		});
 
-		/// <summary>The Android back button: the Forms page (top modal first) may take it, otherwise the activity finishes.</summary>
+		/// <summary>The Android back button: an open dialog is cancelled, else the Forms page (top modal first) may take it, otherwise the activity finishes.</summary>
 		public void Back () => Invoke (() => {
 			var top = Top?.Activity;
+			if ((top as FormsAppCompatActivity)?.Dialog is PopupDialog dialog) {
+				dialog.Dismiss ();
+				return;
+			}
 			var page = top is FormsAppCompatActivity ? XApplication.Current?.MainPage : null;
 			if (page != null && (page.Navigation.ModalStack.LastOrDefault () ?? page).SendBackButtonPressed ())
 				return;

@@ -1,21 +1,59 @@
 // Stand-in for Xamarin.Forms.Platform.Android (XF 5), written for this project: the activity that hosts a Forms application.
+using System.Collections.Generic;
+using System.Linq;
+using Android.OS;
 using Android.Support.V7.App;
+using Xamarin.Forms.Internals;
 using XApplication = Xamarin.Forms.Application;
 
 namespace Xamarin.Forms.Platform.Android
 {
-	/// <summary>Hosts a Forms application and passes the activity lifecycle to it: start on the first start, sleep on stop, resume on the next start.</summary>
+	/// <summary>Hosts a Forms application and passes the activity lifecycle to it: start on the first start, sleep on stop, resume on the next start. Shows its pages' alerts and action sheets.</summary>
 	public class FormsAppCompatActivity : AppCompatActivity
 	{
+		readonly List<PopupDialog> _dialogs = new List<PopupDialog> ();
 		XApplication _application;
 		bool _started, _stopped;
 
 		protected FormsAppCompatActivity () { }
 
+		/// <summary>The alert or action sheet on top, or null.</summary>
+		public PopupDialog Dialog => _dialogs.LastOrDefault ();
+
 		protected void LoadApplication (XApplication application)
 		{
 			_application = application ?? throw new System.ArgumentNullException (nameof (application));
 			XApplication.SetCurrentApplication (application);
+			// The main page and the modal pages are shown (platform-enabled): a page's alerts wait until then.
+			application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof (XApplication.MainPage)) Enable (application.MainPage); };
+			application.ModalPushed += (sender, e) => Enable (e.Modal);
+			Enable (application.MainPage);
+		}
+
+		static void Enable (Page page)
+		{
+			if (page != null)
+				page.IsPlatformEnabled = true;
+		}
+
+		protected override void OnCreate (Bundle savedInstanceState)
+		{
+			base.OnCreate (savedInstanceState);
+			MessagingCenter.Subscribe<Page, AlertArguments> (this, Page.AlertSignalName, (page, args) => Show (page, close => PopupDialog.Alert (args, close)));
+			MessagingCenter.Subscribe<Page, ActionSheetArguments> (this, Page.ActionSheetSignalName, (page, args) => Show (page, close => PopupDialog.ActionSheet (args, close)));
+		}
+
+		/// <summary>Opens the dialog if the page is this activity's application's.</summary>
+		void Show (Page page, System.Func<System.Action, PopupDialog> open)
+		{
+			Element root = page;
+			while (root.Parent != null)
+				root = root.Parent;
+			if (_application == null || root != _application)
+				return;
+			PopupDialog dialog = null;
+			dialog = open (() => _dialogs.Remove (dialog));
+			_dialogs.Add (dialog);
 		}
 
 		protected override void OnStart ()
@@ -39,6 +77,13 @@ namespace Xamarin.Forms.Platform.Android
 				return;
 			_stopped = true;
 			_application.SendSleep ();
+		}
+
+		protected override void OnDestroy ()
+		{
+			MessagingCenter.Unsubscribe<Page, AlertArguments> (this, Page.AlertSignalName);
+			MessagingCenter.Unsubscribe<Page, ActionSheetArguments> (this, Page.ActionSheetSignalName);
+			base.OnDestroy ();
 		}
 	}
 }
