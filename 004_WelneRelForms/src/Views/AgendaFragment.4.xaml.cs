@@ -1,9 +1,6 @@
 using System;
 using System.Reflection;
 using System.Windows.Input;
-using WelneRel.Core.Deck.Agenda;
-using WelneRel.Forms.Helpers;
-using WelneRel.Forms.Renderers;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using WelneRel.Core.Data;
 
 namespace WelneRel.Forms.Views
 {

@@ -23,8 +23,6 @@ namespace WelneRel.Forms.Views {
             // provider built for this row resolves names in the same scope.
             NameScope nameScope = new NameScope();
             NameScope.SetNameScope(dottedLine1, nameScope);
-            NameScope.SetNameScope(leftText, nameScope);
-            NameScope.SetNameScope(rightText, nameScope);
             leftText.Path = "Id";
             // Binds to "Id" on the row's binding context; the extension is turned into a
             // BindingBase with this line as the target.
@@ -50,7 +48,7 @@ namespace WelneRel.Forms.Views {
             values[0] = target;
             XamlServiceProvider serviceProvider = new XamlServiceProvider();
             serviceProvider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(values, property));
-            serviceProvider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+            serviceProvider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
             return serviceProvider;
         }
     }

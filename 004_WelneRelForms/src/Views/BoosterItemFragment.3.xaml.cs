@@ -9,7 +9,6 @@ using WelneRel.Forms.Xaml;
 
 namespace WelneRel.Forms.Views
 {
-    [XamlFilePath("Views/BoosterItemFragment.xaml")]
     public partial class BoosterItemFragment : MaskedContentView
     {
         private ViewCell LoadBoosterItemTemplate()
@@ -168,7 +167,7 @@ namespace WelneRel.Forms.Views
 
             var provider = new XamlServiceProvider();
             provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, targetProperty));
-            provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+            provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
             return provider;
         }
     }

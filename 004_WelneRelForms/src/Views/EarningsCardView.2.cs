@@ -4,6 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
+using Image = WelneRel.Forms.Xaml.Image;
 
 namespace WelneRel.Forms.Views
 {
@@ -45,9 +46,9 @@ namespace WelneRel.Forms.Views
         nameScope = new NameScope();
         foreach (var element in new BindableObject[]
         {
-          backCard, backColorBinding, backBorderColorBinding, middleCard, middleColorBinding, middleBorderColorBinding,
-          frontCard, content, typeLabel, typeBinding, iconImage, iconBinding, amountLayout, moneyImage, amountLabel,
-          amountBinding, collectButton
+          backCard, middleCard,
+          frontCard, content, typeLabel, iconImage, amountLayout, moneyImage, amountLabel,
+          collectButton
         })
         {
           NameScope.SetNameScope(element, nameScope);
@@ -107,7 +108,7 @@ namespace WelneRel.Forms.Views
         frontCard.SetValue(Border.BorderWidthProperty, Scale(4));
         frontCard.SetValue(VisualElement.RotationProperty, Scale(-5));
 
-        content.SetValue(Layout.PaddingProperty, ScaleThickness(new Thickness(15, 0, 15, 10)));
+        content.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(new Thickness(15, 0, 15, 10)));
         content.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
 
         typeLabel.SetValue(VisualElement.HeightRequestProperty, Scale(12));
@@ -175,7 +176,7 @@ namespace WelneRel.Forms.Views
         collectButton.SetValue(WelneRel.Forms.Xaml.Button.TextProperty, ((IMarkupExtension<string>)collectText).ProvideValue(null));
         collectButton.SetValue(WelneRel.Forms.Xaml.Button.FontSizeProperty, Scale(14));
         collectButton.SetValue(View.VerticalOptionsProperty, LayoutOptions.End);
-        collectButton.SetValue(Layout.PaddingProperty, ScaleThickness(new Thickness(10, 0)));
+        collectButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(new Thickness(10, 0)));
         collectButton.SetValue(WelneRel.Forms.Xaml.Button.ElementIdProperty, "Velnetro-Collect");
         // The style is applied before HeightRequest and BackgroundColor are set, and those values
         // are set directly on the button. Values set this way take precedence over the style's
@@ -251,7 +252,7 @@ namespace WelneRel.Forms.Views
 
         var provider = new XamlServiceProvider();
         provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(values, targetProperty));
-        provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+        provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 
         var namespaces = new XmlNamespaceResolver();
         namespaces.Add("", "http://xamarin.com/schemas/2014/forms");

@@ -198,7 +198,7 @@ namespace WelneRel.Forms.Views
 					Path = "Value",
 					Id = "This.ElementId"
 				}));
-				processButton.SetValue(Layout.PaddingProperty, ScaleThickness(new Thickness(10, 0)));
+				processButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(new Thickness(10, 0)));
 				processButton.SetValue(Border.BorderRadiusProperty, Scale(6));
 
 				var buttonContent = new StackLayout

@@ -34,10 +34,7 @@ namespace WelneRel.Forms.Views {
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (_ViewCell, namescope);
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (_StackLayout, namescope);
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (_ItemIcon, namescope);
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (_Id_ElementExtension, namescope);
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (_DottedLine, namescope);
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (_Id_ElementExtension1, namescope);
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (_Value_ElementExtension, namescope);
 				_StackLayout.SetValue(global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
 				_StackLayout.SetValue(global::Xamarin.Forms.StackLayout.SpacingProperty, 0.0);
 				_Id_ElementExtension.Path="Id";
@@ -54,7 +51,7 @@ namespace WelneRel.Forms.Views {
 				iconTargets [2] = _ViewCell;
 				object[] provideParameter = iconTargets;
 				obj1.Add (targetType, new global::Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider (provideParameter, global::Xamarin.Forms.Image.SourceProperty));
-				serviceProvider.Add (typeof (global::Xamarin.Forms.Xaml.Internals.INameScopeProvider), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = namescope });
+				serviceProvider.Add (typeof (global::Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface ("INameScopeProvider"), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = namescope });
 				global::Xamarin.Forms.Xaml.Internals.XamlServiceProvider obj2 = serviceProvider;
 				global::System.Type targetType2 = typeof (global::Xamarin.Forms.Xaml.IXamlTypeResolver);
 				global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver nsmgr = new global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver ();
@@ -94,7 +91,7 @@ namespace WelneRel.Forms.Views {
 				leftTextTargets [2] = _ViewCell;
 				object[] provideParameter1 = leftTextTargets;
 				obj3.Add (targetType3, new global::Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider (provideParameter1, global::WelneRel.Forms.Xaml.DottedLine.LeftTextProperty));
-				serviceProvider1.Add (typeof (global::Xamarin.Forms.Xaml.Internals.INameScopeProvider), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = namescope });
+				serviceProvider1.Add (typeof (global::Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface ("INameScopeProvider"), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = namescope });
 				global::Xamarin.Forms.Xaml.Internals.XamlServiceProvider obj4 = serviceProvider1;
 				global::System.Type targetType4 = typeof (global::Xamarin.Forms.Xaml.IXamlTypeResolver);
 				global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver nsmgr1 = new global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver ();
@@ -119,7 +116,7 @@ namespace WelneRel.Forms.Views {
 				rightTextTargets [2] = _ViewCell;
 				object[] provideParameter2 = rightTextTargets;
 				obj5.Add (targetType5, new global::Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider (provideParameter2, global::WelneRel.Forms.Xaml.DottedLine.RightTextProperty));
-				serviceProvider2.Add (typeof (global::Xamarin.Forms.Xaml.Internals.INameScopeProvider), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = namescope });
+				serviceProvider2.Add (typeof (global::Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface ("INameScopeProvider"), new global::Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = namescope });
 				global::Xamarin.Forms.Xaml.Internals.XamlServiceProvider obj6 = serviceProvider2;
 				global::System.Type targetType6 = typeof (global::Xamarin.Forms.Xaml.IXamlTypeResolver);
 				global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver nsmgr2 = new global::Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver ();

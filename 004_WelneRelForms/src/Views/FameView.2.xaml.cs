@@ -26,8 +26,6 @@ namespace WelneRel.Forms.Views
                 // up the same scope as the row it belongs to.
                 var nameScope = new NameScope();
                 NameScope.SetNameScope(line, nameScope);
-                NameScope.SetNameScope(idBinding, nameScope);
-                NameScope.SetNameScope(valueBinding, nameScope);
 
                 idBinding.Path = "Id";
                 line.SetBinding(DottedLine.LeftTextProperty,
@@ -57,7 +55,7 @@ namespace WelneRel.Forms.Views
 
                 var provider = new XamlServiceProvider();
                 provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(parents, property));
-                provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+                provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
 
                 var namespaces = new XmlNamespaceResolver();
                 // The empty prefix maps unprefixed type names to the Xamarin.Forms schema; the

@@ -22,7 +22,7 @@ namespace WelneRel.Forms.Views {
 
         var button = new WelneRel.Forms.Xaml.Button ();
         button.SetValue (View.MarginProperty, ScaleThickness (new Thickness (20, 8, 20, 0)));
-        button.SetValue (Layout.PaddingProperty, ScaleThickness (new Thickness (10, 10)));
+        button.SetValue (Xamarin.Forms.Layout.PaddingProperty, ScaleThickness (new Thickness (10, 10)));
         button.SetValue (Grid.ColumnSpanProperty, 2);
         button.SetValue (Border.BorderRadiusProperty, ScaleValue (6));
         button.SetValue (Border.BorderWidthProperty, ScaleValue (3));
@@ -167,7 +167,7 @@ namespace WelneRel.Forms.Views {
         Array.Copy (parentValues, 0, objectAndParents, targets.Length, parentValues.Length);
         var services = new XamlServiceProvider ();
         services.Add (typeof (IProvideValueTarget), new SimpleValueTargetProvider (objectAndParents, targetProperty));
-        services.Add (typeof (INameScopeProvider), new NameScopeProvider { NameScope = nameScope });
+        services.Add (typeof (NameScopeProvider).GetInterface ("INameScopeProvider"), new NameScopeProvider { NameScope = nameScope });
         return services;
       }
 

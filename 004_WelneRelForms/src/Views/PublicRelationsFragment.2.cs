@@ -98,7 +98,7 @@ namespace WelneRel.Forms.Views
 					Id = "Player.System.PR.Sponsorship.Acknowledge"
 				};
 				closeButton.SetValue(WelneRel.Forms.Xaml.Button.CommandProperty, ((IMarkupExtension<System.Windows.Input.ICommand>)acknowledge).ProvideValue(null));
-				closeButton.SetValue(Layout.PaddingProperty, ScaleThickness(new Thickness(10, 10)));
+				closeButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaleThickness(new Thickness(10, 10)));
 				closeButton.HorizontalOptions = LayoutOptions.End;
 				closeButton.VerticalOptions = LayoutOptions.Center;
 				// The sound is set on the button itself, so it plays alongside the acknowledge

@@ -70,7 +70,7 @@ namespace WelneRel.Forms.Views {
       button.SetValue (Xaml.Button.CommandProperty, command);
       button.SetValue (Xaml.Border.BorderRadiusProperty, Scale (6));
       button.BackgroundColor = GetResource<Color> ("DarkPurple");
-      button.SetValue (Layout.PaddingProperty, ScaleThickness (new Thickness (20, 5)));
+      button.SetValue (Xamarin.Forms.Layout.PaddingProperty, ScaleThickness (new Thickness (20, 5)));
       button.HorizontalOptions = LayoutOptions.End;
       button.VerticalOptions = LayoutOptions.Center;
 

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
 using WelneRel.Core.Models;
 using WelneRel.Core.ViewModels;
-using WelneRel.Core.Data;
 
 namespace WelneRel.Forms.Views
 {
@@ -23,7 +22,7 @@ namespace WelneRel.Forms.Views
             border.BorderColor = (Color)FindTemplateResource("WhiteOpacity20");
             border.SetValue(Border.BorderWidthProperty, Scaled(2d));
             border.SetValue(Border.BorderRadiusProperty, Scaled(8d));
-            border.SetValue(Layout.PaddingProperty, ScaledThickness(new Thickness(10, 10)));
+            border.SetValue(Xamarin.Forms.Layout.PaddingProperty, ScaledThickness(new Thickness(10, 10)));
             border.SetValue(View.MarginProperty, ScaledThickness(new Thickness(20, 8, 20, 0)));
             // A fixed, scaled height. The grid's two default star rows split it evenly between the
             // name and the run time.

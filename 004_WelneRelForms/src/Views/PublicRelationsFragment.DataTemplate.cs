@@ -95,7 +95,7 @@ namespace WelneRel.Forms.Views
 				// Every row, column, child and element-bound extension shares the grid's single
 				// name scope, so element-name lookups inside the card resolve within this card
 				// instance and not against sibling cards built from the same template.
-				NameScope.SetNameScope(grid0, new NameScope()); NameScope.SetNameScope(row0def0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def3, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(image0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(__extension7, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(label0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(__extension11, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(stackLayout, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(__extension17, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(__extension21, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(__extension25, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(boxView0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(label1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(__extension30, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(button0, NameScope.GetNameScope(grid0));
+				NameScope.SetNameScope(grid0, new NameScope()); NameScope.SetNameScope(row0def0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def3, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(image0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(label0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(stackLayout, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(boxView0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(label1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(button0, NameScope.GetNameScope(grid0));
 				// Spacing is zero so the heights and widths below alone fix the layout; a nonzero
 				// spacing would add gaps around the divider row.
 				grid0.SetValue(Grid.ColumnSpacingProperty, 0d); grid0.SetValue(Grid.RowSpacingProperty, 0d);
@@ -146,7 +146,7 @@ namespace WelneRel.Forms.Views
 				// template's parent values, so extensions that walk up the tree can reach the
 				// fragment.
 				__rootProvider8.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ image0, grid0}.Concat(parentValues).ToArray(), Xamarin.Forms.Image.SourceProperty));
-				__rootProvider8.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider8.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider8.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				// The line and column numbers point into the fragment's markup and are used only
 				// to locate the source of a binding or resource error.
@@ -162,7 +162,7 @@ namespace WelneRel.Forms.Views
 				__extension11.Id = "This.SponsorshipId";
 				var __rootProvider10 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider10.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ label0, grid0}.Concat(parentValues).ToArray(), Label.TextProperty));
-				__rootProvider10.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider10.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider10.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider10.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(62, 44)));
 				var __binding7 = ((IMarkupExtension<BindingBase>)__extension11).ProvideValue(__rootProvider10);
@@ -178,7 +178,7 @@ namespace WelneRel.Forms.Views
 				__extension9.Key = "DarkPurple";
 				var __rootProvider13 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider13.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ label0, grid0}.Concat(parentValues).ToArray(), Label.TextColorProperty));
-				__rootProvider13.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider13.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider13.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider13.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(62, 164)));
 				var __value12 = ((IMarkupExtension)__extension9).ProvideValue(__rootProvider13);
@@ -201,7 +201,7 @@ namespace WelneRel.Forms.Views
 				__extension14.Key = "DarkGrayText";
 				var __rootProvider15 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider15.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ multiLabel0, stackLayout, grid0}.Concat(parentValues).ToArray(), Label.TextColorProperty));
-				__rootProvider15.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider15.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider15.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider15.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(64, 39)));
 				var __value14 = ((IMarkupExtension)__extension14).ProvideValue(__rootProvider15);
@@ -223,7 +223,7 @@ namespace WelneRel.Forms.Views
 				__extension17.Id = "Player.System.PR.Sponsorship.SponsorshipLink.Value.CheckAmount";
 				var __rootProvider16 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider16.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ multiLabel0, stackLayout, grid0}.Concat(parentValues).ToArray(), MultiLabel.Value3Property));
-				__rootProvider16.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider16.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider16.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider16.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(64, 155)));
 				var __binding13 = ((IMarkupExtension<BindingBase>)__extension17).ProvideValue(__rootProvider16);
@@ -232,7 +232,7 @@ namespace WelneRel.Forms.Views
 				__extension18.Key = "DarkGrayText";
 				var __rootProvider17 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider17.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ multiLabel1, stackLayout, grid0}.Concat(parentValues).ToArray(), Label.TextColorProperty));
-				__rootProvider17.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider17.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider17.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider17.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(65, 39)));
 				var __value15 = ((IMarkupExtension)__extension18).ProvideValue(__rootProvider17);
@@ -248,7 +248,7 @@ namespace WelneRel.Forms.Views
 				__extension21.Id = "Player.System.PR.Sponsorship.SponsorshipLink.Value.BaseProcessingTime";
 				var __rootProvider20 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider20.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ multiLabel1, stackLayout, grid0}.Concat(parentValues).ToArray(), MultiLabel.Value3Property));
-				__rootProvider20.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider20.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider20.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider20.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(65, 156)));
 				var __binding19 = ((IMarkupExtension<BindingBase>)__extension21).ProvideValue(__rootProvider20);
@@ -257,7 +257,7 @@ namespace WelneRel.Forms.Views
 				__extension22.Key = "DarkGrayText";
 				var __rootProvider21 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider21.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ multiLabel2, stackLayout, grid0}.Concat(parentValues).ToArray(), Label.TextColorProperty));
-				__rootProvider21.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider21.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider21.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider21.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(66, 39)));
 				var __value21 = ((IMarkupExtension)__extension22).ProvideValue(__rootProvider21);
@@ -273,7 +273,7 @@ namespace WelneRel.Forms.Views
 				__extension25.Id = "Player.System.PR.Sponsorship.ContractTerm";
 				var __rootProvider24 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider24.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ multiLabel2, stackLayout, grid0}.Concat(parentValues).ToArray(), MultiLabel.Value3Property));
-				__rootProvider24.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider24.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider24.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider24.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(66, 156)));
 				var __binding24 = ((IMarkupExtension<BindingBase>)__extension25).ProvideValue(__rootProvider24);
@@ -292,7 +292,7 @@ namespace WelneRel.Forms.Views
 				__extension27.Key = "Opacity10";
 				var __rootProvider27 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider27.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ boxView0, grid0}.Concat(parentValues).ToArray(), VisualElement.BackgroundColorProperty));
-				__rootProvider27.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider27.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider27.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider27.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(68, 93)));
 				var __value26 = ((IMarkupExtension)__extension27).ProvideValue(__rootProvider27);
@@ -313,7 +313,7 @@ namespace WelneRel.Forms.Views
 				// extension reads Converter and StringFormat when ProvideValue runs; setting them
 				// after line 280 would leave the already-built binding without them.
 				__rootProvider31.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ __extension30, label1, grid0}.Concat(parentValues).ToArray(), typeof(WelneRel.Forms.Xaml.BindingExtension).GetProperty("Converter")));
-				__rootProvider31.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider31.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider31.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider31.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(69, 122)));
 				// The "time" resource must resolve to an IValueConverter, or the cast on the next
@@ -329,7 +329,7 @@ namespace WelneRel.Forms.Views
 				__extension30.Id = "Player.Queues.PRSponsorshipTimeOutQueue";
 				var __rootProvider32 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider32.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ label1, grid0}.Concat(parentValues).ToArray(), Label.TextProperty));
-				__rootProvider32.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider32.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider32.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider32.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(69, 122)));
 				// This provider carries the label and the Text property as its target, while the
@@ -340,7 +340,7 @@ namespace WelneRel.Forms.Views
 				__extension31.Key = "DarkGrayText";
 				var __rootProvider33 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider33.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ label1, grid0}.Concat(parentValues).ToArray(), Label.TextColorProperty));
-				__rootProvider33.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider33.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider33.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider33.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(69, 292)));
 				var __value33 = ((IMarkupExtension)__extension31).ProvideValue(__rootProvider33);
@@ -362,7 +362,7 @@ namespace WelneRel.Forms.Views
 				__extension33.Id = "Player.System.PR.Sponsorship.SponsorshipAccept.Value";
 				var __rootProvider35 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider35.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ button0, grid0}.Concat(parentValues).ToArray(), WelneRel.Forms.Xaml.Button.CommandProperty));
-				__rootProvider35.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider35.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider35.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider35.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(70, 84)));
 				// The action extension is read as an ICommand; if it provides no command, the
@@ -375,7 +375,7 @@ namespace WelneRel.Forms.Views
 				__extension35.Key = "DarkPurple";
 				var __rootProvider36 = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				__rootProvider36.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(new object[]{ button0, grid0}.Concat(parentValues).ToArray(), VisualElement.BackgroundColorProperty));
-				__rootProvider36.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
+				__rootProvider36.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = NameScope.GetNameScope(grid0) });
 				__rootProvider36.Add(typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver(CreateNamespaceResolver(), typeof(PublicRelationsFragment).GetTypeInfo().Assembly));
 				__rootProvider36.Add(typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo(70, 189)));
 				var __value35 = ((IMarkupExtension)__extension35).ProvideValue(__rootProvider36);

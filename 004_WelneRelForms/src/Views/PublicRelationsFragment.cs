@@ -2,12 +2,8 @@ using System;
 using System.IO;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using WelneRel.ApplicationCore.Core;
-using WelneRel.ApplicationCore.Core.WelnerelClient;
-using WelneRel.ApplicationCore.Core.WelnerelClient.Pages;
 using Xamarin.Forms.Xaml;
 using WelneRel.Forms.Xaml;
-using WelneRel.Forms.Xaml.Internals;
 using Label = Xamarin.Forms.Label;
 
 namespace WelneRel.Forms.Views
@@ -45,9 +41,9 @@ namespace WelneRel.Forms.Views
 				foreach (BindableObject element in new BindableObject[]
 				{
 					grid, headerRow, detailsRow, separatorRow, expiresRow, iconColumn, textColumn, rightColumn,
-					iconImage, iconElement, nameLabel, nameElement, detailsStack,
-					checkAmountLabel, checkAmountElement, processingTimeLabel, processingTimeElement,
-					contractTermLabel, contractTermElement, separator, expiresLabel, expiresElement
+					iconImage, nameLabel, detailsStack,
+					checkAmountLabel, processingTimeLabel,
+					contractTermLabel, separator, expiresLabel
 				})
 				{
 					// Every element shares one NameScope, so names registered by any
@@ -252,7 +248,7 @@ namespace WelneRel.Forms.Views
 
 				var provider = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider();
 				provider.Add(typeof(IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(chain, property));
-				provider.Add(typeof(Xamarin.Forms.Xaml.Internals.INameScopeProvider), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = nameScope });
+				provider.Add(typeof(Xamarin.Forms.Xaml.Internals.NameScopeProvider).GetInterface("INameScopeProvider"), new Xamarin.Forms.Xaml.Internals.NameScopeProvider { NameScope = nameScope });
 				return provider;
 			}
 		}

@@ -1,7 +1,5 @@
 using System;
 using WelneRel.Forms.Xaml;
-using WelneRel.Forms.ViewModels;
-using WelneRel.LuaProtocol.ResponseTypes;
 using Xamarin.Forms;
 
 namespace WelneRel.Forms.Views
@@ -17,7 +15,7 @@ namespace WelneRel.Forms.Views
 			/// </summary>
 			internal object LoadDataTemplate()
 			{
-				var avatar = new WelneRel.Forms.Xaml.AvatarIconView()
+				var avatar = new AvatarIconView()
 				{
 					WidthRequest = ((Xamarin.Forms.Xaml.IMarkupExtension<double>)new ScaleExtension { Value = 75 }).ProvideValue(null),
 					HeightRequest = ((Xamarin.Forms.Xaml.IMarkupExtension<double>)new ScaleExtension { Value = 75 }).ProvideValue(null),

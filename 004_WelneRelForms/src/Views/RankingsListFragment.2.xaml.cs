@@ -114,7 +114,7 @@ namespace WelneRel.Forms.Views
             rnkCellTitle.SetValue (Grid.ColumnProperty, 1);
             rnkCellTitle.SetValue (VisualElement.BackgroundColorProperty, Color.White);
             rnkCellTitle.SetValue (Border.BorderRadiusProperty, Scale (4.0));
-            rnkCellTitle.SetValue (Layout.PaddingProperty, ScaleThickness (new Thickness (7, 2)));
+            rnkCellTitle.SetValue (Xamarin.Forms.Layout.PaddingProperty, ScaleThickness (new Thickness (7, 2)));
             rnkCellTitle.SetValue (Xamarin.Forms.View.HorizontalOptionsProperty, LayoutOptions.Start);
             rnkCellTitle.SetValue (Xamarin.Forms.View.VerticalOptionsProperty, LayoutOptions.Center);
             rnkCellTitle.SetValue (Xamarin.Forms.View.MarginProperty, ScaleThickness (new Thickness (0, 23, 0, 0)));

@@ -92,7 +92,7 @@ namespace WelneRel.Forms.Views
 				Grid.SetColumn (rankBorder, 1);
 				rankBorder.BackgroundColor = Color.White;
 				rankBorder.SetValue (Border.BorderRadiusProperty, Scale (4));
-				rankBorder.SetValue (Layout.PaddingProperty, ScaleThickness (new Thickness (7, 2)));
+				rankBorder.SetValue (Xamarin.Forms.Layout.PaddingProperty, ScaleThickness (new Thickness (7, 2)));
 				rankBorder.HorizontalOptions = LayoutOptions.Start;
 				rankBorder.VerticalOptions = LayoutOptions.Center;
 				rankBorder.Margin = ScaleThickness (new Thickness (0, 23, 0, 0));

@@ -11,17 +11,6 @@ namespace WelneRel.Forms.Views
 {
 	public partial class SpeedUpView : StackLayout
     {
-		public SpeedUpView()
-		{
-			InitializeComponent();
-		}
-        
-		/// <summary>
-		/// Shared by both click handlers, so only one speed-up runs at a time, even across the
-		/// awaits below.
-		/// </summary>
-		bool _running;
-
         async void Handle_Clicked_Free(object sender, EventArgs e)
         {
             if (_running) return;

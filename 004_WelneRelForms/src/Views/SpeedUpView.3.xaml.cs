@@ -103,7 +103,7 @@ namespace WelneRel.Forms.Views
             useButton.SetValue(VisualElement.HeightRequestProperty, Scale(35));
             // The handler is attached per row; the row's binding context is the only thing telling
             // OnUse which item was used.
-            useButton.Clicked += OnUse;
+            useButton.Clicked += Handle_Clicked_Free;
             useButton.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
             useButton.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
             useButton.SetValue(WelneRel.Forms.Xaml.Border.BorderRadiusProperty, Scale(8));

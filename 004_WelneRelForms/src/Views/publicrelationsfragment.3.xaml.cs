@@ -30,7 +30,7 @@ namespace WelneRel.Forms.Views {
 				border.BorderColor = (Color)FindResource ("WhiteOpacity20");
 				border.SetValue (Border.BorderWidthProperty, Scale (2));
 				border.SetValue (Border.BorderRadiusProperty, Scale (8));
-				border.SetValue (Layout.PaddingProperty, ScaleThickness (new Thickness (10, 10)));
+				border.SetValue (Xamarin.Forms.Layout.PaddingProperty, ScaleThickness (new Thickness (10, 10)));
 				border.SetValue (View.MarginProperty, ScaleThickness (new Thickness (20, 8, 20, 0)));
 				border.SetValue (VisualElement.HeightRequestProperty, Scale (50));
 

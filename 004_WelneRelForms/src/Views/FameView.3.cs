@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace WelneRel.Forms.Views
+{
+	public partial class FameView : StackLayout
+	{
+		private sealed partial class pa
+		{
+			internal object[] parentValues;
+		}
+	}
+}

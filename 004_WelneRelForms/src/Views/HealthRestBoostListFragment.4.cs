@@ -1,0 +1,12 @@
+using WelneRel.Forms.Xaml;
+
+namespace WelneRel.Forms.Views
+{
+	public partial class HealthRestBoostListFragment : MaskedContentView
+	{
+		private sealed partial class jm
+		{
+			internal object[] parentValues;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using WelneRel.Forms.Xaml;
+
+namespace WelneRel.Forms.Views
+{
+	public partial class RankingsFragment : MaskedContentView
+	{
+		private sealed partial class nl
+		{
+			internal object[] parentValues;
+		}
+	}
+}
