@@ -63,6 +63,8 @@ namespace WelneRel.Tests
 			var start = shown.LastIndexOf("== Activity: SplashActivity");
 			var login = shown.IndexOf("== Page: LoginPage", start + 1);
 			Assert.True(start >= 0 && login > start && shown.IndexOf("== Page: MainPage", login) > login, shown);
+			// With no images to fetch, the login's progress still counts to 100.
+			Assert.DoesNotContain("NaN%", shown);
 			Assert.IsType<MainActivity>(host.Launcher.CurrentActivity);
 
 			host.Tap("CrewIcon");

@@ -27,8 +27,6 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Page is LoginPage);
 			host.Tap("DEMOS");
 			host.RunUntil(() => Shown(host) is DemoStartPage);
-			// The stand-in lays nothing out; the pages that read the screen's width get it here.
-			host.Invoke(() => Application.Current.MainPage.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize)));
 			return host;
 		}
 
@@ -39,19 +37,13 @@ namespace WelneRel.Tests
 			host.Invoke(() => Application.Current.MainPage is NavigationPage navigation ? navigation.CurrentPage : Application.Current.MainPage);
 
 		/// <summary>
-		/// Taps the menu's entry as the platform's table does (the launcher shows no tables), and
-		/// waits for the page it opens.
+		/// Taps the menu's entry and waits for the page it opens.
 		/// </summary>
 		static T Open<T>(FormsHost host, string entry) where T : Page => (T)Open(host, entry, typeof(T));
 
 		static Page Open(FormsHost host, string entry, Type page)
 		{
-			host.Invoke(() =>
-			{
-				var table = (TableView)((ContentPage)Shown(host)).Content;
-				var cell = table.Root.SelectMany(section => section).OfType<TextCell>().Single(c => c.Text == entry);
-				((ITableViewController)table).Model.RowSelected(cell);
-			});
+			host.Tap(entry);
 			host.RunUntil(() => Shown(host).GetType() == page);
 			return Shown(host);
 		}
@@ -147,10 +139,8 @@ namespace WelneRel.Tests
 			{
 				foreach (var line in lines)
 				{
-					// The canvas gets the size the screen's layout gives it, and paints.
-					var canvas = Descendants(line).OfType<SKCanvasView>().Single();
-					canvas.Layout(new Rectangle(0, 0, 200, 20));
-					var dots = canvas.Snapshot;
+					// The canvas paints at the size the screen's layout gives it.
+					var dots = Descendants(line).OfType<SKCanvasView>().Single().Snapshot;
 					// Dashes of 3 after a gap of 1: x = 2 lies on the first dash, x = 5 after it.
 					Assert.Equal(line.LeftColor.ToSKColor(), dots.GetPixel(2, dots.Height / 2));
 					Assert.Equal(0, dots.GetPixel(5, dots.Height / 2).Alpha);

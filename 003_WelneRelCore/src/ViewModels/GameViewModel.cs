@@ -432,6 +432,9 @@ namespace WelneRel.Core.ViewModels
                 var lockObj = new object();
                 await Cache.LoadUrls(response.Images, (file, count, total) =>
                 {
+                    // The first report (count 0) only gives the total; each file adds its share.
+                    if (count == 0)
+                        return;
                     // Reports can come from several threads, and += on a double is not atomic.
                     lock (lockObj) // Ensure multiple triggering threads don't skip a percentage.
                         percentageCallback?.Invoke(percent += (imagePercent / total));

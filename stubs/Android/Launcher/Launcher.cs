@@ -22,7 +22,6 @@ namespace AndroidHost
 	public sealed class Launcher
 	{
 		static readonly object _idleLock = new object ();
-		static readonly Handler _handler = new Handler (Looper.MainLooper);
 		static Thread _mainThread;
 		static Launcher _current;
 		static int _idleCount;
@@ -41,9 +40,12 @@ namespace AndroidHost
 		static Launcher ()
 		{
 			// Android starts and finishes activities after the calling message, never inside it.
-			Context.ActivityStartRequested += (context, intent, requestCode) => _handler.Post (() => _current?.Launch (intent, context as Activity, requestCode));
-			Activity.Finishing += activity => _handler.Post (() => _current?.Finished (activity));
+			Context.ActivityStartRequested += (context, intent, requestCode) => Main.Post (() => _current?.Launch (intent, context as Activity, requestCode));
+			Activity.Finishing += activity => Main.Post (() => _current?.Finished (activity));
 		}
+
+		/// <summary>A handler on the main looper of the process that runs now.</summary>
+		static Handler Main => new Handler (Looper.MainLooper);
 
 		Launcher (TextWriter output) { Output = output; }
 
@@ -95,6 +97,7 @@ namespace AndroidHost
 			var launcher = new Launcher (output);
 			launcher.Invoke (() => {
 				_current?.End ();
+				NewProcess ();
 				_current = launcher;
 				(Application.Context as Application)?.OnCreate ();
 				launcher.Launch (new Intent (Application.Context, activity) { Action = "android.intent.action.MAIN" }, null, -1);
@@ -109,8 +112,7 @@ namespace AndroidHost
 					return;
 				var ready = new ManualResetEventSlim ();
 				_mainThread = new Thread (() => {
-					Looper.PrepareMainLooper ();
-					SynchronizationContext.SetSynchronizationContext (new MainThreadSynchronizationContext ());
+					NewProcess ();
 					ready.Set ();
 					RunMainLoop ();
 				}) { IsBackground = true, Name = "main" };
@@ -119,14 +121,23 @@ namespace AndroidHost
 			}
 		}
 
-		/// <summary>The UI thread: runs the due messages, and each time the queue falls idle shows the screen.</summary>
+		/// <summary>
+		/// A process's main thread: a fresh main looper and context. The ones of an ended run quit, so its timers, delays and awaits
+		/// die with it, as they do with its process.
+		/// </summary>
+		static void NewProcess ()
+		{
+			Looper.PrepareMainLooper ();
+			SynchronizationContext.SetSynchronizationContext (new MainThreadSynchronizationContext ());
+		}
+
+		/// <summary>The UI thread: runs the due messages of the current main looper, and each time the queue falls idle shows the screen.</summary>
 		static void RunMainLoop ()
 		{
-			var looper = Looper.MainLooper;
 			var busy = false;
 			while (true) {
 				try {
-					if (looper.RunNext (busy ? 0 : Timeout.Infinite)) {
+					if (Looper.MainLooper.RunNext (busy ? 0 : Timeout.Infinite)) {
 						busy = true;
 						continue;
 					}
@@ -135,7 +146,7 @@ namespace AndroidHost
 					continue;
 				}
 				if (!busy)
-					return; // the looper quit
+					continue; // the looper quit for a new process's
 				busy = false;
 				_current?.OnIdle ();
 				lock (_idleLock) {
@@ -166,6 +177,7 @@ namespace AndroidHost
 			Error = e;
 			Print ("!! crash: " + e);
 			_ended.Set ();
+			NewProcess ();
 		}
 
 		void Step (Record record, string name, Action<Activity> step)
@@ -267,6 +279,7 @@ namespace AndroidHost
 			ActivityManager.ProcessImportance = Importance.Background;
 			Print ("== end");
 			_ended.Set ();
+			NewProcess ();
 		}
 
 		/// <summary>Runs <paramref name="func"/> on the main thread and returns its result; an exception in it is thrown here.</summary>
@@ -276,14 +289,22 @@ namespace AndroidHost
 				return func ();
 			T result = default;
 			ExceptionDispatchInfo error = null;
+			var started = 0;
 			using (var done = new ManualResetEventSlim ()) {
-				_handler.Post (() => {
+				void Run ()
+				{
+					if (Interlocked.Exchange (ref started, 1) == 1)
+						return;
 					try { result = func (); }
 					catch (TargetInvocationException e) when (e.InnerException != null) { error = ExceptionDispatchInfo.Capture (e.InnerException); }
 					catch (Exception e) { error = ExceptionDispatchInfo.Capture (e); }
 					finally { done.Set (); }
-				});
-				done.Wait ();
+				}
+				// Left in the queue of a run that ended meanwhile, it goes to the next process's.
+				for (var looper = Looper.MainLooper; !done.IsSet; looper = Looper.MainLooper) {
+					new Handler (looper).Post (Run);
+					while (!done.Wait (100) && looper == Looper.MainLooper) { }
+				}
 			}
 			error?.Throw ();
 			return result;
@@ -297,7 +318,7 @@ namespace AndroidHost
 			var deadline = Environment.TickCount64 + timeoutMs;
 			lock (_idleLock) {
 				var seen = _idleCount;
-				_handler.Post (() => { });
+				Main.Post (() => { });
 				while (_idleCount == seen) {
 					var left = deadline - Environment.TickCount64;
 					if (left <= 0 || !Monitor.Wait (_idleLock, (int) left))
@@ -332,7 +353,7 @@ namespace AndroidHost
 		/// <summary>What the screen shows: the activity or the Forms page (and modal), then its labels, buttons, rows, fields, fragments and popups, then an open alert or action sheet.</summary>
 		public string Describe () => Invoke (() => Screen.Describe (Top?.Activity));
 
-		/// <summary>Taps the shown button (or list row) whose text, x:Name or image is <paramref name="query"/> (add " #2" for the second match).</summary>
+		/// <summary>Taps the shown button (or list or table row) whose text, x:Name or image is <paramref name="query"/> (add " #2" for the second match).</summary>
 		public bool Tap (string query) => Invoke (() => {
 			var item = Screen.Find (Top?.Activity, query, s => s.Tap != null);
 			if (item == null || item.Disabled) {

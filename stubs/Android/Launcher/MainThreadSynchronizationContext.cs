@@ -4,7 +4,7 @@ using Android.OS;
 
 namespace AndroidHost
 {
-	/// <summary>Posts continuations to the main Looper, as Xamarin.Android's UI thread context does.</summary>
+	/// <summary>Posts continuations to the main Looper, as Xamarin.Android's UI thread context does. One per process: once its looper quit, what is posted to it is dropped.</summary>
 	sealed class MainThreadSynchronizationContext : SynchronizationContext
 	{
 		readonly Handler _handler = new Handler (Looper.MainLooper);
@@ -18,8 +18,8 @@ namespace AndroidHost
 				return;
 			}
 			using (var done = new ManualResetEventSlim ()) {
-				_handler.Post (() => { try { d (state); } finally { done.Set (); } });
-				done.Wait ();
+				if (_handler.Post (() => { try { d (state); } finally { done.Set (); } }))
+					done.Wait ();
 			}
 		}
 

@@ -52,7 +52,7 @@ namespace Android.OS
 	/// <summary>A thread's message queue; the main looper is the UI thread's, run by the launcher through <see cref="Loop"/>.</summary>
 	public sealed class Looper
 	{
-		static readonly Looper _main = new Looper ();
+		static volatile Looper _main = new Looper ();
 		[ThreadStatic] static Looper _current;
 
 		readonly List<(long due, Action action)> _queue = new List<(long, Action)> ();
@@ -64,8 +64,13 @@ namespace Android.OS
 		public Thread Thread { get; private set; }
 		public bool IsCurrentThread => Thread == System.Threading.Thread.CurrentThread;
 
+		/// <summary>Makes the calling thread the main one. Once the main looper runs, a new one is a new process's: the old one quits with what it holds.</summary>
 		public static void PrepareMainLooper ()
 		{
+			if (_main.Thread != null) {
+				_main.Quit ();
+				_main = new Looper ();
+			}
 			_main.Thread = System.Threading.Thread.CurrentThread;
 			_current = _main;
 		}
@@ -104,21 +109,26 @@ namespace Android.OS
 			return true;
 		}
 
+		/// <summary>Stops the loop and drops the messages, due or not; later posts are refused.</summary>
 		public void Quit ()
 		{
 			lock (_queue) {
 				_quit = true;
+				_queue.Clear ();
 				Monitor.PulseAll (_queue);
 			}
 		}
 
-		internal void Enqueue (Action action, long delayMillis)
+		internal bool Enqueue (Action action, long delayMillis)
 		{
 			lock (_queue) {
+				if (_quit)
+					return false;
 				var due = Now () + Math.Max (0, delayMillis);
 				var i = _queue.FindIndex (m => m.due > due);
 				_queue.Insert (i < 0 ? _queue.Count : i, (due, action));
 				Monitor.PulseAll (_queue);
+				return true;
 			}
 		}
 
@@ -133,16 +143,9 @@ namespace Android.OS
 
 		public Looper Looper { get; }
 
-		public bool Post (Action action)
-		{
-			Looper.Enqueue (action, 0);
-			return true;
-		}
+		/// <summary>False if the looper has quit: the action is dropped.</summary>
+		public bool Post (Action action) => Looper.Enqueue (action, 0);
 
-		public bool PostDelayed (Action action, long delayMillis)
-		{
-			Looper.Enqueue (action, delayMillis);
-			return true;
-		}
+		public bool PostDelayed (Action action, long delayMillis) => Looper.Enqueue (action, delayMillis);
 	}
 }

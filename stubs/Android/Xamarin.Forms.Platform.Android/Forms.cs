@@ -21,8 +21,10 @@ namespace Xamarin.Forms
 		public static void Init (Context activity, Bundle bundle)
 		{
 			Context = activity;
-			if (IsInitialized)
+			if (IsInitialized) {
+				(Ticker.Default as AndroidTicker)?.Restart ();
 				return;
+			}
 			if (Looper.MainLooper.Thread == null)
 				Looper.PrepareMainLooper ();
 			Device.PlatformServices = new AndroidPlatformServices ();

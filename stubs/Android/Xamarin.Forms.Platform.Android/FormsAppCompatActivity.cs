@@ -8,12 +8,15 @@ using XApplication = Xamarin.Forms.Application;
 
 namespace Xamarin.Forms.Platform.Android
 {
-	/// <summary>Hosts a Forms application and passes the activity lifecycle to it: start on the first start, sleep on stop, resume on the next start. Shows its pages' alerts and action sheets.</summary>
+	/// <summary>
+	/// Hosts a Forms application and passes the activity lifecycle to it: start on the first start, sleep on stop, resume on the next start.
+	/// Shows its pages, laid out in the window, and their alerts and action sheets.
+	/// </summary>
 	public class FormsAppCompatActivity : AppCompatActivity
 	{
 		readonly List<PopupDialog> _dialogs = new List<PopupDialog> ();
 		XApplication _application;
-		bool _started, _stopped;
+		bool _started, _stopped, _layoutRequested;
 
 		protected FormsAppCompatActivity () { }
 
@@ -24,16 +27,45 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			_application = application ?? throw new System.ArgumentNullException (nameof (application));
 			XApplication.SetCurrentApplication (application);
-			// The main page and the modal pages are shown (platform-enabled): a page's alerts wait until then.
-			application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof (XApplication.MainPage)) Enable (application.MainPage); };
-			application.ModalPushed += (sender, e) => Enable (e.Modal);
-			Enable (application.MainPage);
+			// What the app shows gets a renderer (is platform-enabled: a page's alerts wait until then, a view measures itself).
+			application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof (XApplication.MainPage) && application.MainPage != null) ShowAll (application.MainPage); };
+			application.DescendantAdded += (sender, e) => Show (e.Element);
+			application.ModalPushed += (sender, e) => ShowAll (e.Modal);
+			if (application.MainPage != null)
+				ShowAll (application.MainPage);
 		}
 
-		static void Enable (Page page)
+		void ShowAll (Element element)
 		{
-			if (page != null)
-				page.IsPlatformEnabled = true;
+			Show (element);
+			foreach (var child in ((IElementController) element).LogicalChildren)
+				ShowAll (child);
+		}
+
+		/// <summary>Renders the element; a page added asks the window for a layout.</summary>
+		void Show (Element element)
+		{
+			if (element is VisualElement visual)
+				visual.IsPlatformEnabled = true;
+			if (element is Page && !_layoutRequested) {
+				_layoutRequested = true;
+				new global::Android.OS.Handler (global::Android.OS.Looper.MainLooper).Post (LayOut);
+			}
+		}
+
+		/// <summary>The window's layout pass: the main page and the modal pages fill the screen (in dp), and lay out what they hold.</summary>
+		void LayOut ()
+		{
+			_layoutRequested = false;
+			var main = _application.MainPage;
+			if (main == null)
+				return;
+			var metrics = Resources.DisplayMetrics;
+			var screen = new Rectangle (0, 0, metrics.WidthPixels / metrics.Density, metrics.HeightPixels / metrics.Density);
+			foreach (var page in new [] { main }.Concat (main.Navigation.ModalStack)) {
+				page.Layout (screen);
+				page.ForceLayout ();
+			}
 		}
 
 		protected override void OnCreate (Bundle savedInstanceState)

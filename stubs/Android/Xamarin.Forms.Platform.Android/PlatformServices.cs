@@ -20,22 +20,25 @@ namespace Xamarin.Forms.Platform.Android
 {
 	sealed class AndroidPlatformServices : IPlatformServices
 	{
-		readonly AHandler _handler = new AHandler (ALooper.MainLooper);
+		/// <summary>A handler on the main looper of the process that runs now.</summary>
+		static AHandler Main => new AHandler (ALooper.MainLooper);
 
 		public bool IsInvokeRequired => !ALooper.MainLooper.IsCurrentThread;
 		public string RuntimePlatform => Device.Android;
 		public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
-		public void BeginInvokeOnMainThread (Action action) => _handler.Post (action);
+		public void BeginInvokeOnMainThread (Action action) => Main.Post (action);
 
+		/// <summary>The timer ticks on the looper it was started on: it ends with its process.</summary>
 		public void StartTimer (TimeSpan interval, Func<bool> callback)
 		{
 			var delay = (long) interval.TotalMilliseconds;
-			void Tick () { if (callback ()) _handler.PostDelayed (Tick, delay); }
-			_handler.PostDelayed (Tick, delay);
+			var handler = Main;
+			void Tick () { if (callback ()) handler.PostDelayed (Tick, delay); }
+			handler.PostDelayed (Tick, delay);
 		}
 
-		public Ticker CreateTicker () => new AndroidTicker (_handler);
+		public Ticker CreateTicker () => new AndroidTicker ();
 		public Assembly[] GetAssemblies () => AppDomain.CurrentDomain.GetAssemblies ();
 		public string GetHash (string input) => GetMD5Hash (input);
 
@@ -95,25 +98,36 @@ namespace Xamarin.Forms.Platform.Android
 	/// <summary>Animation ticks every 16 ms on the main thread while animations run.</summary>
 	sealed class AndroidTicker : Ticker
 	{
-		readonly AHandler _handler;
 		int _generation;
+		bool _enabled;
 
-		public AndroidTicker (AHandler handler) { _handler = handler; }
+		/// <summary>Ticks on the main looper of a new process if animations were running when the old one quit.</summary>
+		internal void Restart ()
+		{
+			if (_enabled)
+				EnableTimer ();
+		}
 
 		protected override void EnableTimer ()
 		{
+			_enabled = true;
 			var generation = ++_generation;
+			var handler = new AHandler (ALooper.MainLooper);
 			void Tick ()
 			{
 				if (generation != _generation)
 					return;
 				SendSignals ();
-				_handler.PostDelayed (Tick, 16);
+				handler.PostDelayed (Tick, 16);
 			}
-			_handler.PostDelayed (Tick, 16);
+			handler.PostDelayed (Tick, 16);
 		}
 
-		protected override void DisableTimer () => _generation++;
+		protected override void DisableTimer ()
+		{
+			_enabled = false;
+			_generation++;
+		}
 	}
 
 	sealed class AndroidDeviceInfo : DeviceInfo
