@@ -280,14 +280,14 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
-		public void UntypedPropertiesCompareAndComputeAsIntegers()
+		public async Task UntypedPropertiesCompareAndComputeAsIntegers()
 		{
 			var game = EngineTests.Load(@"{""Id"":""Game"",""Elements"":[{""Id"":""Bag"",""Elements"":[{""Id"":""A""},{""Id"":""B""}]},
 				{""$type"":""WelneRel.Core.Resource, WelneRel.Core"",""Id"":""Energy"",""Value"":5,""Max"":10}],
 			 ""Actions"":[{""Id"":""Grow"",""Restrictions"":[{""Target"":""Bag.Elements"",""Comparison"":2,""Value"":1}],
 				""Results"":[{""Target"":""Energy.Max"",""Operation"":1,""Value"":5}]}]}", Start);
 
-			Assert.Null(Run(game, "Grow").Result);
+			Assert.Null(await Run(game, "Grow"));
 			Assert.Equal(15, Int(game, "Energy.Max"));
 		}
 
