@@ -94,6 +94,12 @@ namespace WelneRel.Tests
 		{
 			using var host = OpenApp("Mailer");
 			Assert.Contains("Welcome", host.Describe());
+			host.Tap("ViewCell");
+			host.RunUntil(() => host.Fragment is MailerMessageFragment);
+			host.Tap("Block");
+			host.Tap("Yes");
+			host.RunUntil(() => host.Fragment is MailerFragment);
+			Assert.Equal("Scout", host.Value("Player.Friends.BlockedUsers.scout.Name"));
 			host.Tap("ReplyRed");
 			host.RunUntil(() => host.Fragment is MailerReplyFragment && host.Describe().Contains("Scout"));
 			Assert.Equal(0, host.Value("NBALife.Player.Properties.MessageList.Welcome.Unread").ToInt());
@@ -104,6 +110,15 @@ namespace WelneRel.Tests
 			var sent = host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("NBALife.Player.Properties.SentList").Elements.Single());
 			Assert.Equal("scout", host.Value(sent.Path + ".UserID"));
 			Assert.Equal("Glad to be here.", host.Value(sent.Path + ".Message"));
+
+			// The sender opens his stats once he is a player the server knows.
+			host.RunOnServer("NBALife.Player.Properties.MessageList.Welcome.UserID.Set", ("_Value", host.Invoke(() => host.Game.State.Username)));
+			host.Restart();
+			host.RunUntil(() => host.Popup is PhoneView);
+			host.Tap("Mailer");
+			host.RunUntil(() => host.Fragment is MailerFragment);
+			host.Tap("Scout");
+			host.RunUntil(() => host.Fragment is PlayerFragmentView && host.Describe().Contains("ANN"));
 		}
 
 		[Fact]
