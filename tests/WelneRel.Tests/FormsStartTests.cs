@@ -22,7 +22,7 @@ namespace WelneRel.Tests
 			{
 				// Touching a clip shows its dialog (its renderer does that on a device); two taps on
 				// the dialog lead on to the next clip, and after the third to player creation.
-				host.Invoke(() => ((VideoPlayerView)host.Page.FindByName("_videoView")).ShowDialog());
+				host.Tap("_videoView");
 				host.Tap("BoxView");
 				host.Tap("BoxView");
 			}

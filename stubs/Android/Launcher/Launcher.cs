@@ -94,6 +94,8 @@ namespace AndroidHost
 		public static Launcher Start (Type activity, TextWriter output = null)
 		{
 			EnsureMainThread ();
+			// The process holds all the app's assemblies, so Forms.Init finds their exported renderers.
+			LoadAppAssemblies (AppContext.BaseDirectory);
 			var launcher = new Launcher (output);
 			launcher.Invoke (() => {
 				_current?.End ();
@@ -353,7 +355,7 @@ namespace AndroidHost
 		/// <summary>What the screen shows: the activity or the Forms page (and modal), then its labels, buttons, rows, fields, fragments and popups, then an open alert or action sheet.</summary>
 		public string Describe () => Invoke (() => Screen.Describe (Top?.Activity));
 
-		/// <summary>Taps the shown button (or list or table row) whose text, x:Name or image is <paramref name="query"/> (add " #2" for the second match).</summary>
+		/// <summary>Taps the shown button (or list or table row, or app view drawn by its renderer) whose text, x:Name or image is <paramref name="query"/> (add " #2" for the second match).</summary>
 		public bool Tap (string query) => Invoke (() => {
 			var item = Screen.Find (Top?.Activity, query, s => s.Tap != null);
 			if (item == null || item.Disabled) {

@@ -162,24 +162,24 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
-	/// <summary>Keeps Application.Properties in the app's isolated store, as the Android platform does. Synchronous: Application reads it with .Result.</summary>
+	/// <summary>Keeps Application.Properties in the app's private files folder (Context.FilesDir), as the Android platform does. Synchronous: Application reads it with .Result.</summary>
 	sealed class Deserializer : IDeserializer
 	{
 		const string PropertyStoreFile = "PropertyStore.forms";
 
 		static DataContractSerializer Serializer () => new DataContractSerializer (typeof (Dictionary<string, object>));
 
+		static string PropertyStorePath => Path.Combine (Forms.Context.FilesDir.AbsolutePath, PropertyStoreFile);
+
 		public Task<IDictionary<string, object>> DeserializePropertiesAsync ()
 		{
-			using (var store = IsolatedStorageFile.GetUserStoreForApplication ()) {
-				if (!store.FileExists (PropertyStoreFile))
+			if (!File.Exists (PropertyStorePath))
+				return Task.FromResult<IDictionary<string, object>> (null);
+			using (var stream = File.OpenRead (PropertyStorePath)) {
+				try {
+					return Task.FromResult ((IDictionary<string, object>) Serializer ().ReadObject (stream));
+				} catch (SerializationException) {
 					return Task.FromResult<IDictionary<string, object>> (null);
-				using (var stream = store.OpenFile (PropertyStoreFile, FileMode.Open, FileAccess.Read)) {
-					try {
-						return Task.FromResult ((IDictionary<string, object>) Serializer ().ReadObject (stream));
-					} catch (SerializationException) {
-						return Task.FromResult<IDictionary<string, object>> (null);
-					}
 				}
 			}
 		}
@@ -187,8 +187,7 @@ namespace Xamarin.Forms.Platform.Android
 		public Task SerializePropertiesAsync (IDictionary<string, object> properties)
 		{
 			var copy = new Dictionary<string, object> (properties);
-			using (var store = IsolatedStorageFile.GetUserStoreForApplication ())
-			using (var stream = store.OpenFile (PropertyStoreFile, FileMode.Create, FileAccess.Write))
+			using (var stream = File.Create (PropertyStorePath))
 				Serializer ().WriteObject (stream, copy);
 			return Task.CompletedTask;
 		}
