@@ -133,7 +133,7 @@ namespace WelneRel.GameServer
 
             // The player search Spotlight calls: each player whose name holds the text, with his properties.
             api.MapGet("/players/search", (string text) =>
-                Json(players.All.Select(p => Found(p, text?.Trim())).Where(p => p != null).ToArray()));
+                Json(players.All.Where(p => Holds(Value(p, "Player.Properties.Name") as string, text)).Select(Profile).ToArray()));
 
             // A player's profile, as the stats buttons (Mailer, chat) show it: a list of one.
             api.MapGet("/players/{username}/stats", (string username) =>
@@ -145,8 +145,7 @@ namespace WelneRel.GameServer
             // The crew search Spotlight calls: each crew whose name holds the text, with its members counted.
             api.MapGet("/crews/search", (string text) =>
                 Json(players.All.GroupBy(p => Value(p, "Player.Properties.MyCrew") as string)
-                    .Where(g => !string.IsNullOrEmpty(g.Key) && !string.IsNullOrEmpty(text?.Trim())
-                        && (Value(g.First(), "Player.Properties.MyCrew.Name") as string ?? g.Key).IndexOf(text.Trim(), StringComparison.OrdinalIgnoreCase) >= 0)
+                    .Where(g => !string.IsNullOrEmpty(g.Key) && Holds(Value(g.First(), "Player.Properties.MyCrew.Name") as string ?? g.Key, text))
                     .Select(g => new JObject
                     {
                         ["Id"] = g.Key,
@@ -241,53 +240,35 @@ namespace WelneRel.GameServer
 
         static Task<IResult> Locked(Player player, Func<IResult> answer) => Locked(player, () => Task.FromResult(answer()));
 
-        static object Value(Player player, string path)
+        /// <summary>
+        /// Reads the player's game while holding his lock.
+        /// </summary>
+        static T Inspect<T>(Player player, Func<GameViewModel, T> read)
         {
             player.Lock.Wait();
             try
             {
-                return player.Game.Resolver.Lookup<ElementViewModel>(path)?.Value;
+                return read(player.Game);
             }
             finally
             {
                 player.Lock.Release();
             }
         }
+
+        static object Value(Player player, string path) => Inspect(player, game => game.Resolver.Lookup<ElementViewModel>(path)?.Value);
 
         /// <summary>
         /// The player as ApiViewModel reads him: Id, then his properties as nested objects with Value.
         /// </summary>
-        static JObject Found(Player player, string text)
-        {
-            player.Lock.Wait();
-            try
-            {
-                var properties = player.Game.Resolver.Lookup<ElementViewModel>("Player.Properties");
-                var name = properties.Elements.FirstOrDefault(e => e.Id == "Name")?.Value as string;
-                if (string.IsNullOrEmpty(text) || name == null || name.IndexOf(text, StringComparison.OrdinalIgnoreCase) < 0)
-                    return null;
-                return ToProfile(player.Username, properties);
-            }
-            finally
-            {
-                player.Lock.Release();
-            }
-        }
+        static JObject Profile(Player player) => Inspect(player, game =>
+            new JObject { ["Id"] = player.Username, ["Properties"] = ToJson(game.Resolver.Lookup<ElementViewModel>("Player.Properties")) });
 
-        static JObject Profile(Player player)
-        {
-            player.Lock.Wait();
-            try
-            {
-                return ToProfile(player.Username, player.Game.Resolver.Lookup<ElementViewModel>("Player.Properties"));
-            }
-            finally
-            {
-                player.Lock.Release();
-            }
-        }
-
-        static JObject ToProfile(string username, ElementViewModel properties) => new JObject { ["Id"] = username, ["Properties"] = ToJson(properties) };
+        /// <summary>
+        /// Whether the name holds the text, in any case; a blank text finds nothing.
+        /// </summary>
+        static bool Holds(string name, string text) =>
+            name != null && !string.IsNullOrWhiteSpace(text) && name.IndexOf(text.Trim(), StringComparison.OrdinalIgnoreCase) >= 0;
 
         static JObject ToJson(ElementViewModel element)
         {

@@ -3,7 +3,7 @@ namespace PCLStorage
 {
     public enum CreationCollisionOption
     {
-        /// <summary>An existing file is emptied; an existing folder is deleted and made again.</summary>
+        /// <summary>An existing file is emptied.</summary>
         ReplaceExisting,
         OpenIfExists,
     }

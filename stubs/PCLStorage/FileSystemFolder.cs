@@ -16,9 +16,8 @@ namespace PCLStorage
 
         public Task<IFolder> CreateFolderAsync(string desiredName, CreationCollisionOption option, CancellationToken cancellationToken = default(CancellationToken))
         {
+            // The callers only open the folder if it exists (OpenIfExists).
             var path = System.IO.Path.Combine(Path, desiredName);
-            if (option == CreationCollisionOption.ReplaceExisting && Directory.Exists(path))
-                Directory.Delete(path, true);
             Directory.CreateDirectory(path);
             return Task.FromResult<IFolder>(new FileSystemFolder(path));
         }

@@ -87,7 +87,7 @@ namespace WelneRel.Core.Extensions
             (targetable as Requirement)?.Value.SetParentIfNeeded(parent);
         }
 
-        private static object Resolve(object value, Dictionary<string, ParameterValue> parameters)
+        private static object Resolve(object value, Dictionary<string, ParameterValue> parameters, bool elements = true)
         {
             for (var i = 0; i < MaxDepth; i++)
             {
@@ -103,7 +103,7 @@ namespace WelneRel.Core.Extensions
                     value = property.Get();
                     continue;
                 }
-                var element = value as ElementViewModel;
+                var element = elements ? value as ElementViewModel : null;
                 if (element != null)
                 {
                     value = element.Value;
@@ -260,23 +260,7 @@ namespace WelneRel.Core.Extensions
         /// </summary>
         public static object Unwrap(this object value)
         {
-            for (var i = 0; i < MaxDepth; i++)
-            {
-                var property = value as Property;
-                if (property != null)
-                {
-                    value = property.Get();
-                    continue;
-                }
-                var computed = value as ComputedValue;
-                if (computed != null)
-                {
-                    value = computed.Calculate();
-                    continue;
-                }
-                break;
-            }
-            return value;
+            return Resolve(value, null, false);
         }
 
         /// <summary>
