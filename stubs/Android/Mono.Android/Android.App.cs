@@ -30,7 +30,6 @@ namespace Android.App
 		public virtual Intent Intent { get; set; }
 		public Application Application => (Application) Application.Context;
 		public virtual Window Window => _window ?? (_window = new Window (this));
-		public virtual bool IsFinishing { get; private set; }
 
 		protected virtual void OnCreate (Bundle savedInstanceState) { }
 		protected virtual void OnStart () { }
@@ -59,8 +58,7 @@ namespace Android.App
 			decor.AddView (view);
 		}
 
-		public virtual void SetTaskDescription (ActivityManager.TaskDescription taskDescription) { TaskDescription = taskDescription; }
-		public ActivityManager.TaskDescription TaskDescription { get; private set; }
+		public virtual void SetTaskDescription (ActivityManager.TaskDescription taskDescription) { }
 
 		public virtual void StartActivityForResult (Intent intent, int requestCode) => RequestActivityStart (intent, requestCode);
 
@@ -74,7 +72,6 @@ namespace Android.App
 
 		public virtual void Finish ()
 		{
-			IsFinishing = true;
 			Finishing?.Invoke (this);
 		}
 	}
@@ -182,16 +179,7 @@ namespace Android.App
 
 		public class TaskDescription : Java.Lang.Object
 		{
-			public TaskDescription (string label, Android.Graphics.Bitmap icon, int colorPrimary)
-			{
-				Label = label;
-				Icon = icon;
-				PrimaryColor = colorPrimary;
-			}
-
-			public string Label { get; }
-			public Android.Graphics.Bitmap Icon { get; }
-			public int PrimaryColor { get; }
+			public TaskDescription (string label, Android.Graphics.Bitmap icon, int colorPrimary) { }
 		}
 	}
 

@@ -25,7 +25,6 @@ namespace Android.Content
 		public abstract Java.Lang.Object GetSystemService (string name);
 		public abstract Res.AssetManager Assets { get; }
 		public abstract Res.Resources Resources { get; }
-		public virtual Context ApplicationContext => Android.App.Application.Context;
 
 		/// <summary>The folder the app's private files are kept in (files beside the program unless set).</summary>
 		public static string FilesRoot { get; set; } = Path.Combine (AppContext.BaseDirectory, "files");
@@ -117,8 +116,6 @@ namespace Android.Content
 	public sealed class BroadcastReceiverAttribute : Attribute
 	{
 		public string Permission { get; set; }
-		public bool Enabled { get; set; }
-		public bool Exported { get; set; }
 	}
 }
 

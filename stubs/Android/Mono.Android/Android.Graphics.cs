@@ -49,16 +49,12 @@ namespace Android.Graphics
 	[Register ("android/graphics/Bitmap", DoNotGenerateAcw = true)]
 	public sealed class Bitmap : Java.Lang.Object
 	{
-		public enum Config { Argb8888 }
-
 		Bitmap (int width, int height) { Width = width; Height = height; }
 
 		public int Width { get; }
 		public int Height { get; }
 		public int ByteCount => IsRecycled ? 0 : Width * Height * 4;
 		public bool IsRecycled { get; private set; }
-
-		public static Bitmap CreateBitmap (int width, int height, Config config) => new Bitmap (width, height);
 
 		public void Recycle () => IsRecycled = true;
 	}
@@ -110,16 +106,12 @@ namespace Android.Graphics
 		public float StrokeWidth { get; set; }
 		public float TextSize { get; set; } = 12f;
 		public Align TextAlign { get; set; } = Align.Left;
-		public Cap StrokeCap { get; set; } = Cap.Butt;
-		public Style CurrentStyle { get; private set; } = Style.Fill;
-		public Shader Shader { get; private set; }
-		public Typeface Typeface { get; private set; }
-		public Xfermode Xfermode { get; private set; }
+		public Cap StrokeCap { get; set; }
 
-		public virtual void SetStyle (Style style) => CurrentStyle = style;
-		public virtual Shader SetShader (Shader shader) => Shader = shader;
-		public virtual Typeface SetTypeface (Typeface typeface) => Typeface = typeface;
-		public virtual Xfermode SetXfermode (Xfermode xfermode) => Xfermode = xfermode;
+		public virtual void SetStyle (Style style) { }
+		public virtual Shader SetShader (Shader shader) => shader;
+		public virtual Typeface SetTypeface (Typeface typeface) => typeface;
+		public virtual Xfermode SetXfermode (Xfermode xfermode) => xfermode;
 
 		// font metrics of a typical sans-serif face, in proportion to the text size
 		public virtual float Ascent () => -0.928f * TextSize;
@@ -136,7 +128,6 @@ namespace Android.Graphics
 		public sealed class Cap : Java.Lang.Object
 		{
 			Cap () { }
-			public static Cap Butt { get; } = new Cap ();
 			public static Cap Round { get; } = new Cap ();
 		}
 
@@ -157,7 +148,6 @@ namespace Android.Graphics
 		public sealed class Direction : Java.Lang.Object
 		{
 			Direction () { }
-			public static Direction Cw { get; } = new Direction ();
 			public static Direction Ccw { get; } = new Direction ();
 		}
 	}
@@ -169,7 +159,6 @@ namespace Android.Graphics
 		{
 			Op () { }
 			public static Op Difference { get; } = new Op ();
-			public static Op Intersect { get; } = new Op ();
 		}
 	}
 
@@ -211,7 +200,6 @@ namespace Android.Graphics
 		public sealed class TileMode : Java.Lang.Object
 		{
 			TileMode () { }
-			public static TileMode Clamp { get; } = new TileMode ();
 			public static TileMode Mirror { get; } = new TileMode ();
 			public static TileMode Repeat { get; } = new TileMode ();
 		}
@@ -230,9 +218,7 @@ namespace Android.Graphics
 	[Register ("android/graphics/Typeface", DoNotGenerateAcw = true)]
 	public class Typeface : Java.Lang.Object
 	{
-		public string FamilyName { get; private set; }
-		public TypefaceStyle Style { get; private set; }
-		public static Typeface Create (string familyName, TypefaceStyle style) => new Typeface { FamilyName = familyName, Style = style };
+		public static Typeface Create (string familyName, TypefaceStyle style) => new Typeface ();
 	}
 
 	public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
@@ -248,7 +234,6 @@ namespace Android.Graphics
 		{
 			Mode () { }
 			public static Mode SrcIn { get; } = new Mode ();
-			public static Mode SrcOver { get; } = new Mode ();
 		}
 	}
 
@@ -304,25 +289,16 @@ namespace Android.Graphics.Drawables
 	public class GradientDrawable : Drawable
 	{
 		public GradientDrawable () { }
-		public GradientDrawable (Orientation orientation, int[] colors) { CurrentOrientation = orientation; Colors = colors; }
+		public GradientDrawable (Orientation orientation, int[] colors) { }
 
-		public Orientation CurrentOrientation { get; private set; } = Orientation.TopBottom;
-		public int[] Colors { get; private set; }
-		public float[] CornerRadii { get; private set; }
-		public float GradientRadius { get; private set; }
-		public GradientType GradientType { get; private set; }
-		public ShapeType Shape { get; private set; }
-		public int StrokeWidth { get; private set; }
-		public int StrokeColor { get; private set; }
-
-		public virtual void SetColor (int argb) => Colors = new [] { argb };
-		public virtual void SetColors (int[] colors) => Colors = colors;
-		public virtual void SetCornerRadii (float[] radii) => CornerRadii = radii;
-		public virtual void SetGradientRadius (float gradientRadius) => GradientRadius = gradientRadius;
-		public virtual void SetGradientType (GradientType gradient) => GradientType = gradient;
-		public virtual void SetOrientation (Orientation orientation) => CurrentOrientation = orientation;
-		public virtual void SetShape (ShapeType shape) => Shape = shape;
-		public virtual void SetStroke (int width, int color) { StrokeWidth = width; StrokeColor = color; }
+		public virtual void SetColor (int argb) { }
+		public virtual void SetColors (int[] colors) { }
+		public virtual void SetCornerRadii (float[] radii) { }
+		public virtual void SetGradientRadius (float gradientRadius) { }
+		public virtual void SetGradientType (GradientType gradient) { }
+		public virtual void SetOrientation (Orientation orientation) { }
+		public virtual void SetShape (ShapeType shape) { }
+		public virtual void SetStroke (int width, int color) { }
 
 		public sealed class Orientation : Java.Lang.Object
 		{

@@ -15,11 +15,8 @@ namespace Android.Util
 		// an xxhdpi phone, 1080 x 1920
 		public float Density { get; set; } = 3f;
 		public float ScaledDensity { get; set; } = 3f;
-		public int DensityDpi { get; set; } = 480;
 		public int WidthPixels { get; set; } = 1080;
 		public int HeightPixels { get; set; } = 1920;
-		public float Xdpi { get; set; } = 480f;
-		public float Ydpi { get; set; } = 480f;
 	}
 
 	public enum ComplexUnitType
@@ -98,9 +95,8 @@ namespace Android.Text.Style
 	[Register ("android/text/style/ForegroundColorSpan", DoNotGenerateAcw = true)]
 	public class ForegroundColorSpan : Java.Lang.Object
 	{
-		public ForegroundColorSpan (Android.Graphics.Color color) { ForegroundColor = color; }
+		public ForegroundColorSpan (Android.Graphics.Color color) { }
 
-		public Android.Graphics.Color ForegroundColor { get; }
 	}
 }
 

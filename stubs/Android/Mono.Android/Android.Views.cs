@@ -158,7 +158,6 @@ namespace Android.Views
 		protected virtual void OnDraw (Canvas canvas) { }
 		protected virtual void DispatchDraw (Canvas canvas) { }
 		public virtual void Invalidate () { }
-		public void RequestLayout () { }
 
 		// touch
 		public event EventHandler Click;
@@ -210,7 +209,6 @@ namespace Android.Views
 
 			public static int MakeMeasureSpec (int size, MeasureSpecMode mode) => size & ~ModeMask | (int) mode & ModeMask;
 			public static int GetSize (int measureSpec) => measureSpec & ~ModeMask;
-			public static MeasureSpecMode GetMode (int measureSpec) => (MeasureSpecMode) (measureSpec & ModeMask);
 		}
 	}
 
@@ -294,7 +292,6 @@ namespace Android.Views
 		public class LayoutParams : Java.Lang.Object
 		{
 			public const int MatchParent = -1;
-			public const int WrapContent = -2;
 
 			public LayoutParams (int width, int height) { Width = width; Height = height; }
 

@@ -37,14 +37,11 @@ namespace Android.Widget
 
 		public new class LayoutParams : MarginLayoutParams
 		{
-			readonly List<LayoutRules> _rules = new List<LayoutRules> ();
-
 			public LayoutParams (int w, int h) : base (w, h) { }
 
 			public bool AlignWithParent { get; set; }
-			public IList<LayoutRules> Rules => _rules;
 
-			public virtual void AddRule (LayoutRules verb) => _rules.Add (verb);
+			public virtual void AddRule (LayoutRules verb) { }
 		}
 	}
 
@@ -60,11 +57,9 @@ namespace Android.Widget
 		public Java.Lang.ICharSequence TextFormatted { get => _text; set => _text = value; }
 		public string Text { get => _text?.ToString () ?? ""; set => _text = new Java.Lang.String (value ?? ""); }
 		public virtual float LetterSpacing { get; set; }
-		public Color CurrentTextColor { get; private set; } = Color.Black;
-		public float TextSize { get; private set; } = 14f;
 
-		public virtual void SetTextColor (Color color) => CurrentTextColor = color;
-		public virtual void SetTextSize (ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension (unit, size, Context.Resources.DisplayMetrics);
+		public virtual void SetTextColor (Color color) { }
+		public virtual void SetTextSize (ComplexUnitType unit, float size) { }
 	}
 
 	[Register ("android/widget/Button", DoNotGenerateAcw = true)]
@@ -89,13 +84,9 @@ namespace Android.Widget
 		protected ImageView (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 
 		public virtual Drawable Drawable { get; private set; }
-		public ScaleType CurrentScaleType { get; private set; } = ScaleType.FitCenter;
-		public Color? ColorFilter { get; private set; }
 
 		public virtual void SetImageBitmap (Bitmap bm) => Drawable = bm == null ? null : new BitmapDrawable (Context.Resources, bm);
-		public virtual void SetImageDrawable (Drawable drawable) => Drawable = drawable;
-		public virtual void SetScaleType (ScaleType scaleType) => CurrentScaleType = scaleType;
-		public void SetColorFilter (Color color) => ColorFilter = color;
+		public void SetColorFilter (Color color) { }
 
 		public sealed class ScaleType : Java.Lang.Object
 		{
@@ -131,9 +122,7 @@ namespace Android.Widget
 		protected AbsSeekBar (Context context) : base (context) { }
 		protected AbsSeekBar (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 
-		public Drawable Thumb { get; private set; }
-
-		public virtual void SetThumb (Drawable thumb) => Thumb = thumb;
+		public virtual void SetThumb (Drawable thumb) { }
 	}
 
 	[Register ("android/widget/SeekBar", DoNotGenerateAcw = true)]
@@ -265,11 +254,6 @@ namespace Android.Widget
 	{
 		public VideoView (Context context) : base (context) { }
 
-		public bool IsPlaying { get; private set; }
-		public string VideoPath { get; private set; }
-
-		public virtual void SetVideoPath (string path) => VideoPath = path;
-		public virtual void Start () => IsPlaying = VideoPath != null;
-		public virtual void StopPlayback () => IsPlaying = false;
+		public virtual void StopPlayback () { }
 	}
 }

@@ -19,12 +19,10 @@ namespace Android.Gms.Common
 
 		public ConnectionResult (int statusCode, PendingIntent pendingIntent = null, string message = null)
 		{
-			ErrorCode = statusCode;
 			Resolution = pendingIntent;
 			ErrorMessage = message;
 		}
 
-		public int ErrorCode { get; }
 		public PendingIntent Resolution { get; }
 		public string ErrorMessage { get; }
 		public bool HasResolution => Resolution != null;
@@ -59,9 +57,7 @@ namespace Android.Gms.Common.Apis
 	[Register ("com/google/android/gms/common/api/Scope", DoNotGenerateAcw = true)]
 	public sealed class Scope : Java.Lang.Object
 	{
-		public Scope (string scopeUri) { ScopeUri = scopeUri; }
-
-		public string ScopeUri { get; }
+		public Scope (string scopeUri) { }
 	}
 
 	public interface IResult : IJavaObject

@@ -24,9 +24,7 @@ namespace Gcm.Client
 	/// <summary>Dispatches GCM intents: registration results and received messages.</summary>
 	public abstract class GcmServiceBase : IntentService
 	{
-		protected GcmServiceBase (params string[] senderIds) : base ("GCMIntentService") { SenderIds = senderIds; }
-
-		public string[] SenderIds { get; }
+		protected GcmServiceBase (params string[] senderIds) : base ("GCMIntentService") { }
 
 		protected override void OnHandleIntent (Intent intent)
 		{

@@ -7,15 +7,10 @@ namespace WindowsAzure.Messaging
 	[Register ("com/microsoft/windowsazure/messaging/NotificationHub", DoNotGenerateAcw = true)]
 	public class NotificationHub : Java.Lang.Object
 	{
-		public NotificationHub (string notificationHubPath, string connectionString, Context context)
-		{
-			NotificationHubPath = notificationHubPath;
-		}
-
-		public string NotificationHubPath { get; }
+		public NotificationHub (string notificationHubPath, string connectionString, Context context) { }
 
 		public virtual TemplateRegistration RegisterTemplate (string pnsHandle, string templateName, string template, params string[] tags)
-			=> new TemplateRegistration (pnsHandle, templateName, template, tags);
+			=> new TemplateRegistration ();
 
 		public virtual void UnregisterAll (string pnsHandle) { }
 	}
@@ -23,17 +18,6 @@ namespace WindowsAzure.Messaging
 	[Register ("com/microsoft/windowsazure/messaging/TemplateRegistration", DoNotGenerateAcw = true)]
 	public class TemplateRegistration : Java.Lang.Object
 	{
-		internal TemplateRegistration (string pnsHandle, string templateName, string template, string[] tags)
-		{
-			PNSHandle = pnsHandle;
-			TemplateName = templateName;
-			Template = template;
-			Tags = tags;
-		}
-
-		public string PNSHandle { get; }
-		public string TemplateName { get; }
-		public string Template { get; }
-		public string[] Tags { get; }
+		internal TemplateRegistration () { }
 	}
 }

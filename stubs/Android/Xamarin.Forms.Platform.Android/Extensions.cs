@@ -7,7 +7,6 @@ namespace Xamarin.Forms.Platform.Android
 	public static class ColorExtensions
 	{
 		public static AColor ToAndroid (this Color self) => AColor.Argb ((int) (255 * self.A), (int) (255 * self.R), (int) (255 * self.G), (int) (255 * self.B));
-		public static Color ToColor (this AColor color) => Color.FromRgba (color.R, color.G, color.B, color.A);
 	}
 
 	public static class FontExtensions

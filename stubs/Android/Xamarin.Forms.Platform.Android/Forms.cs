@@ -34,15 +34,6 @@ namespace Xamarin.Forms
 			Registrar.RegisterAll (new [] { typeof (ExportRendererAttribute), typeof (ExportFontAttribute) });
 			IsInitialized = true;
 		}
-
-		/// <summary>Runs the main-thread messages that are due now (posted actions, timers, animation ticks), as the UI thread's looper does; returns how many ran.</summary>
-		public static int RunMainThreadQueue ()
-		{
-			var count = 0;
-			while (Looper.MainLooper.RunNext (0))
-				count++;
-			return count;
-		}
 	}
 
 	[AttributeUsage (AttributeTargets.Assembly, AllowMultiple = true)]
