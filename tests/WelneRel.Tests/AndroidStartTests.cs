@@ -44,10 +44,7 @@ namespace WelneRel.Tests
 		static FormsHost OnMainPage(TextWriter output = null)
 		{
 			var host = Start(output);
-			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
-			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", "Places"));
-			host.Restart();
+			host.FinishPlayer("Places");
 			host.RunUntil(() => host.Describe().StartsWith("== Page: MainPage") && host.Fragment is PlacesFragment);
 			return host;
 		}

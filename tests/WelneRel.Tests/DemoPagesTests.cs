@@ -54,10 +54,7 @@ namespace WelneRel.Tests
 			host.RunUntil(() => Shown(host) is DemoStartPage);
 		}
 
-		static IEnumerable<Xamarin.Forms.Element> Descendants(Xamarin.Forms.Element element) =>
-			((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
-
-		static List<T> Find<T>(FormsHost host) => host.Invoke(() => Descendants(Shown(host)).OfType<T>().ToList());
+		static List<T> Find<T>(FormsHost host) => host.Invoke(() => FormsHost.Descendants(Shown(host)).OfType<T>().ToList());
 
 		[Fact]
 		public void DemosOpensTheMenuWhoseEntriesOpenTheirPages()
@@ -97,7 +94,7 @@ namespace WelneRel.Tests
 				Open(host, entry.Key, entry.Value);
 				// The bonus labels spring in after their delays (up to 3 s); that runs out here.
 				if (entry.Value == typeof(BonusLabelPage))
-					host.RunUntil(() => Find<BonusLabelView>(host).SelectMany(Descendants).OfType<Label>().All(letter => letter.Opacity == 1));
+					host.RunUntil(() => Find<BonusLabelView>(host).SelectMany(FormsHost.Descendants).OfType<Label>().All(letter => letter.Opacity == 1));
 				Back(host);
 			}
 
@@ -140,7 +137,7 @@ namespace WelneRel.Tests
 				foreach (var line in lines)
 				{
 					// The canvas paints at the size the screen's layout gives it.
-					var dots = Descendants(line).OfType<SKCanvasView>().Single().Snapshot;
+					var dots = FormsHost.Descendants(line).OfType<SKCanvasView>().Single().Snapshot;
 					// Dashes of 3 after a gap of 1: x = 2 lies on the first dash, x = 5 after it.
 					Assert.Equal(line.LeftColor.ToSKColor(), dots.GetPixel(2, dots.Height / 2));
 					Assert.Equal(0, dots.GetPixel(5, dots.Height / 2).Alpha);

@@ -92,7 +92,7 @@ namespace WelneRel.Tests
 		/// </summary>
 		public List<T> Find<T>() => Invoke(() => Descendants(Page).OfType<T>().ToList());
 
-		static IEnumerable<Xamarin.Forms.Element> Descendants(Xamarin.Forms.Element element) =>
+		internal static IEnumerable<Xamarin.Forms.Element> Descendants(Xamarin.Forms.Element element) =>
 			((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
 
 		/// <summary>
@@ -153,14 +153,22 @@ namespace WelneRel.Tests
 		{
 			var host = new FormsHost();
 			host.RunUntil(() => host.Page is DraftDayPage);
-			host.RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
-			host.RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", loadScreen));
-			foreach (var action in serverActions)
-				host.RunOnServer(action);
-			host.Restart();
+			host.FinishPlayer(loadScreen, serverActions);
 			host.RunUntil(() => host.Page is MainPage && shown(host));
 			return host;
+		}
+
+		/// <summary>
+		/// The new player is finished as Ann on another device, and the app is started again.
+		/// </summary>
+		public void FinishPlayer(string loadScreen, params string[] serverActions)
+		{
+			RunOnServer("MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
+				("_PlayerAvatar", "Avatar2"), ("_PlayerPosition", "PointGuard"), ("_PlayerName", "Ann"), ("_PlayerNumber", 7));
+			RunOnServer("MELTANIALife.Player.Navigation.LoadScreen.Set", ("_Value", loadScreen));
+			foreach (var action in serverActions)
+				RunOnServer(action);
+			Restart();
 		}
 
 		/// <summary>A finished player on the Places map.</summary>

@@ -8,7 +8,6 @@ using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.Xaml.Internals;
 using Button = WelneRel.Forms.Xaml.Button;
 using ListView = Xamarin.Forms.ListView;
 
@@ -203,19 +202,7 @@ namespace WelneRel.Forms.Views
 			/// </summary>
 			private static void Bind(BindableObject target, BindableProperty property, ElementExtension extension)
 			{
-				var provider = new XamlServiceProvider();
-				provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(new object[] { target }, property));
-				target.SetBinding(property, ((IMarkupExtension<BindingBase>)extension).ProvideValue(provider));
-			}
-
-			private static double Scaled(double value)
-			{
-				return ((IMarkupExtension<double>)new ScaleExtension { Value = value }).ProvideValue(null);
-			}
-
-			private static Thickness ScaledThickness(Thickness value)
-			{
-				return ((IMarkupExtension<Thickness>)new ScaleThicknessExtension { Value = value }).ProvideValue(null);
+				target.SetBinding(property, ((IMarkupExtension<BindingBase>)extension).ProvideValue(new XamarinXamlServiceProvider(target, property)));
 			}
 
 			private static string Localized(string id)

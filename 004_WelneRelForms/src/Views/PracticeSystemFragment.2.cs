@@ -1,7 +1,6 @@
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.Xaml.Internals;
 using Button = WelneRel.Forms.Xaml.Button;
 using Image = WelneRel.Forms.Xaml.Image;
 using ParticleView = WelneRel.Forms.Xaml.ParticleView;
@@ -127,9 +126,7 @@ namespace WelneRel.Forms.Views
         /// </summary>
         private static void CardBinding(BindableObject target, BindableProperty property, ElementExtension extension)
         {
-            var provider = new XamlServiceProvider();
-            provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(new object[] { target }, property));
-            target.SetBinding(property, ((IMarkupExtension<BindingBase>)extension).ProvideValue(provider));
+            target.SetBinding(property, ((IMarkupExtension<BindingBase>)extension).ProvideValue(new XamarinXamlServiceProvider(target, property)));
         }
     }
 }

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.Xaml.Internals;
 
 namespace WelneRel.Forms.Xaml
 {
@@ -87,9 +86,7 @@ namespace WelneRel.Forms.Xaml
 		/// </summary>
 		public static void Bind(BindableObject target, BindableProperty property, ElementExtension extension)
 		{
-			var services = new XamlServiceProvider();
-			services.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(new object[] { target }, property));
-			target.SetBinding(property, ((IMarkupExtension<BindingBase>)extension).ProvideValue(services));
+			target.SetBinding(property, ((IMarkupExtension<BindingBase>)extension).ProvideValue(new XamarinXamlServiceProvider(target, property)));
 		}
 	}
 }
