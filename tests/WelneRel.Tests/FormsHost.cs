@@ -183,9 +183,16 @@ namespace WelneRel.Tests
 		/// Runs an action on the player's state that the server keeps, as another device or the
 		/// game's staff would (through the admin endpoint); the app sees it on its next login.
 		/// </summary>
-		public void RunOnServer(string path, params (string Id, object Value)[] parameters)
+		public void RunOnServer(string path, params (string Id, object Value)[] parameters) =>
+			RunOnServerFor(Invoke(() => Game.State.Username), path, parameters);
+
+		/// <summary>Makes another player on the server, as another device's first start would; returns its username.</summary>
+		public string NewPlayerOnServer() => Task.Run(async () =>
+			(await new GameClient(new DebugLogger()) { Host = ServerAddress }.NewUser(new LoginRequest { Password = "other" })).State.Username).GetAwaiter().GetResult();
+
+		/// <summary>Runs an action on the kept state of the given player, as RunOnServer does for the app's own.</summary>
+		public void RunOnServerFor(string username, string path, params (string Id, object Value)[] parameters)
 		{
-			var username = Invoke(() => Game.State.Username);
 			var request = new ActionRequest
 			{
 				Path = path,

@@ -132,21 +132,11 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
-		public async Task SpotlightFindsAPlayerTheServerKnows()
+		public void SpotlightFindsAPlayerTheServerKnows()
 		{
 			using var host = OpenApp("Spotlight");
-			await Task.Run(async () =>
-			{
-				var other = new GameClient(new DebugLogger()) { Host = host.ServerAddress };
-				var bob = await other.NewUser(new LoginRequest { Password = "bob" });
-				var created = await other.RunBulkAdminAction(bob.State.Username, new[] { new ActionRequest
-				{
-					Path = "MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
-					Parameters = new[] { ("_PlayerAvatar", (object)"Avatar1"), ("_PlayerPosition", "Center"), ("_PlayerName", "Bob"), ("_PlayerNumber", 9) }
-						.ToDictionary(p => p.Item1, p => new ParameterValue { DataType = p.Item2 is string ? DataType.String : DataType.Integer, Value = p.Item2 })
-				} });
-				Assert.True(created.Success, created.Reason?.Message);
-			});
+			host.RunOnServerFor(host.NewPlayerOnServer(), "MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
+				("_PlayerAvatar", "Avatar1"), ("_PlayerPosition", "Center"), ("_PlayerName", "Bob"), ("_PlayerNumber", 9));
 
 			host.TypeText("_searchEntry", "bo");
 			host.Tap("SEARCH");
