@@ -1,3 +1,4 @@
+using WelneRel.Core;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms;
 using WelneRel.Forms.Views;
@@ -99,6 +100,18 @@ namespace WelneRel.Tests
 			Assert.Contains("Your player was already finished on another device.", host.Describe());
 			host.Tap("Okay");
 			host.RunUntil(() => host.Popup == null);
+		}
+
+		[Fact]
+		public void LogoutPopupTakesASavedPlayerBackIn()
+		{
+			using var host = FormsHost.OnPlaces();
+			var page = host.Page;
+			// A failed request without a reason for the player, as the server client publishes it.
+			host.Invoke(() => host.Game.Messenger.Publish(new ErrorMessage { Reason = new Reason("The connection was lost.") }));
+			host.RunUntil(() => host.Popup is LogoutPopUp);
+			host.Tap("Okay");
+			host.RunUntil(() => host.Page is MainPage && host.Page != page && host.Fragment is PlacesFragment);
 		}
 	}
 }

@@ -14,10 +14,10 @@ namespace WelneRel.Forms.Views
             BindingContext = "Sorry, an error has occurred that requires you to login again.";
         }
 
-        void OnOk(object sender, EventArgs e)
+        async void OnOk(object sender, EventArgs e)
         {
             var navigationService = ServiceContainer.Resolve<NavigationService>();
-            ((App)App.Current).Logout();
+            await ((App)App.Current).Logout();
             // Switches to the sign-in page only after Logout has run.
             navigationService.SetMainPage<LoginPage>();
         }
