@@ -155,7 +155,7 @@ namespace WelneRel.GameServer
                         ["Members"] = new JObject { ["Value"] = g.Count() },
                     }).ToArray()));
 
-            // The rankings: players by fame, best first; Crew and Team rank the caller's crew and team mates.
+            // The rankings: players by fame, best first, each with his place (rank_order); Crew and Team rank the caller's crew and team mates.
             api.MapGet("/rankings", (HttpRequest request, string type) =>
             {
                 var path = type == "Crew" ? "Player.Properties.MyCrew" : type == "Team" ? "Player.Properties.TeamId" : null;
@@ -163,7 +163,7 @@ namespace WelneRel.GameServer
                 return Json(players.All
                     .Where(p => path == null || (!string.IsNullOrEmpty(mine) && Value(p, path) as string == mine))
                     .OrderByDescending(p => Value(p, "Player.Properties.Fame").ToInt())
-                    .Select(Profile).ToArray());
+                    .Select((p, i) => { var row = Profile(p); row["rank_order"] = new JObject { ["Value"] = i + 1 }; return row; }).ToArray());
             });
 
             api.MapPost("/game/admin/{username}", async (HttpRequest request, string username, string path) =>

@@ -126,9 +126,14 @@ namespace WelneRel.Tests
 		{
 			using var host = OpenApp("Rankings");
 			host.RunOnServer("MELTANIALife.Player.Properties.Fame.Set", ("_Value", 50));
+			host.RunOnServerFor(host.NewPlayerOnServer(), "MELTANIALife.Game.Systems.PlayerCreation.CreatePlayer",
+				("_PlayerAvatar", "Avatar1"), ("_PlayerPosition", "Center"), ("_PlayerName", "Bob"), ("_PlayerNumber", 9));
 			host.Tap("GLOBAL");
-			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("RANK 1"));
-			Assert.Contains("Ann", host.Describe());
+			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("label: Bob"));
+			var screen = host.Describe();
+			Assert.Contains("Ann", screen);
+			Assert.Contains("label: 50", screen);
+			Assert.Contains("RANK 2", screen);
 		}
 
 		[Fact]

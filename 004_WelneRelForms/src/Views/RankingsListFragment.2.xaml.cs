@@ -8,8 +8,9 @@ namespace WelneRel.Forms.Views
     public partial class RankingsListFragment : MaskedContentView
     {
         /// <summary>
-        /// Builds one list row as a ViewCell, returned as object. Every binding path is an indexer
-        /// such as "[Name]", so each bound item must expose a string-keyed indexer with these keys.
+        /// Builds one list row as a ViewCell, returned as object. The row is a player as /rankings
+        /// sends him; his properties and his rank_order are read through Element bindings that
+        /// follow the row.
         /// </summary>
         private object LoadDataTemplate ()
         {
@@ -66,8 +67,8 @@ namespace WelneRel.Forms.Views
             // Nudges the view down by a scaled 2 after layout without changing its layout slot.
             // The icon below repeats this so both align.
             avatar.SetValue (VisualElement.TranslationYProperty, Scale (2.0));
-            avatar.SetBinding (AvatarIconView.AvatarProperty, "[Avatar]");
-            avatar.SetBinding (AvatarIconView.LevelProperty, "[Level]");
+            avatar.SetBinding (AvatarIconView.AvatarProperty, new ElementExtension { Id = "This.Properties.Avatar", Path = "Value" }.ProvideValue (null));
+            avatar.SetBinding (AvatarIconView.LevelProperty, new ElementExtension { Id = "This.Properties.Level", Path = "Value" }.ProvideValue (null));
             avatar.DarkLayout = true;
 
             rankCell.Children.Add (avatar);
@@ -102,7 +103,7 @@ namespace WelneRel.Forms.Views
             icon2.SetValue (Xamarin.Forms.View.VerticalOptionsProperty, LayoutOptions.Center);
             stkHorizontal.Children.Add (icon2);
 
-            name.SetBinding (Label.TextProperty, "[Name]");
+            name.SetBinding (Label.TextProperty, new ElementExtension { Id = "This.Properties.Name", Path = "Value" }.ProvideValue (null));
             name.SetValue (Label.VerticalTextAlignmentProperty, TextAlignment.Center);
             name.SetValue (Label.FontSizeProperty, Scale (14.0));
             // Long names are cut at the end so they don't push past the star column.
@@ -127,7 +128,7 @@ namespace WelneRel.Forms.Views
             // space, giving e.g. "RANK 3".
             title.SetValue (MultiLabel.Value1Property, ((IMarkupExtension<string>)local).ProvideValue (null));
             title.SetValue (MultiLabel.Value2Property, " ");
-            title.SetBinding (MultiLabel.Value3Property, "[rank_order]");
+            title.SetBinding (MultiLabel.Value3Property, new ElementExtension { Id = "This.rank_order", Path = "Value" }.ProvideValue (null));
             title.TextColor = (Color)FindResource ("DarkPurple");
             title.SetValue (Fonts.FontTypeProperty, FontType.Bold);
             title.SetValue (Label.FontSizeProperty, Scale (10.0));
@@ -135,9 +136,9 @@ namespace WelneRel.Forms.Views
             rnkCellTitle.Children.Add (title);
             rankCell.Children.Add (rnkCellTitle);
 
-            // Despite its name, this label shows "[attr_value]" formatted by the "currency"
+            // Despite its name, this label shows the player's fame formatted by the "number"
             // converter, right-aligned in column 2. Its -30 top margin matches the name row.
-            rank.SetBinding (Label.TextProperty, new Binding ("[attr_value]", converter: (IValueConverter)FindResource ("currency")));
+            rank.SetBinding (Label.TextProperty, new ElementExtension { Id = "This.Properties.Fame", Path = "Value", Converter = (IValueConverter)FindResource ("number") }.ProvideValue (null));
             rank.SetValue (Grid.ColumnProperty, 2);
             rank.SetValue (Label.VerticalTextAlignmentProperty, TextAlignment.Center);
             rank.SetValue (Label.HorizontalTextAlignmentProperty, TextAlignment.End);

@@ -15,6 +15,7 @@ namespace WelneRel.Forms.Views
 		public RankingsListFragment()
 		{
 			InitializeComponent();
+			_listView.ItemTemplate = new DataTemplate(LoadDataTemplate);
 		}
 
 		private async void OnRowTapped(object sender, ItemTappedEventArgs e)
