@@ -6,7 +6,7 @@ set -u
 cd "$(dirname "$0")"
 export WELNEREL_SERVER="${WELNEREL_SERVER:-http://127.0.0.1:5080}"
 export WELNEREL_LOCAL_STORAGE="${WELNEREL_LOCAL_STORAGE:-${XDG_DATA_HOME:-$HOME/.local/share}/WelneRel}"
-server= app= fifo="$(mktemp -u)"
+server= app= part= fifo="$(mktemp -u)"
 trap 'exec 4>&- 2>/dev/null; [ -n "$app" ] && wait "$app"; [ -n "$server" ] && kill "$server" 2>/dev/null && wait "$server"; rm -f "$fifo"' EXIT
 trap '' PIPE
 
@@ -36,9 +36,9 @@ start_app
 while kill -0 "$app" 2>/dev/null; do
 	IFS= read -r -t 1 line
 	case $? in
-	0) ;;
+	0) line=$part$line part= ;;
 	1) break ;;
-	*) continue ;;
+	*) part=$part$line; continue ;;
 	esac
 	if [ "$line" = restart ]; then
 		echo quit >&4; exec 4>&-; wait "$app"

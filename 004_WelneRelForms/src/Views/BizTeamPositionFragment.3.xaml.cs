@@ -28,8 +28,8 @@ namespace WelneRel.Forms.Views
 					var rightTextBinding = new ElementExtension();
 
 					var nameScope = new NameScope();
-					// All four objects share one name scope, so names resolve the same way from
-					// the line and from each binding extension.
+					// The line holds the name scope; the binding extensions, not bindable objects,
+					// reach it through the service provider.
 					NameScope.SetNameScope(line, nameScope);
 
 					// Hidden while the value equals "0"

@@ -29,8 +29,6 @@ namespace WelneRel.Forms.Views
                 // targetProperty as the property being set. Passing ancestors out of order would
                 // make an extension resolve against the wrong element.
                 provider.Add(typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider(values, targetProperty));
-                // Every element in one template instance shares one name scope, so names
-                // registered here resolve only within this card.
                 return provider;
             }
 

@@ -13,8 +13,8 @@ namespace WelneRel.Forms.Views
     public partial class HealthMealBoostListFragment : MaskedContentView
     {
         /// <summary>
-        /// When a XAML file provider supplies this type, the runtime loader builds the view and the
-        /// hand-built tree below is skipped entirely.
+        /// When a XAML file provider supplies this type, the hand-built tree below is skipped and
+        /// nothing is built here.
         /// </summary>
         void InitializeComponent()
         {

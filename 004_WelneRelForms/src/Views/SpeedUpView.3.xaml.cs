@@ -102,7 +102,7 @@ namespace WelneRel.Forms.Views
             useButton.SetValue(VisualElement.WidthRequestProperty, Scale(62));
             useButton.SetValue(VisualElement.HeightRequestProperty, Scale(35));
             // The handler is attached per row; the row's binding context is the only thing telling
-            // OnUse which item was used.
+            // Handle_Clicked_Free which item was used.
             useButton.Clicked += Handle_Clicked_Free;
             useButton.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
             useButton.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
