@@ -28,7 +28,7 @@ namespace WelneRel.GameServer
 
         /// <summary>
         /// Listens on the given address, else on --urls, else on WELNEREL_SERVER, else on
-        /// DefaultAddress. Game.json and Language.json are read from beside the server.
+        /// DefaultAddress. Game.json and Language.json are read from beside the server, status.json at each request.
         /// </summary>
         public static WebApplication Create(string[] args, string address = null)
         {
@@ -56,8 +56,9 @@ namespace WelneRel.GameServer
                 return Json(new { token_type = "Bearer", access_token = token, expires_on = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds() });
             });
 
-            // The maintenance status, at the path shape of the environment URLs App sets.
-            app.MapGet("/{environment}/status.json", () => Json(new { Maintenance = false }));
+            // The maintenance status, at the path shape of the environment URLs App sets: status.json beside the
+            // server, read on each request.
+            app.MapGet("/{environment}/status.json", () => Results.Text(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "status.json")), "application/json"));
 
             LoginResponse Login(Player player) => new LoginResponse
             {

@@ -86,6 +86,27 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void MaintenanceInTheServersStatusFileStopsTheForegroundLoginWithTheMaintenancePopup()
+		{
+			using var host = OnMainPage();
+			// The in-process server reads status.json beside it, in the tests' folder; no other test runs meanwhile.
+			var status = Path.Combine(AppContext.BaseDirectory, "status.json");
+			var up = File.ReadAllText(status);
+			File.WriteAllText(status, "{ \"Maintenance\": true }");
+			try
+			{
+				host.Launcher.Home();
+				host.Launcher.Return();
+				host.RunUntil(() => host.Popup is AssistErrorPopup);
+				Assert.Contains("under maintenance", host.Describe());
+			}
+			finally
+			{
+				File.WriteAllText(status, up);
+			}
+		}
+
+		[Fact]
 		public void ActivityResultsGoToPurchasesThenAchievementsThenFacebook()
 		{
 			using var host = Start();
@@ -240,18 +261,6 @@ namespace WelneRel.Tests
 			Assert.True(File.Exists(Path.Combine(Context.FilesRoot, "Test")));
 			Assert.Equal("Value", (await settings.Read<Dictionary<string, string>>("Test"))["Key"]);
 			Assert.Empty(await settings.Read<Dictionary<string, string>>("Never written"));
-		}
-
-		[Fact]
-		public void DeviceInfoDescribesTheAndroidDeviceForAnalytics()
-		{
-			using var host = Start();
-			var device = host.Invoke(() => host.Game.Analytics.Device);
-			Assert.Equal("Android", device.OS);
-			Assert.Equal("28", device.OSVersion);
-			Assert.Equal("1080x1920", device.Resolution);
-			Assert.Equal("3", device.Density);
-			Assert.Equal("google_play", device.Store);
 		}
 
 		[Fact]

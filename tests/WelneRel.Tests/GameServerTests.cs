@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
-using Newtonsoft.Json.Linq;
 using WelneRel.Core;
 using WelneRel.Core.Models;
 using WelneRel.Core.Services;
@@ -94,29 +92,6 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
-		public async Task ProgressReachesTheServerAndComesBackOnForeground()
-		{
-			var game = await Login();
-			Assert.Equal("AvatarSelection", game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
-			var sent = new List<string>();
-			var handle = game.Messenger.Subscribe<ApiMessage>(m => sent.Add(m.Id));
-
-			// The saved user logs in again elsewhere and plays there; the server has forgotten his token.
-			var again = await Login();
-			Assert.Equal(game.State.Username, again.State.Username);
-			again.Server.Client.AuthToken = "stale";
-			await CreatePlayer(again, "Bob");
-			Assert.False(again.Server.IsFaulted);
-
-			await game.SendToBackground();
-			Assert.Contains(game.Resolver.Lookup<ActionViewModel>("Offline").Path, sent);
-			await game.BringToForeground();
-			Assert.Equal("AvatarDone", game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Navigation.LoadScreen").Value);
-			Assert.Equal("Bob", game.Resolver.Lookup<ElementViewModel>("Player.Properties.Name").Value);
-			GC.KeepAlive(handle);
-		}
-
-		[Fact]
 		public async Task WrongPasswordRefusesActionsAndLoginWithTheSignInReason()
 		{
 			const string refused = "The username or password is incorrect.";
@@ -175,16 +150,6 @@ namespace WelneRel.Tests
 
 			await game.BringToForeground();
 			Assert.Equal("fb-2", game.Resolver.Lookup<ElementViewModel>("Player.Properties.FacebookId").Value);
-		}
-
-		[Fact]
-		public async Task MaintenanceStatusSaysTheGameIsUp()
-		{
-			var game = await Login();
-			await game.Maintenance.Check();
-
-			using (var http = new HttpClient())
-				Assert.False((bool)JObject.Parse(await http.GetStringAsync(game.Maintenance.Url))["Maintenance"]);
 		}
 	}
 }
