@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using WelneRel.Core;
 using WelneRel.Core.Extensions;
@@ -28,6 +29,8 @@ namespace WelneRel.Forms.Views
         public EquipmentSelectionView ()
         {
             InitializeComponent();
+
+            Task.Run(async () => await SetCounts());
 
             _gearList = new List<ElementViewModel>();
             _filteredGearList = new List<ElementViewModel>();

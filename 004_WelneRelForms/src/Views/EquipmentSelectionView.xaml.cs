@@ -6,6 +6,8 @@ using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 using WelneRel.Core;
+using WelneRel.Core.Extensions;
+using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms.Xaml;
 using Button = WelneRel.Forms.Xaml.Button;
@@ -17,6 +19,7 @@ namespace WelneRel.Forms.Views
 	public partial class EquipmentSelectionView : Grid
 	{
 		private CancellationTokenSource _cts;
+		private readonly List<ElementViewModel> _gear = new List<ElementViewModel>();
 
 		private Button _popularButton;
 		private Button _uniqueButton;
@@ -369,8 +372,177 @@ namespace WelneRel.Forms.Views
 			_cts = new CancellationTokenSource();
 		}
 
+		/// <summary>
+		/// Counts every available item per popularity tier, whatever filter is active. Each tier
+		/// removes duplicates first.
+		/// </summary>
+		private async Task SetCounts()
+		{
+			IEnumerable<ElementViewModel> items = _gameViewModel.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.System.Gear.Inventory")?.Elements;
+
+			// The tiers are half-open ranges. Popular is below 100, Unique is 100 to 999, Rare is
+			// 1000 to 2999, Superior is 3000 to 6999, Heroic is 7000 to 9799, and Apex is 9800 and
+			// above. DoMatch uses the same bounds, so change both together.
+			int popularCount = items.Where(i => i.LookupChildAsInt("Popularity") < 100).Distinct().Count();
+			int uniqueCount = items.Where(i => i.LookupChildAsInt("Popularity") >= 100 && i.LookupChildAsInt("Popularity") < 1000).Distinct().Count();
+			int rareCount = items.Where(i => i.LookupChildAsInt("Popularity") >= 1000 && i.LookupChildAsInt("Popularity") < 3000).Distinct().Count();
+			int superiorCount = items.Where(i => i.LookupChildAsInt("Popularity") >= 3000 && i.LookupChildAsInt("Popularity") < 7000).Distinct().Count();
+			int heroicCount = items.Where(i => i.LookupChildAsInt("Popularity") >= 7000 && i.LookupChildAsInt("Popularity") < 9800).Distinct().Count();
+			int apexCount = items.Where(i => i.LookupChildAsInt("Popularity") >= 9800).Distinct().Count();
+
+			// The counts are computed on a background thread, and the controls may only be touched
+			// on the UI thread.
+			Device.BeginInvokeOnMainThread(() =>
+			{
+				_popularButton.Text = $"{popularCount}";
+				_uniqueButton.Text = $"{uniqueCount}";
+				_rareButton.Text = $"{rareCount}";
+				_superiorButton.Text = $"{superiorCount}";
+				_heroicButton.Text = $"{heroicCount}";
+				_apexButton.Text = $"{apexCount}";
+
+				// This only shows the panels when items exist. Hiding them on empty results is
+				// left to SetGear.
+				if (items.Any())
+				{
+					_gearItemsGrid.IsVisible = true;
+					_noItemsMessage.IsVisible = false;
+					_pageControl.IsVisible = true;
+					_itemDetails.IsVisible = true;
+				}
+			});
+		}
+
+		/// <summary>
+		/// Returns the items in the selected tiers. It switches to the no-items message when there
+		/// is no gear or nothing matches.
+		/// </summary>
+		private async Task<IEnumerable<ElementViewModel>> SetGear(CancellationToken token)
+		{
+			IEnumerable<ElementViewModel> items = _gameViewModel.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.System.Gear.Inventory")?.Elements;
+
+			string popularStyle = FilterStylePath("_popularButton", _popularButton);
+			string uniqueStyle = FilterStylePath("_uniqueButton", _uniqueButton);
+			string rareStyle = FilterStylePath("_rareButton", _rareButton);
+			string superiorStyle = FilterStylePath("_superiorButton", _superiorButton);
+			string heroicStyle = FilterStylePath("_heroicButton", _heroicButton);
+			string apexStyle = FilterStylePath("_apexButton", _apexButton);
+
+			if (items == null)
+			{
+				Device.BeginInvokeOnMainThread(() =>
+				{
+					_gearItemsGrid.IsVisible = false;
+					_noItemsMessage.IsVisible = true;
+					_pageControl.IsVisible = false;
+					_itemDetails.IsVisible = false;
+				});
+
+				return new List<ElementViewModel>();
+			}
+			else if (items.All(i => true != DoMatch(i, popularStyle, uniqueStyle, rareStyle, superiorStyle, heroicStyle, apexStyle)))
+			{
+				Device.BeginInvokeOnMainThread(() =>
+				{
+					_gearItemsGrid.IsVisible = false;
+					_noItemsMessage.IsVisible = true;
+					_pageControl.IsVisible = false;
+					_itemDetails.IsVisible = false;
+				});
+
+				return new List<ElementViewModel>();
+			}
+
+			token.ThrowIfCancellationRequested();
+
+			IEnumerable<ElementViewModel> selected = items.Where(
+				i => DoMatch(i, popularStyle, uniqueStyle, rareStyle, superiorStyle, heroicStyle, apexStyle)
+			);
+
+			int columns = _itemsPerRow;
+			// Pages hold four rows of _itemsPerRow items, and a page is always added on top
+			// of the whole pages. With 3 columns and 10 matches, 10 / 12 = 0, plus 1 gives 1 page.
+			int pages = (selected.Count() / (4 * columns)) + 1;
+			Device.BeginInvokeOnMainThread(() => _pageControl.Pages = pages);
+
+			return selected;
+		}
+
+		/// <summary>
+		/// A non-null name marks the tier as selected. DoMatch only tests whether the value is
+		/// blank.
+		/// </summary>
+		private string FilterStylePath(string name, Button button) => button != null && !string.IsNullOrWhiteSpace(button.FontFamily) ? name : null;
+
+		/// <summary>
+		/// Returns true if the item's popularity falls in any tier whose style value is not blank.
+		/// </summary>
+		private bool DoMatch(ElementViewModel item, string popularStyle, string uniqueStyle, string rareStyle, string superiorStyle, string heroicStyle, string apexStyle)
+		{
+			if (!string.IsNullOrWhiteSpace(popularStyle) && item.LookupChildAsInt("Popularity") < 100)
+			{
+				return true;
+			}
+			if (!string.IsNullOrWhiteSpace(uniqueStyle) && item.LookupChildAsInt("Popularity") >= 100 && item.LookupChildAsInt("Popularity") < 1000)
+			{
+				return true;
+			}
+			if (!string.IsNullOrWhiteSpace(rareStyle) && item.LookupChildAsInt("Popularity") >= 1000 && item.LookupChildAsInt("Popularity") < 3000)
+			{
+				return true;
+			}
+			if (!string.IsNullOrWhiteSpace(superiorStyle) && item.LookupChildAsInt("Popularity") >= 3000 && item.LookupChildAsInt("Popularity") < 7000)
+			{
+				return true;
+			}
+			if (!string.IsNullOrWhiteSpace(heroicStyle) && item.LookupChildAsInt("Popularity") >= 7000 && item.LookupChildAsInt("Popularity") < 9800)
+			{
+				return true;
+			}
+			if (!string.IsNullOrWhiteSpace(apexStyle) && item.LookupChildAsInt("Popularity") >= 9800)
+			{
+				return true;
+			}
+
+			return false;
+		}
+
+		private async Task Refresh()
+		{
+			// Keep the source that was current when this run began. A later click swaps _cts, and
+			// this run must keep checking its own token, not the new one.
+			CancellationTokenSource cts = _cts;
+
+			_gear.Clear();
+
+			// WaitOne(0) checks for cancellation without blocking. A superseded run stops before
+			// it fetches gear or adds items.
+			if (cts.Token.WaitHandle.WaitOne(0))
+				return;
+
+			IEnumerable<ElementViewModel> gear = await SetGear(cts.Token);
+
+			if (cts.Token.WaitHandle.WaitOne(0))
+				return;
+
+			// Duplicates are removed with the same comparer the counts use, so the grid and the
+			// tier counts agree. Higher popularity is shown first.
+			gear = gear.Distinct().OrderByDescending(e => e.LookupChildAsInt("Popularity"));
+
+			foreach (ElementViewModel item in gear)
+			{
+				// The check runs for each item so a newer filter click stops this run partway.
+				// Otherwise two runs would add items into _gear at once.
+				if (cts.Token.WaitHandle.WaitOne(0))
+					return;
+
+				_gear.Add(item);
+			}
+		}
+
 		public void OnAppearing()
 		{
+			Task.Run(async () => await SetCounts());
 			// The old source is cancelled before a new one is set, so a refresh still running from
 			// an earlier showing stops.
 			Task.Run(async () =>
@@ -382,6 +554,7 @@ namespace WelneRel.Forms.Views
 				}
 
 				_cts = new CancellationTokenSource();
+				await Refresh();
 			});
 		}
 
@@ -407,6 +580,13 @@ namespace WelneRel.Forms.Views
 			_pageControl.Position = 0;
 			_pageControl.Pages = 1;
 
+			_popularButton.FontFamily = "ComfortaaBold";
+			_uniqueButton.FontFamily = null;
+			_rareButton.FontFamily = null;
+			_superiorButton.FontFamily = null;
+			_heroicButton.FontFamily = null;
+			_apexButton.FontFamily = null;
+
 			_popularButton.Text = "0";
 
 			_uniqueButton.Text = "0";
@@ -424,6 +604,8 @@ namespace WelneRel.Forms.Views
 			_scrollView.RemoveBinding(ScrollView.ScrollXProperty);
 
 			_scrollView.ScrollToAsync(-2, 0, false);
+
+			_gear.Clear();
 
 			_pageControl.Pages = 1;
 		}

@@ -43,6 +43,7 @@ namespace WelneRel.Forms.Xaml
         public static readonly BindableProperty FadedOpacityProperty     = BindableProperty.Create(nameof(FadedOpacity), typeof(double), typeof(Button), 1.0, propertyChanged: OnFadedOpacityChanged);
         public static readonly BindableProperty ChangeOpacityOnEnableProperty = BindableProperty.Create(nameof(ChangeOpacityOnEnable), typeof(bool), typeof(Button), true);
         public static readonly BindableProperty IsBusyProperty = BindableProperty.Create(nameof(IsBusy), typeof(bool), typeof(Button), false);
+        public static readonly BindableProperty FontFamilyProperty = BindableProperty.Create(nameof(FontFamily), typeof(string), typeof(Button), null, propertyChanged: OnFontFamilyChanged);
 
         public bool ChangeOpacityOnEnable
         {
@@ -114,7 +115,16 @@ namespace WelneRel.Forms.Xaml
                 button.Children.Insert(0, label);
 
                 button._label = label;
+                OnFontFamilyChanged(button, null, button.FontFamily);
             }
+        }
+
+        private static void OnFontFamilyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            // No family leaves the text in the button's own italic font.
+            var label = ((Button)bindable)._label;
+            if (label != null)
+                label.FontFamily = (string)newValue ?? Fonts.GetFontFamily(FontType.Italic);
         }
 
         // Called when element id is set
@@ -228,6 +238,12 @@ namespace WelneRel.Forms.Xaml
         {
             get { return (double)GetValue(FontSizeProperty); }
             set { SetValue(FontSizeProperty, value); }
+        }
+
+        public string FontFamily
+        {
+            get { return (string)GetValue(FontFamilyProperty); }
+            set { SetValue(FontFamilyProperty, value); }
         }
 
         public ICommand Command
