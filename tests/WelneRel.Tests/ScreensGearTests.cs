@@ -8,7 +8,8 @@ namespace WelneRel.Tests
 {
 	/// <summary>
 	/// The gear store (issue 8): GearView from its place on the map with its shop, closet and
-	/// deliveries tabs, the closet item's popups, the stylist, and the juice shop.
+	/// deliveries tabs, the closet item's popups, the closet's filters and locked slot (issue 15),
+	/// the stylist, and the juice shop.
 	/// </summary>
 	public class ScreensGearTests
 	{
@@ -30,6 +31,7 @@ namespace WelneRel.Tests
 			Assert.Equal(400, host.Value("Player.Resources.CheckingAccount").ToInt());
 
 			host.Tap("Closet");
+			host.Tap("SHOES");
 			host.RunUntil(() => host.Describe().Contains("SNEAKERS") && host.Describe().Contains("COLLECT"));
 			host.Tap("Deliveries");
 			host.RunUntil(() => host.Describe().Contains("DELIVERY: COMPLETE"));
@@ -44,6 +46,7 @@ namespace WelneRel.Tests
 			host.Tap("Gear");
 			host.RunUntil(() => host.Fragment is GearView);
 			host.Tap("Closet");
+			host.Tap("SHOES");
 			host.RunUntil(() => host.Describe().Contains("FLIP"));
 			host.Tap("EQUIP");
 			host.RunUntil(() => host.Describe().Contains("EQUIPPED"));
@@ -67,6 +70,32 @@ namespace WelneRel.Tests
 			host.Tap("FLIPITEM");
 			host.RunUntil(() => host.Popup == null && !host.Describe().Contains("SNEAKERS"));
 			Assert.Equal(10, host.Value("Player.Resources.Threads").ToInt());
+		}
+
+		[Fact]
+		public void ClosetFilterShowsOnlyItsType()
+		{
+			using var host = FormsHost.OnPlaces("MELTANIALife.Game.Systems.Gear.Shop.Sneakers.Buy", "MELTANIALife.Game.Systems.Gear.Shop.Tee.Buy");
+			host.Tap("Gear");
+			host.RunUntil(() => host.Fragment is GearView);
+			host.Tap("Closet");
+			host.RunUntil(() => host.Describe().Contains("label: TEE"));
+			Assert.DoesNotContain("SNEAKERS", host.Describe());
+			host.Tap("SHOES");
+			host.RunUntil(() => host.Describe().Contains("label: SNEAKERS") && !host.Describe().Contains("label: TEE"));
+		}
+
+		[Fact]
+		public void LockedSlotTapRunsItsAction()
+		{
+			using var host = FormsHost.OnPlaces();
+			host.Tap("Gear");
+			host.RunUntil(() => host.Fragment is GearView);
+			host.Tap("Closet");
+			host.RunUntil(() => host.Describe().Contains("<GearSlotLocked>"));
+			host.Tap("GearSlotLocked");
+			host.RunUntil(() => host.Value("MELTANIALife.Player.System.Gear.EquipSlot4.Locked").ToInt() == 0 && !host.Describe().Contains("<GearSlotLocked>"));
+			Assert.Equal(0, host.Value("Player.Resources.Threads").ToInt());
 		}
 
 		[Fact]

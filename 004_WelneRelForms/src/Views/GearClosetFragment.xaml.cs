@@ -123,7 +123,7 @@ namespace WelneRel.Forms.Views
                 Trigger = "MELTANIALife.Player.System.Gear.Inventory.Elements",
                 Id = "MELTANIALife.Player.System.Gear.Inventory"
             });
-            itemsView.SetValue(ItemsView.ItemTemplateProperty, new DataTemplate(() => new LazyContentView { ContentType = typeof(ClosetNormalView) }));
+            itemsView.SetValue(ItemsView.ItemTemplateProperty, new DataTemplate(() => new LazyContentView()));
             var itemsViewStackLayout = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
@@ -242,19 +242,38 @@ namespace WelneRel.Forms.Views
                 Trigger = "MELTANIALife.Player.System.Gear.Inventory.Elements",
                 Id = "MELTANIALife.Player.System.Gear.Inventory.Elements"
             });
+            // The rows hold the items the filter keeps, laid out again each time the items view
+            // makes its views (a changed inventory, or a Refresh after the filter changed).
+            itemsView.Built += (sender, e) => SetInventoryViewLayout();
+            itemsView.Refresh();
         }
 
-        public void OnSlotLockedClicked(object sender, EventArgs args)
+        public async void OnSlotLockedClicked(object sender, EventArgs args)
         {
             JObject requestData = new JObject();
             // The slot number is carried in StyleId, set by CreateSlotLockedButton, so StyleId
             // must stay an integer string or int.Parse throws.
             requestData["SlotId"] = int.Parse(((Xamarin.Forms.Element)sender).StyleId);
+            // The slot's Unlock action takes the slot number as _SlotId; a refusal shows its reason.
+            var unlock = _gameViewModel.Resolver.Lookup<ActionViewModel>("MELTANIALife.Player.System.Gear.EquipSlot" + requestData["SlotId"] + ".Unlock");
+            await unlock.Execute(new Dictionary<string, ParameterValue> { { "_SlotId", new ParameterValue { Value = (int)requestData["SlotId"] } } });
+            UpdateItemsViewCount(this, EventArgs.Empty);
         }
 
         public void OnFilterClicked(object sender, EventArgs args)
         {
-            _itemsView.Refresh();
+            // StyleId must exactly match an EquipmentType member name, as set in
+            // CreateFilterButton, or Enum.Parse throws.
+            SetFilter((EquipmentType)Enum.Parse(typeof(EquipmentType), ((Xamarin.Forms.Element)sender).StyleId));
+        }
+
+        /// <summary>
+        /// Stores the filter and refreshes the items view so the new filter is applied.
+        /// </summary>
+        public void SetFilter(EquipmentType filterType)
+        {
+                inventoryFilter = filterType;
+                _itemsView.Refresh();
         }
 
 
@@ -265,6 +284,8 @@ namespace WelneRel.Forms.Views
         private void SetInventoryViewLayout()
         {
             _itemsViewStackLayout.Children.Clear();
+            var properties = GlobalInventoryFragment.GetPropertiesForGearType(inventoryFilter);
+
             int rowIndex = 0;
             var stackLayout = new StackLayout
             {
@@ -274,6 +295,9 @@ namespace WelneRel.Forms.Views
 
             foreach (ElementViewModel element in _itemsView.ItemsSource)
             {
+                // Keeps an element only if its value for the property chosen by the filter lies in
+                // the inclusive range from the second to the third tuple item.
+                if (element.LookupChildAsInt(properties.Item1) >= properties.Item2 && element.LookupChildAsInt(properties.Item1) <= properties.Item3)
                 {
                     // A new row starts only when the previous one was filled, so the initial
                     // vertical layout is replaced before the first item is added and is otherwise
@@ -309,6 +333,8 @@ namespace WelneRel.Forms.Views
                 _itemsViewStackLayout.Children.Add(stackLayout);
             }
         }
+
+        private EquipmentType inventoryFilter = EquipmentType.Tops;
 
         private void UpdateItemsViewCount(object sender, EventArgs eventArgs)
         {

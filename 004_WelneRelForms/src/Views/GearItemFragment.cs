@@ -1,17 +1,18 @@
 using WelneRel.Core.ViewModels;
+using WelneRel.Forms.Xaml;
 
 namespace WelneRel.Forms.Views
 {
     /// <summary>
-    /// One closet item in a row of the inventory, shown as its gear tile; a disabled tile takes
-    /// no taps.
+    /// One closet item in a row of the inventory, shown as its closet card, which turns over to
+    /// its details in place; showDetails starts it on the details side.
     /// </summary>
-    public class GearItemFragment : GearItemButtonView
+    public class GearItemFragment : LazyContentView
     {
-        public GearItemFragment(ElementViewModel element, bool isEnabled)
+        public GearItemFragment(ElementViewModel element, bool showDetails)
         {
             BindingContext = element;
-            IsEnabled = isEnabled;
+            ContentType = showDetails ? typeof(ClosetDetailsView) : typeof(ClosetNormalView);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Linq;
@@ -21,6 +22,11 @@ namespace WelneRel.Forms.Xaml
 		public DataTemplate ItemTemplate { get { return (DataTemplate)GetValue(ItemTemplateProperty); } set { SetValue(ItemTemplateProperty, value); } }
 		public int Columns { get { return (int)GetValue(ColumnsProperty); } set { SetValue(ColumnsProperty, value); } }
 		public int Rows { get { return (int)GetValue(RowsProperty); } set { SetValue(RowsProperty, value); } }
+
+		/// <summary>
+		/// Raised after the views were made for the items, for an owner that lays them out itself.
+		/// </summary>
+		public event EventHandler Built;
 
 		private static void OnItemsSourceChanged(BindableObject bindable, object oldValue, object newValue)
 		{
@@ -94,6 +100,7 @@ namespace WelneRel.Forms.Xaml
 				layout.Children.Add(view);
 				index++;
 			}
+			Built?.Invoke(this, EventArgs.Empty);
 		}
 	}
 }
