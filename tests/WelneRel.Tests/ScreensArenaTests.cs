@@ -35,6 +35,9 @@ namespace WelneRel.Tests
 			var won = host.Value("Player.System.LockerRoom.PvP.PvPGame.Won").ToInt();
 			Assert.Equal(won == 1, host.Fragment is GameResultsView);
 			Assert.Equal(1, host.Value("Player.Properties.PvEStats.TotalWins").ToInt() + host.Value("Player.Properties.PvEStats.TotalLosses").ToInt());
+			// The played game moves the schedule on to the next one.
+			Assert.Equal(1, host.Value("Player.System.LockerRoom.PvE.Schedule.2.Status").ToInt());
+			Assert.Equal(3, host.Value("Player.System.LockerRoom.PvE.NextGame").ToInt());
 			if (won == 0)
 			{
 				host.Tap("OKAY");

@@ -15,7 +15,7 @@ namespace WelneRel.Tests
 		[Fact]
 		public void WorkoutStartedFromTheTrainerRunsInTheWorkoutQueue()
 		{
-			using var host = FormsHost.OnPlaces();
+			using var host = FormsHost.OnPlaces("NBALife.Player.System.Workout.Unlock");
 			host.Tap("Workout");
 			host.RunUntil(() => host.Fragment is WorkoutFragment);
 			Assert.Contains("NOEXERCISES", host.Describe());
@@ -65,7 +65,7 @@ namespace WelneRel.Tests
 		[Fact]
 		public void HouseShowsItsBuiltRoomsAndARoomOpensItsDetail()
 		{
-			using var host = FormsHost.OnPlaces();
+			using var host = FormsHost.OnPlaces("NBALife.Player.System.House.Unlock");
 			host.Tap("House");
 			host.RunUntil(() => host.Fragment is HouseFragment);
 			var screen = host.Describe();
@@ -79,7 +79,7 @@ namespace WelneRel.Tests
 		[Fact]
 		public void PublicRelationsShowsTheFansAndSchedulesAnEvent()
 		{
-			using var host = FormsHost.OnPlaces();
+			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");
 			host.Tap("PR");
 			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
 			var screen = host.Describe();
@@ -91,6 +91,25 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
 			Assert.Equal(150, host.Value("Player.System.PR.Casual").ToInt());
 			Assert.Equal(9, host.Value("MELTANIALife.Player.Resources.FanEnergy").ToInt());
+		}
+
+		[Fact]
+		public void EventScheduledWhileTheQueueIsFullShowsItsReasonAndThePlayerStaysIn()
+		{
+			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");
+			host.Tap("PR");
+			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
+			// The first event is scheduled and listed; the second finds the PR queue full.
+			for (var events = 0; events < 2; events++)
+			{
+				host.Tap("SCHEDULEANEVENTS");
+				host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("RADIOINTERVIEW"));
+				host.Tap("SCHEDULE");
+				host.RunUntil(() => host.Fragment is PublicRelationsFragment || host.Popup is OkayPopUp);
+			}
+			Assert.Single(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("Player.System.PR.Event.Events").Elements));
+			Assert.Contains("An event is already scheduled.", host.Describe());
+			Assert.IsType<MainPage>(host.Page);
 		}
 
 		[Fact]
