@@ -54,6 +54,22 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void DonationToACrewBenefitSpendsCrewResourceForCrewXP()
+		{
+			using var host = FormsHost.OnPlaces();
+			host.RunOnServer("MELTANIALife.Game.Systems.Crew.CrewSetup.EditCrew", ("_CrewName", "Hoopers"));
+			host.Restart();
+			host.RunUntil(() => host.Fragment is PlacesFragment);
+			host.Tap("CrewIcon");
+			host.RunUntil(() => host.Popup is CrewView);
+			host.Tap("DONATIONS");
+			host.RunUntil(() => host.Describe().Contains("CREWCASH"));
+			host.Tap("10");
+			host.RunUntil(() => host.Value("Player.Resources.CrewResource").ToInt() == 10);
+			Assert.Equal(10, host.Value("MELTANIALife.Player.Properties.MyCrew.XP").ToInt());
+		}
+
+		[Fact]
 		public void BoxOpenedFromTheBackpackIsGoneAndItsRewardAdded()
 		{
 			using var host = FormsHost.OnPlaces();
