@@ -157,7 +157,8 @@ namespace WelneRel.Forms
 
 		/// <summary>
 		/// Shows a popup over the page, behind which the page's BlurView dims it. A popup marked
-		/// Navigate.IsTopmost goes into the topmost grid when the page has one.
+		/// Navigate.IsTopmost goes into the topmost grid when the page has one. A page with no popup
+		/// grid shows none.
 		/// </summary>
 		public Task ShowPopup(Type type, object bindingContext = null)
 		{
@@ -174,7 +175,9 @@ namespace WelneRel.Forms
 
 		private Task ShowPopup(View view)
 		{
-			var page = GetPage(p => p.PopupGrid, "popup");
+			var page = BasePage;
+			if (page?.PopupGrid == null)
+				return Task.CompletedTask;
 			var grid = Navigate.GetIsTopmost(view) && page.TopmostPopupGrid != null ? page.TopmostPopupGrid : page.PopupGrid;
 
 			page.PopupStack.Add(view);

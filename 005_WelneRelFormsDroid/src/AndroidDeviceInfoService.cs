@@ -8,7 +8,7 @@ namespace WelneRel.Forms.Droid
 {
     /// <summary>
     /// Describes the device for analytics: the advertising id as its id, the API level, the screen
-    /// and the locale.
+    /// and the locale; the app's version is its package's version name.
     /// </summary>
     public class AndroidDeviceInfoService : IDeviceInfoService
     {
@@ -25,6 +25,7 @@ namespace WelneRel.Forms.Droid
             device.Resolution = metrics.WidthPixels + "x" + metrics.HeightPixels;
             device.Locale = CultureInfo.CurrentCulture.Name;
             device.Store = Core.Platform.Store;
+            device.AppVersion = context.PackageManager.GetPackageInfo(context.PackageName, 0).VersionName;
         }
     }
 }

@@ -107,6 +107,51 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void MaintenanceOnAReturnToTheIntroShowsNoPopupThereAndItsTextAtTheNextStart()
+		{
+			using var host = Start();
+			var status = Path.Combine(AppContext.BaseDirectory, "status.json");
+			var up = File.ReadAllText(status);
+			File.WriteAllText(status, "{ \"Maintenance\": true }");
+			try
+			{
+				host.Launcher.Home();
+				host.Launcher.Return();
+				// OnStart has ended once the app no longer counts as backgrounded.
+				host.RunUntil(() => !MainActivity.IsBackgrounded);
+				Assert.StartsWith("== Page: DraftDayPage", host.Describe());
+				host.Restart();
+				host.RunUntil(() => host.Describe().Contains("popup: OkayPopUp"));
+				Assert.Contains("under maintenance", host.Describe());
+			}
+			finally
+			{
+				File.WriteAllText(status, up);
+			}
+		}
+
+		[Fact]
+		public void AMinimumVersionAboveTheManifestsVersionNameAsksForAnUpdateOnAReturnAndAtAColdStart()
+		{
+			using var host = OnMainPage();
+			var status = Path.Combine(AppContext.BaseDirectory, "status.json");
+			var up = File.ReadAllText(status);
+			File.WriteAllText(status, "{ \"MinimumVersion\": \"99.0\" }");
+			try
+			{
+				host.Launcher.Home();
+				host.Launcher.Return();
+				host.RunUntil(() => host.Popup is AppUpdatePopUp);
+				host.Restart();
+				host.RunUntil(() => host.Describe().StartsWith("== Page: LoginPage") && host.Describe().Contains("popup: AppUpdatePopUp"));
+			}
+			finally
+			{
+				File.WriteAllText(status, up);
+			}
+		}
+
+		[Fact]
 		public void ActivityResultsGoToPurchasesThenAchievementsThenFacebook()
 		{
 			using var host = Start();

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
@@ -25,6 +26,10 @@ namespace Android.Content
 		public abstract Java.Lang.Object GetSystemService (string name);
 		public abstract Res.AssetManager Assets { get; }
 		public abstract Res.Resources Resources { get; }
+
+		/// <summary>The app's package, as its manifest names it.</summary>
+		public virtual string PackageName => (string) PM.PackageManager.Manifest.Attribute ("package");
+		public virtual PM.PackageManager PackageManager { get; } = new PM.PackageManager ();
 
 		/// <summary>The folder the app's private files are kept in (files beside the program unless set).</summary>
 		public static string FilesRoot { get; set; } = Path.Combine (AppContext.BaseDirectory, "files");
@@ -134,6 +139,28 @@ namespace Android.Content.PM
 		Unspecified = -1,
 		Landscape = 0,
 		Portrait = 1,
+	}
+
+	[Flags]
+	public enum PackageInfoFlags
+	{
+	}
+
+	[Register ("android/content/pm/PackageManager", DoNotGenerateAcw = true)]
+	public class PackageManager : Java.Lang.Object
+	{
+		/// <summary>The installed app's manifest: AndroidManifest.xml beside the program, where 005's build copies it.</summary>
+		internal static XElement Manifest => XDocument.Load (Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml")).Root;
+
+		/// <summary>The app is the one package installed: its info is its manifest's.</summary>
+		public virtual PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags) =>
+			new PackageInfo { VersionName = (string) Manifest.Attribute (XName.Get ("versionName", "http://schemas.android.com/apk/res/android")) };
+	}
+
+	[Register ("android/content/pm/PackageInfo", DoNotGenerateAcw = true)]
+	public class PackageInfo : Java.Lang.Object
+	{
+		public string VersionName { get; set; }
 	}
 }
 
