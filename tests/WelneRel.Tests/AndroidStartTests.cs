@@ -75,6 +75,8 @@ namespace WelneRel.Tests
 			var sent = new List<string>();
 			var offline = host.Invoke(() => host.Game.Resolver.Lookup<ActionViewModel>("Offline").Path);
 			var handle = host.Invoke(() => host.Game.Messenger.Subscribe<ApiMessage>(m => sent.Add(m.Id)));
+			// The server refuses the saved login's token: the offline action signs in again, or the foreground is skipped.
+			host.Invoke(() => host.Game.Server.Client.AuthToken = "stale");
 
 			host.Launcher.Home();
 			host.RunUntil(() => MainActivity.IsBackgrounded && sent.Contains(offline));

@@ -130,10 +130,8 @@ namespace WelneRel.Tests
 				("_PlayerAvatar", "Avatar1"), ("_PlayerPosition", "Center"), ("_PlayerName", "Bob"), ("_PlayerNumber", 9));
 			host.Tap("GLOBAL");
 			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("label: Bob"));
-			var screen = host.Describe();
-			Assert.Contains("Ann", screen);
-			Assert.Contains("label: 50", screen);
-			Assert.Contains("RANK 2", screen);
+			// Best first: Ann's row (fame 50) ranks 1, and Bob's (fame 0) comes after it.
+			Assert.Matches(@"(?s)label: Ann\s+label: RANK 1\s+label: 50\s.*label: Bob\s", host.Describe());
 		}
 
 		[Fact]

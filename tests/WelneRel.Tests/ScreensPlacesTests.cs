@@ -77,7 +77,7 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
-		public void PublicRelationsShowsTheFansAndSchedulesAnEvent()
+		public void PublicRelationsShowsTheFansAndSchedulesEventsUntilItsQueueIsFull()
 		{
 			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");
 			host.Tap("PR");
@@ -85,28 +85,16 @@ namespace WelneRel.Tests
 			var screen = host.Describe();
 			Assert.Contains("label: 10/10", screen);
 			Assert.Contains("label: 100", screen);
-			host.Tap("SCHEDULEANEVENTS");
-			host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("RADIOINTERVIEW"));
-			host.Tap("INSTANT");
-			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
-			Assert.Equal(150, host.Value("Player.System.PR.Casual").ToInt());
-			Assert.Equal(9, host.Value("MELTANIALife.Player.Resources.FanEnergy").ToInt());
-		}
-
-		[Fact]
-		public void EventScheduledWhileTheQueueIsFullShowsItsReasonAndThePlayerStaysIn()
-		{
-			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");
-			host.Tap("PR");
-			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
-			// The first event is scheduled and listed; the second finds the PR queue full.
-			for (var events = 0; events < 2; events++)
+			// An instant event, then a scheduled one, which is listed; the third finds the PR queue full.
+			foreach (var start in new[] { "INSTANT", "SCHEDULE", "SCHEDULE" })
 			{
 				host.Tap("SCHEDULEANEVENTS");
 				host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("RADIOINTERVIEW"));
-				host.Tap("SCHEDULE");
+				host.Tap(start);
 				host.RunUntil(() => host.Fragment is PublicRelationsFragment || host.Popup is OkayPopUp);
 			}
+			Assert.Equal(150, host.Value("Player.System.PR.Casual").ToInt());
+			Assert.Equal(8, host.Value("MELTANIALife.Player.Resources.FanEnergy").ToInt());
 			Assert.Single(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("Player.System.PR.Event.Events").Elements));
 			Assert.Contains("An event is already scheduled.", host.Describe());
 			Assert.IsType<MainPage>(host.Page);

@@ -19,8 +19,8 @@ namespace WelneRel.Forms.Views {
             DottedLine dottedLine1 = new DottedLine();
             ElementExtension leftText = new ElementExtension();
             ElementExtension rightText = new ElementExtension();
-            // One name scope is shared by the line and both binding extensions, so every service
-            // provider built for this row resolves names in the same scope.
+            // One name scope is held by the line and given to both binding extensions by every
+            // service provider built for this row, so names resolve in the same scope.
             NameScope nameScope = new NameScope();
             NameScope.SetNameScope(dottedLine1, nameScope);
             leftText.Path = "Id";

@@ -30,8 +30,8 @@ namespace WelneRel.Forms.Views
 				var unequipButton = new Xaml.Button();
 				var unequipVisibility = new Xaml.ElementExtension();
 
-				// Every element and extension shares one scope, so a name lookup from any of them
-				// reaches the same set of named elements.
+				// Every element shares one scope, which the extensions get through their providers,
+				// so a name lookup from any of them reaches the same set of named elements.
 				NameScope.SetNameScope(layout, nameScope);
 				NameScope.SetNameScope(flipButton, nameScope);
 				NameScope.SetNameScope(upgradeButton, nameScope);

@@ -28,9 +28,9 @@ namespace WelneRel.Forms.Views
 				var unequipButton = new WelneRel.Forms.Xaml.Button ();
 				var unequipVisibility = new ElementExtension ();
 
-				// One name scope is shared by the layout, every button and every visibility
-				// extension, so names registered by one element resolve from any other within this
-				// template instance.
+				// One name scope is shared by the layout, every button and, through its provider,
+				// every visibility extension, so names registered by one element resolve from any
+				// other within this template instance.
 				var nameScope = new NameScope ();
 				NameScope.SetNameScope (layout, nameScope);
 				NameScope.SetNameScope (flipButton, nameScope);

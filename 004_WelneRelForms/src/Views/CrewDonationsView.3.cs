@@ -10,8 +10,8 @@ namespace WelneRel.Forms.Views
         {
             /// <summary>
             /// Builds the service provider a markup extension needs when it is evaluated in code
-            /// rather than parsed from XAML. It supplies the target object chain and property, plus
-            /// the shared name scope. Callers pass the target first and then each ancestor up to
+            /// rather than parsed from XAML. It supplies the target object chain and property.
+            /// Callers pass the target first and then each ancestor up to
             /// the root border, so the order of objectAndParents matters.
             /// </summary>
             Xamarin.Forms.Xaml.Internals.XamlServiceProvider ServiceProvider(Xamarin.Forms.Internals.INameScope scope, object targetProperty, params object[] objectAndParents)

@@ -35,8 +35,8 @@ namespace WelneRel.Forms.Views {
 				var actionExtension = new ActionExtension();
 
 				// All elements share one name scope so markup extensions resolving names through
-				// INameScopeProvider see the same scope. hireButton and the extension objects are
-				// given it too only where listed here.
+				// INameScopeProvider see the same scope. hireButton is given it too only where
+				// listed here.
 				foreach (BindableObject bindable in new BindableObject[] { cell, cellButton, border, grid, imageColumn, textColumn, hireColumn, titleRow, statusRow, beltImage, titleLabel, statusLabel, hireButton })
 					Xamarin.Forms.Internals.NameScope.SetNameScope(bindable, scope);
 

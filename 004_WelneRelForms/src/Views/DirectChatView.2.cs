@@ -56,8 +56,7 @@ namespace WelneRel.Forms.Views
                             },
                         },
                 };
-                // The scope must be attached to the root before any binding or resource is
-                // resolved, because every extension call below receives this same scope.
+                // The scope is attached to the root before any binding or resource is resolved.
                 NameScope.SetNameScope(grid, nameScope);
 
                 var avatar = new Xaml.Image
@@ -66,7 +65,7 @@ namespace WelneRel.Forms.Views
                     HorizontalOptions    = LayoutOptions.Start,
                 };
                 // Binds to the Value of the element with id "This.Avatar" rather than to a data
-                // context; the id is resolved through the name scope and target chain.
+                // context; the id is resolved through the target chain.
                 avatar.SetBinding(Image.SourceProperty,
                                   ElementBinding("This.Avatar", nameScope, Image.SourceProperty, avatar, grid));
                 grid.Children.Add(avatar);
@@ -249,7 +248,7 @@ namespace WelneRel.Forms.Views
 
             /// <summary>
             /// Builds the context a markup extension needs outside XAML parsing: a value target
-            /// carrying the ancestor chain and property, and the template's name scope.
+            /// carrying the ancestor chain and property.
             /// </summary>
             private IServiceProvider CreateServiceProvider(INameScope nameScope, BindableProperty property, object[] targets)
             {

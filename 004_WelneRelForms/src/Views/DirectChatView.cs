@@ -48,7 +48,7 @@ namespace WelneRel.Forms.Views
 				var notificationView = new NotificationDotView ();
 
 				var nameScope = new NameScope ();
-				// Every object in the template shares one NameScope. Any object added to the
+				// Every bindable object in the template shares one NameScope. Any one added to the
 				// template must also be added to this array, or name lookups from it will see no
 				// scope.
 				foreach (var element in new BindableObject[] {

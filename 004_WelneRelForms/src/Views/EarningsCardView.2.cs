@@ -41,8 +41,8 @@ namespace WelneRel.Forms.Views
         var iconBinding = new ElementExtension();
         var amountBinding = new ElementExtension();
 
-        // A single scope is shared by every element and binding extension, so a name registered on
-        // any of them is visible to all the others in this card.
+        // A single scope is shared by every element and, through its provider, every binding
+        // extension, so a name registered on any of them is visible to all the others in this card.
         nameScope = new NameScope();
         foreach (var element in new BindableObject[]
         {

@@ -525,7 +525,7 @@ namespace WelneRel.Forms.Views
 			if (cts.Token.WaitHandle.WaitOne(0))
 				return;
 
-			// Duplicates are removed with the same comparer the counts use, so the grid and the
+			// Duplicates are removed as the counts remove them, so the grid and the
 			// tier counts agree. Higher popularity is shown first.
 			gear = gear.Distinct().OrderByDescending(e => e.LookupChildAsInt("Popularity"));
 

@@ -22,8 +22,8 @@ namespace WelneRel.Forms.Views
                 var idBinding = new ElementExtension();
                 var valueBinding = new ElementExtension();
                 var line = new DottedLine();
-                // The line and both extensions share one name scope, so a name they resolve looks
-                // up the same scope as the row it belongs to.
+                // The line holds one name scope, given to both extensions by their providers, so a
+                // name they resolve looks up the same scope as the row it belongs to.
                 var nameScope = new NameScope();
                 NameScope.SetNameScope(line, nameScope);
 

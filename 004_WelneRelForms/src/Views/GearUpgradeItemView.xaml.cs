@@ -37,8 +37,9 @@ namespace WelneRel.Forms.Views
             var nextLevelTextBinding = new ElementExtension { Path = "Value", Id = "This.NextLevel" };
 
             var nameScope = new NameScope();
-            // Each created row gets its own name scope, shared by its elements and binding
-            // extensions, so lookups resolve within that row and never against another row.
+            // Each created row gets its own name scope, shared by its elements and, through their
+            // providers, its binding extensions, so lookups resolve within that row and never
+            // against another row.
             foreach (BindableObject element in new BindableObject[]
             {
                 grid, row, iconColumn, lineColumn, icon, line, nextLevel

@@ -92,9 +92,9 @@ namespace WelneRel.Forms.Views
 				var __extension39 = new ScaleExtension();
 				WelneRel.Forms.Xaml.Button button0 = new WelneRel.Forms.Xaml.Button();
 				Grid grid0 = new Grid();
-				// Every row, column, child and element-bound extension shares the grid's single
-				// name scope, so element-name lookups inside the card resolve within this card
-				// instance and not against sibling cards built from the same template.
+				// Every row, column and child, and through its provider each element-bound extension,
+				// shares the grid's single name scope, so element-name lookups inside the card resolve
+				// within this card instance and not against sibling cards built from the same template.
 				NameScope.SetNameScope(grid0, new NameScope()); NameScope.SetNameScope(row0def0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(row0def3, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(column0def2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(image0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(label0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(stackLayout, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(multiLabel2, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(boxView0, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(label1, NameScope.GetNameScope(grid0)); NameScope.SetNameScope(button0, NameScope.GetNameScope(grid0));
 				// Spacing is zero so the heights and widths below alone fix the layout; a nonzero
 				// spacing would add gaps around the divider row.

@@ -8,9 +8,9 @@ namespace WelneRel.Forms.Views
     public partial class RankingsListFragment : MaskedContentView
     {
         /// <summary>
-        /// Builds one list row as a ViewCell, returned as object. The row is a player as /rankings
-        /// sends him; his properties and his rank_order are read through Element bindings that
-        /// follow the row.
+        /// Builds one list row as a ViewCell, returned as object. The name, avatar, level, rank
+        /// and fame are read through Element bindings that follow the row; the other binding
+        /// paths are indexers such as "[Type]".
         /// </summary>
         private object LoadDataTemplate ()
         {
@@ -34,8 +34,8 @@ namespace WelneRel.Forms.Views
             mainFrame.SetValue (Xamarin.Forms.View.MarginProperty, ScaleThickness (new Thickness (15, 0, 15, 5)));
             mainFrame.SetValue (Border.BorderWidthProperty, Scale (3.0));
             mainFrame.SetValue (Border.BorderRadiusProperty, Scale (8.0));
-            // The border colour comes from "[rank_order]" through the "rankColorConverter"
-            // resource, so rows of different rank can get different borders.
+            // The border colour is bound to "[rank_order]" through the "rankColorConverter"
+            // resource, which is not defined, so rows keep the default border colour.
             mainFrame.SetBinding (Border.BorderColorProperty, new Binding ("[rank_order]", converter: (IValueConverter)FindResource ("rankColorConverter")));
             // The result of FindResource is unboxed to Color here, so a missing "Opacity30"
             // resource throws NullReferenceException. A missing converter resource only leaves the

@@ -303,7 +303,7 @@ namespace WelneRel.Forms.Views
 			}
 
 			/// <summary>
-			/// Every element built here shares one name scope, so name lookups from any binding in
+			/// Every element built here shares one name scope, so name lookups from any element in
 			/// the cell resolve in the same place.
 			/// </summary>
 			private static T InScope<T>(T element, INameScope nameScope) where T : class
@@ -339,8 +339,8 @@ namespace WelneRel.Forms.Views
 			}
 
 			/// <summary>
-			/// Each call builds a fresh provider for one value. It holds the target chain and the
-			/// shared name scope, and a type resolver that knows the prefixes used by this view's
+			/// Each call builds a fresh provider for one value. It holds the target chain and a
+			/// type resolver that knows the prefixes used by this view's
 			/// markup.
 			/// </summary>
 			private IServiceProvider CreateServiceProvider(INameScope nameScope, object targetProperty, object[] targets)

@@ -30,7 +30,7 @@ namespace WelneRel.Forms.Views
                 var card = new Forms.Xaml.Border();
                 var cell = new ViewCell();
                 var nameScope = new NameScope();
-                // Every element, including the row, column and extension objects, shares one
+                // Every element, including the row and column objects, shares one
                 // NameScope. Lookups from any element of this cell then see the same names, and a
                 // new element that is left out of this array gets no scope.
                 foreach (var item in new BindableObject[] { cell, card, grid3, row1, row2, column1, column2, column3, image, label1, label2, animatedButton })
