@@ -15,7 +15,11 @@ namespace WelneRel.Tests
 		[Fact]
 		public void WorkoutStartedFromTheTrainerRunsInTheWorkoutQueue()
 		{
-			using var host = FormsHost.OnPlaces("NBALife.Player.System.Workout.Unlock");
+			using var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			host.RunOnServer("MELTANIALife.Player.Properties.XP.Set", ("_Value", 40));
+			host.FinishPlayer("Places", "NBALife.Player.System.Workout.Unlock");
+			host.RunUntil(() => host.Fragment is PlacesFragment);
 			host.Tap("Workout");
 			host.RunUntil(() => host.Fragment is WorkoutFragment);
 			Assert.Contains("NOEXERCISES", host.Describe());
@@ -34,6 +38,27 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is WorkoutFragment && host.Describe().Contains("[SpeedUp]"));
 			host.Tap("SpeedUp");
 			host.RunUntil(() => host.Popup is SpeedUpPopup);
+		}
+
+		[Fact]
+		public void XPRaisesTheLevelAndTheUnlockPopupOpensTheWorkout()
+		{
+			using var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			// Two drills' XP: level 2, where the Monument lists the workout.
+			host.RunOnServer("MELTANIALife.Player.Properties.XP.Set", ("_Value", 40));
+			host.FinishPlayer("Places");
+			host.RunUntil(() => host.Fragment is PlacesFragment);
+			Assert.Equal(2, host.Value("Player.Properties.Level").ToInt());
+			host.Tap("Workout");
+			host.RunUntil(() => host.Popup is PlacesUnlockPopupView);
+			var screen = host.Describe();
+			Assert.Contains("UNLOCKS AT LEVEL 3", screen);
+			Assert.Contains("UNLOCKS AT LEVEL 5", screen);
+			host.Tap("UNLOCK");
+			host.RunUntil(() => host.Popup == null);
+			host.Tap("Workout");
+			host.RunUntil(() => host.Fragment is WorkoutFragment);
 		}
 
 		[Fact]
@@ -65,7 +90,11 @@ namespace WelneRel.Tests
 		[Fact]
 		public void HouseShowsItsBuiltRoomsAndARoomOpensItsDetail()
 		{
-			using var host = FormsHost.OnPlaces("NBALife.Player.System.House.Unlock");
+			using var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			host.RunOnServer("MELTANIALife.Player.Properties.XP.Set", ("_Value", 120));
+			host.FinishPlayer("Places", "NBALife.Player.System.House.Unlock");
+			host.RunUntil(() => host.Fragment is PlacesFragment);
 			host.Tap("House");
 			host.RunUntil(() => host.Fragment is HouseFragment);
 			var screen = host.Describe();
@@ -79,7 +108,11 @@ namespace WelneRel.Tests
 		[Fact]
 		public void PublicRelationsShowsTheFansAndSchedulesAnEvent()
 		{
-			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");
+			using var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			host.RunOnServer("MELTANIALife.Player.Properties.XP.Set", ("_Value", 400));
+			host.FinishPlayer("Places", "NBALife.Player.System.PR.Unlock");
+			host.RunUntil(() => host.Fragment is PlacesFragment);
 			host.Tap("PR");
 			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
 			var screen = host.Describe();
@@ -96,7 +129,11 @@ namespace WelneRel.Tests
 		[Fact]
 		public void EventScheduledWhileTheQueueIsFullShowsItsReasonAndThePlayerStaysIn()
 		{
-			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");
+			using var host = new FormsHost();
+			host.RunUntil(() => host.Page is DraftDayPage);
+			host.RunOnServer("MELTANIALife.Player.Properties.XP.Set", ("_Value", 400));
+			host.FinishPlayer("Places", "NBALife.Player.System.PR.Unlock");
+			host.RunUntil(() => host.Fragment is PlacesFragment);
 			host.Tap("PR");
 			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
 			// The first event is scheduled and listed; the second finds the PR queue full.
