@@ -54,7 +54,7 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
-		public void DonationToACrewBenefitSpendsCrewResourceForCrewXP()
+		public void DonationsToACrewBenefitSpendCrewResourceForCrewXPAndLevelTheCrew()
 		{
 			using var host = FormsHost.OnPlaces();
 			host.RunOnServer("MELTANIALife.Game.Systems.Crew.CrewSetup.EditCrew", ("_CrewName", "Hoopers"));
@@ -67,6 +67,13 @@ namespace WelneRel.Tests
 			host.Tap("10");
 			host.RunUntil(() => host.Value("Player.Resources.CrewResource").ToInt() == 10);
 			Assert.Equal(10, host.Value("MELTANIALife.Player.Properties.MyCrew.XP").ToInt());
+			Assert.Contains("10 TO LEVEL 2", host.Describe());
+			// The second reaches the crew's threshold; with no crew resource left, the third gives the reason.
+			host.Tap("10");
+			host.RunUntil(() => host.Describe().Contains("CREW LEVEL 2"));
+			host.Tap("10");
+			host.RunUntil(() => host.Describe().Contains("You need more crew resource to donate."));
+			Assert.IsType<MainPage>(host.Page);
 		}
 
 		[Fact]
