@@ -51,6 +51,28 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void SpeedUpUsedFromTheRunningPracticeTakesItsTimeOff()
+		{
+			using var host = FormsHost.OnPlaces();
+			host.Tap("Practice");
+			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("LAYUPS"));
+			host.Tap("LAYUPS");
+			host.RunUntil(() => host.Fragment is DrillFragment);
+			host.Tap("STARTPRACTICE");
+			host.RunUntil(() => host.Fragment is PracticeSystemFragment);
+			host.Tap("SpeedUp");
+			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("USE"));
+			// The owned item takes 5 of the 10 minutes off; then buying another for juice ends the
+			// practice and closes the popup.
+			host.Tap("USE");
+			host.RunUntil(() => host.Describe().Contains("label: 4:5"));
+			Assert.Equal(0, host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt());
+			host.Tap("2");
+			host.RunUntil(() => host.Popup == null);
+			Assert.Equal(8, host.Value("Player.Resources.Juice").ToInt());
+		}
+
+		[Fact]
 		public void InstantHealFillsPhysicalHealthForJuice()
 		{
 			using var host = FormsHost.OnPlaces();

@@ -82,7 +82,7 @@ namespace WelneRel.Forms.Views {
 
 				// One shared handler serves every row, so it has to work out which item was
 				// pressed from the sender.
-				_usebtn.Clicked += this.OnBuyAndUse;
+				_usebtn.Clicked += this.Handle_Clicked_Buy;
 
 				StackLayout _stackLayout = new StackLayout {Orientation = StackOrientation.Horizontal, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Center, Spacing = Scale (3) };
 
@@ -106,19 +106,6 @@ namespace WelneRel.Forms.Views {
 
 				return new ViewCell { View = _border };
 			});
-		}
-
-		private static double Scale (double value) {
-			// ProvideValue gets no service provider, so these extensions have to work without one.
-			return ((IMarkupExtension<double>) new ScaleExtension { Value = value }).ProvideValue (null);
-		}
-
-		private static Thickness ScaleThickness (Thickness value) {
-			return ((IMarkupExtension<Thickness>) new ScaleThicknessExtension { Value = value }).ProvideValue (null);
-		}
-
-		private static GridLength ScaleGridLength (GridLength value) {
-			return ((IMarkupExtension<GridLength>) new ScaleGridLengthExtension { Value = value }).ProvideValue (null);
 		}
 
 		private static BindingBase ElementBinding (ElementExtension extension) {

@@ -22,6 +22,8 @@ namespace WelneRel.Forms.Views
 			ShowGreyIcons = false;
 
 			InitializeComponent();
+			_list.Resources["Use"] = new DataTemplate(LoadDataTemplate);
+			_list.Resources["BuyAndUse"] = CreateItemTemplate();
 		}
 
 		protected override void OnBindingContextChanged()
