@@ -116,6 +116,17 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void SponsorshipBoxShowsTheTemplateOfItsStatus()
+		{
+			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");
+			host.Tap("PR");
+			// The Active sponsorship's template names the sponsor; its details button opens the deal.
+			host.RunUntil(() => host.Fragment is PublicRelationsFragment && host.Describe().Contains("label: LocalGym"));
+			host.Tap("RequirementsDETAILS");
+			host.RunUntil(() => host.Describe().Contains("LOCALGYMDEAL"));
+		}
+
+		[Fact]
 		public void EventScheduledWhileTheQueueIsFullShowsItsReasonAndThePlayerStaysIn()
 		{
 			using var host = FormsHost.OnPlaces("NBALife.Player.System.PR.Unlock");

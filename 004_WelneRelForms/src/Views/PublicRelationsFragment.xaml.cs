@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 using WelneRel.Core;
 using WelneRel.Core.Models;
+using WelneRel.Core.ViewModels;
 using WelneRel.Forms.Xaml;
 using System.Xml.Serialization;
 
@@ -12,6 +13,9 @@ namespace WelneRel.Forms.Views
         {
             // Builds the XAML tree; named fields such as _details stay null until this runs.
             this.InitializeComponent();
+            var sponsorship = new SafeObservableCollection<ElementViewModel> { ServiceContainer.Resolve<GameViewModel>().Resolver.Lookup<ElementViewModel>("Player.System.PR.Sponsorship") };
+            _sponsorship.ItemTemplate = new StatusTemplateSelector { Target = sponsorship };
+            _sponsorship.ItemsSource = sponsorship;
         }
 
         void OnDetailsClicked(object sender, System.EventArgs e)
