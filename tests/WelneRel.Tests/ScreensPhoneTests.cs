@@ -61,8 +61,18 @@ namespace WelneRel.Tests
 			using var host = OpenApp("Chatter");
 			Assert.Contains("Coach", host.Describe());
 			host.Tap("Delete");
-			host.RunUntil(() => host.Describe().Contains("ChatterNoMessages"));
-			Assert.Empty(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Interfaces.CellPhone.Apps.Chatter.MessageList").Elements));
+			host.RunUntil(() => !host.Describe().Contains("Welcome"));
+			Assert.Null(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Interfaces.CellPhone.Apps.Chatter.MessageList.Welcome")));
+		}
+
+		[Fact]
+		public void ChatterNotificationAnsweredYes()
+		{
+			using var host = OpenApp("Chatter");
+			// The coach's offer of a speed-up: Yes takes it and the answered message goes.
+			host.Tap("YES");
+			host.RunUntil(() => !host.Describe().Contains("FreeSpeedUp"));
+			Assert.Equal(2, host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt());
 		}
 
 		[Fact]

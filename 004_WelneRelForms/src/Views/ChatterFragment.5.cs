@@ -20,16 +20,12 @@ namespace WelneRel.Forms.Views
     public partial class ChatterFragment : Grid
     {
 
-        public ChatterFragment()
-        {
-        }
-
         /// <summary>
         /// Builds the visual tree for one notification card in code, using the same markup
         /// extensions a XAML template would, so sizes, bindings, commands and texts resolve the way
         /// they would from markup.
         /// </summary>
-        private sealed class ChatterTemplate
+        private sealed class NotificationTemplate
         {
             internal object LoadDataTemplate()
             {

@@ -9,7 +9,7 @@ namespace WelneRel.Forms.Views
 {
     public partial class ChatterFragment : Grid
     {
-        private object LoadDataTemplate()
+        private object LoadRateAppTemplate()
         {
             var border = new Xaml.Border();
             var grid = new Grid();
@@ -143,18 +143,8 @@ namespace WelneRel.Forms.Views
             values[objectAndParents.Length] = this;
             var provider = new XamlServiceProvider();
             provider.Add(typeof(IProvideValueTarget), new SimpleValueTargetProvider(values, targetProperty));
-            provider.Add(typeof(INameScopeProvider), new NameScopeProvider { NameScope = scope });
+            provider.Add(typeof(NameScopeProvider).GetInterface("INameScopeProvider"), new NameScopeProvider { NameScope = scope });
             return provider;
-        }
-
-        /// <summary>
-        /// Scaling is done by the extension itself; a null provider is passed because no target
-        /// context is needed here.
-        /// </summary>
-        private static double Scale(double value)
-        {
-            var extension = new Xaml.ScaleExtension { Value = value };
-            return ((IMarkupExtension<double>)extension).ProvideValue(null);
         }
 
         private static Thickness ScaleThickness(string value)

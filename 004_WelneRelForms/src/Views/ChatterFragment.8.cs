@@ -79,7 +79,7 @@ namespace WelneRel.Forms.Views
 			internal object[] parentValues;
 			internal ChatterFragment root;
 
-			internal object LoadDataTemplate() => new ChatterTemplate { parentValues = parentValues, root = root }.LoadDataTemplate();
+			internal object LoadDataTemplate() => new NotificationTemplate().LoadDataTemplate();
 		}
 
 		private sealed class jh
@@ -87,7 +87,7 @@ namespace WelneRel.Forms.Views
 			internal object[] parentValues;
 			internal ChatterFragment root;
 
-			internal object LoadDataTemplate() => new ChatterTemplate { parentValues = parentValues, root = root }.LoadDataTemplate();
+			internal object LoadDataTemplate() => root.LoadRateAppTemplate();
 		}
 	}
 }
