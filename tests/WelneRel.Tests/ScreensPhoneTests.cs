@@ -147,6 +147,18 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void RankingsTabsListTheLoadedPlayersBackFromTheList()
+		{
+			using var host = OpenApp("Rankings");
+			host.RunOnServer("MELTANIALife.Player.Properties.Fame.Set", ("_Value", 50));
+			host.Tap("GLOBAL");
+			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("label: Ann"));
+			host.Tap("Back");
+			host.RunUntil(() => host.Fragment is RankingsFragment && host.Describe().Contains("label: Ann"));
+			Assert.Contains("label: 50", host.Describe());
+		}
+
+		[Fact]
 		public void SpotlightFindsAPlayerTheServerKnows()
 		{
 			using var host = OpenApp("Spotlight");

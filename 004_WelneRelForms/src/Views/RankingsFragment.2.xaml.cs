@@ -29,7 +29,7 @@ namespace WelneRel.Forms.Views
 			// row's Id with "Me" through the "equals" and "notEquals" converters, so the current
 			// user's row shows their own avatar and level, and other rows show the row's data.
 			grid.Children.Add (CreateAvatar ((IValueConverter)FindResource ("equals"), "Player.Properties.Avatar", "Player.Properties.Level"));
-			grid.Children.Add (CreateAvatar ((IValueConverter)FindResource ("notEquals"), "This.Avatar", "This.Level"));
+			grid.Children.Add (CreateAvatar ((IValueConverter)FindResource ("notEquals"), "This.Properties.Avatar", "This.Properties.Level"));
 
 			// The 18-unit top margin lowers the text block to line up with the avatar, which
 			// starts 5 units down.
@@ -56,9 +56,9 @@ namespace WelneRel.Forms.Views
 			badgeIcon.SetBinding (VisualElement.IsVisibleProperty, Bind (new ElementExtension {
 				Path = "Value",
 				Converter = (IValueConverter)FindResource ("notEquals"),
-				Id = "This.MyCrew.BadgeId",
+				Id = "This.Properties.MyCrew.BadgeId",
 			}));
-			badgeIcon.SetBinding (Xamarin.Forms.Image.SourceProperty, Bind (new ElementExtension { Path = "Value", Tag = "Icon", Id = "This.MyCrew.BadgeId" }));
+			badgeIcon.SetBinding (Xamarin.Forms.Image.SourceProperty, Bind (new ElementExtension { Path = "Value", Tag = "Icon", Id = "This.Properties.MyCrew.BadgeId" }));
 			badgeIcon.WidthRequest = Scale (10);
 			badgeIcon.HeightRequest = Scale (10);
 			badgeIcon.HorizontalOptions = LayoutOptions.Center;
@@ -69,7 +69,7 @@ namespace WelneRel.Forms.Views
 			// row's own name is shown for other players, and the current user's name for their own
 			// row. If one binding changes, the other must change with it.
 			var nameLabel = new Label ();
-			nameLabel.SetBinding (Label.TextProperty, Bind (new ElementExtension { Path = "Value", Id = "This.Name" }));
+			nameLabel.SetBinding (Label.TextProperty, Bind (new ElementExtension { Path = "Value", Id = "This.Properties.Name" }));
 			nameLabel.SetBinding (VisualElement.IsVisibleProperty, Bind (new ElementExtension {
 				Path = "Id",
 				Converter = (IValueConverter)FindResource ("notEquals"),
@@ -91,7 +91,7 @@ namespace WelneRel.Forms.Views
 			info.Children.Add (nameRow);
 
 			var fameLabel = new Label ();
-			fameLabel.SetBinding (Label.TextProperty, Bind (new ElementExtension { Path = "Value", Id = "This.Fame" }));
+			fameLabel.SetBinding (Label.TextProperty, Bind (new ElementExtension { Path = "Value", Id = "This.Properties.Fame" }));
 			fameLabel.SetValue (Fonts.FontTypeProperty, FontType.Italic);
 			fameLabel.FontSize = Scale (14);
 			fameLabel.Margin = ScaleThickness (new Thickness (8, 0, 0, 0));
@@ -144,22 +144,6 @@ namespace WelneRel.Forms.Views
 			if (Resources != null && Resources.TryGetValue (key, out value))
 				return value;
 			return Application.Current.Resources [key];
-		}
-
-		/// <summary>
-		/// All the Scale helpers call ProvideValue with a null service provider, so the extensions
-		/// they wrap must not depend on one.
-		/// </summary>
-		static double Scale (double value)
-		{
-			IMarkupExtension<double> extension = new ScaleExtension { Value = value };
-			return extension.ProvideValue (null);
-		}
-
-		static Thickness ScaleThickness (Thickness value)
-		{
-			IMarkupExtension<Thickness> extension = new ScaleThicknessExtension { Value = value };
-			return extension.ProvideValue (null);
 		}
 
 		static GridLength ScaleGridLength (GridLength value)

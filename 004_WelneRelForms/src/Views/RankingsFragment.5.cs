@@ -1,5 +1,6 @@
 using WelneRel.Core;
 using WelneRel.Forms.Xaml;
+using Xamarin.Forms;
 
 namespace WelneRel.Forms.Views
 {
@@ -13,6 +14,7 @@ namespace WelneRel.Forms.Views
 		public RankingsFragment()
 		{
 			InitializeComponent();
+			_listView.ItemTemplate = new DataTemplate(LoadDataTemplate);
 			BindingContext = new RankingViewModel();
 		}
 	}
