@@ -61,8 +61,18 @@ namespace WelneRel.Tests
 			using var host = OpenApp("Chatter");
 			Assert.Contains("Coach", host.Describe());
 			host.Tap("Delete");
-			host.RunUntil(() => host.Describe().Contains("ChatterNoMessages"));
-			Assert.Empty(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Interfaces.CellPhone.Apps.Chatter.MessageList").Elements));
+			host.RunUntil(() => !host.Describe().Contains("Welcome"));
+			Assert.Null(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("MELTANIALife.Player.Interfaces.CellPhone.Apps.Chatter.MessageList.Welcome")));
+		}
+
+		[Fact]
+		public void ChatterNotificationAnsweredYes()
+		{
+			using var host = OpenApp("Chatter");
+			// The coach's offer of a speed-up: Yes takes it and the answered message goes.
+			host.Tap("YES");
+			host.RunUntil(() => !host.Describe().Contains("FreeSpeedUp"));
+			Assert.Equal(2, host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt());
 		}
 
 		[Fact]
@@ -132,6 +142,18 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("label: Bob"));
 			// Best first: Ann's row (fame 50) ranks 1, and Bob's (fame 0) comes after it.
 			Assert.Matches(@"(?s)label: Ann\s+label: RANK 1\s+label: 50\s.*label: Bob\s", host.Describe());
+		}
+
+		[Fact]
+		public void RankingsTabsListTheLoadedPlayersBackFromTheList()
+		{
+			using var host = OpenApp("Rankings");
+			host.RunOnServer("MELTANIALife.Player.Properties.Fame.Set", ("_Value", 50));
+			host.Tap("GLOBAL");
+			host.RunUntil(() => host.Fragment is RankingsListFragment && host.Describe().Contains("label: Ann"));
+			host.Tap("Back");
+			host.RunUntil(() => host.Fragment is RankingsFragment && host.Describe().Contains("label: Ann"));
+			Assert.Contains("label: 50", host.Describe());
 		}
 
 		[Fact]

@@ -76,6 +76,28 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void SpeedUpUsedFromTheRunningPracticeTakesItsTimeOff()
+		{
+			using var host = FormsHost.OnPlaces();
+			host.Tap("Practice");
+			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("LAYUPS"));
+			host.Tap("LAYUPS");
+			host.RunUntil(() => host.Fragment is DrillFragment);
+			host.Tap("STARTPRACTICE");
+			host.RunUntil(() => host.Fragment is PracticeSystemFragment);
+			host.Tap("SpeedUp");
+			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("USE"));
+			// The owned item takes 5 of the 10 minutes off; then buying another for juice ends the
+			// practice and closes the popup.
+			host.Tap("USE");
+			host.RunUntil(() => host.Describe().Contains("label: 4:5"));
+			Assert.Equal(0, host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt());
+			host.Tap("2");
+			host.RunUntil(() => host.Popup == null);
+			Assert.Equal(8, host.Value("Player.Resources.Juice").ToInt());
+		}
+
+		[Fact]
 		public void InstantHealFillsPhysicalHealthForJuice()
 		{
 			using var host = FormsHost.OnPlaces();
@@ -106,7 +128,7 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
-		public void PublicRelationsShowsTheFansAndSchedulesEventsUntilItsQueueIsFull()
+		public void PublicRelationsShowsTheFansAndTheSponsorshipAndSchedulesEventsUntilItsQueueIsFull()
 		{
 			using var host = new FormsHost();
 			host.RunUntil(() => host.Page is DraftDayPage);
@@ -118,6 +140,10 @@ namespace WelneRel.Tests
 			var screen = host.Describe();
 			Assert.Contains("label: 10/10", screen);
 			Assert.Contains("label: 100", screen);
+			// The Active sponsorship's template names the sponsor; its details button opens the deal.
+			Assert.Contains("label: LocalGym", screen);
+			host.Tap("RequirementsDETAILS");
+			host.RunUntil(() => host.Describe().Contains("LOCALGYMDEAL"));
 			// An instant event, then a scheduled one, which is listed; the third finds the PR queue full.
 			foreach (var start in new[] { "INSTANT", "SCHEDULE", "SCHEDULE" })
 			{
