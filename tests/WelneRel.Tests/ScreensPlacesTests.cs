@@ -80,20 +80,19 @@ namespace WelneRel.Tests
 		{
 			using var host = FormsHost.OnPlaces();
 			host.Tap("Practice");
-			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("LAYUPS"));
-			host.Tap("LAYUPS");
+			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("FREETHROWS"));
+			host.Tap("FREETHROWS");
 			host.RunUntil(() => host.Fragment is DrillFragment);
 			host.Tap("STARTPRACTICE");
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment);
 			host.Tap("SpeedUp");
 			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("USE"));
-			// The owned item takes 5 of the 10 minutes off; then buying another for juice ends the
-			// practice and closes the popup.
+			// The owned item takes 5 of the 20 minutes off; then another, bought for juice, 5 more.
 			host.Tap("USE");
-			host.RunUntil(() => host.Describe().Contains("label: 4:5"));
+			host.RunUntil(() => host.Describe().Contains("label: 14:5"));
 			Assert.Equal(0, host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt());
 			host.Tap("2");
-			host.RunUntil(() => host.Popup == null);
+			host.RunUntil(() => host.Describe().Contains("label: 9:5"));
 			Assert.Equal(8, host.Value("Player.Resources.Juice").ToInt());
 		}
 
