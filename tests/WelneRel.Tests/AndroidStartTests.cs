@@ -51,6 +51,25 @@ namespace WelneRel.Tests
 
 		static T Service<T>(FormsHost host) => host.Invoke(() => ServiceContainer.Resolve<T>());
 
+		/// <summary>
+		/// Runs the steps with the in-process server's status.json (beside it, in the tests' folder) set to the
+		/// status given, then puts the file back; no other test runs meanwhile.
+		/// </summary>
+		static void WithStatus(string status, System.Action steps)
+		{
+			var path = Path.Combine(AppContext.BaseDirectory, "status.json");
+			var up = File.ReadAllText(path);
+			File.WriteAllText(path, status);
+			try
+			{
+				steps();
+			}
+			finally
+			{
+				File.WriteAllText(path, up);
+			}
+		}
+
 		[Fact]
 		public void SplashOpensMainActivityWhoseLoginTakesTheSavedPlayerToMainPage()
 		{
@@ -91,31 +110,20 @@ namespace WelneRel.Tests
 		public void MaintenanceInTheServersStatusFileStopsTheForegroundLoginWithTheMaintenancePopup()
 		{
 			using var host = OnMainPage();
-			// The in-process server reads status.json beside it, in the tests' folder; no other test runs meanwhile.
-			var status = Path.Combine(AppContext.BaseDirectory, "status.json");
-			var up = File.ReadAllText(status);
-			File.WriteAllText(status, "{ \"Maintenance\": true }");
-			try
+			WithStatus("{ \"Maintenance\": true }", () =>
 			{
 				host.Launcher.Home();
 				host.Launcher.Return();
 				host.RunUntil(() => host.Popup is AssistErrorPopup);
 				Assert.Contains("under maintenance", host.Describe());
-			}
-			finally
-			{
-				File.WriteAllText(status, up);
-			}
+			});
 		}
 
 		[Fact]
 		public void MaintenanceOnAReturnToTheIntroShowsNoPopupThereAndItsTextAtTheNextStart()
 		{
 			using var host = Start();
-			var status = Path.Combine(AppContext.BaseDirectory, "status.json");
-			var up = File.ReadAllText(status);
-			File.WriteAllText(status, "{ \"Maintenance\": true }");
-			try
+			WithStatus("{ \"Maintenance\": true }", () =>
 			{
 				host.Launcher.Home();
 				host.Launcher.Return();
@@ -125,32 +133,21 @@ namespace WelneRel.Tests
 				host.Restart();
 				host.RunUntil(() => host.Describe().Contains("popup: OkayPopUp"));
 				Assert.Contains("under maintenance", host.Describe());
-			}
-			finally
-			{
-				File.WriteAllText(status, up);
-			}
+			});
 		}
 
 		[Fact]
 		public void AMinimumVersionAboveTheManifestsVersionNameAsksForAnUpdateOnAReturnAndAtAColdStart()
 		{
 			using var host = OnMainPage();
-			var status = Path.Combine(AppContext.BaseDirectory, "status.json");
-			var up = File.ReadAllText(status);
-			File.WriteAllText(status, "{ \"MinimumVersion\": \"99.0\" }");
-			try
+			WithStatus("{ \"MinimumVersion\": \"99.0\" }", () =>
 			{
 				host.Launcher.Home();
 				host.Launcher.Return();
 				host.RunUntil(() => host.Popup is AppUpdatePopUp);
 				host.Restart();
 				host.RunUntil(() => host.Describe().StartsWith("== Page: LoginPage") && host.Describe().Contains("popup: AppUpdatePopUp"));
-			}
-			finally
-			{
-				File.WriteAllText(status, up);
-			}
+			});
 		}
 
 		[Fact]
