@@ -68,9 +68,12 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Value("Player.Resources.CrewResource").ToInt() == 10);
 			Assert.Equal(10, host.Value("MELTANIALife.Player.Properties.MyCrew.XP").ToInt());
 			Assert.Contains("10 TO LEVEL 2", host.Describe());
-			// The second reaches the crew's threshold; with no crew resource left, the third gives the reason.
+			Assert.Contains("1/5", host.Describe());
+			// The second reaches the crew's threshold, and the benefit's level follows; with no crew resource left, the third gives the reason.
 			host.Tap("10");
 			host.RunUntil(() => host.Describe().Contains("CREW LEVEL 2"));
+			Assert.Contains("2/5", host.Describe());
+			Assert.Contains("+15%", host.Describe());
 			host.Tap("10");
 			host.RunUntil(() => host.Describe().Contains("You need more crew resource to donate."));
 			Assert.IsType<MainPage>(host.Page);

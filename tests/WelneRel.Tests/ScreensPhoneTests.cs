@@ -30,7 +30,18 @@ namespace WelneRel.Tests
 			using (var host = OpenApp("Agenda"))
 			{
 				Assert.IsType<AgendaFragment>(host.Fragment);
-				Assert.Contains("VisitTheGearStore", host.Describe());
+				Assert.Contains("fragment: AgendaFragment\n    label: VisitTheGearStore", host.Describe());
+				// HIDE moves the recommended card on to the second task; each row shows its own task.
+				host.Tap("HIDE");
+				host.RunUntil(() => host.Describe().Contains("fragment: AgendaFragment\n    label: TrainAtTheWorkout"));
+				Assert.Contains("row: <EmptyCheck>\n      label: VisitTheGearStore", host.Describe());
+				Assert.Contains("row: <EmptyCheck>\n      label: TrainAtTheWorkout", host.Describe());
+				// The workout is still locked for a new player.
+				host.Tap("EmptyCheck #2");
+				host.RunUntil(() => host.Popup is OkayPopUp);
+				Assert.Contains("This is not unlocked yet.", host.Describe());
+				host.Tap("OKAY");
+				host.RunUntil(() => host.Popup == null);
 				host.Tap("Home");
 				host.RunUntil(() => host.Page is MainPage && host.Popup is PhoneView);
 			}

@@ -156,6 +156,17 @@ namespace WelneRel.Tests
 			Assert.Single(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("Player.System.PR.Event.Events").Elements));
 			Assert.Contains("An event is already scheduled.", host.Describe());
 			Assert.IsType<MainPage>(host.Page);
+
+			// The scheduled event's row counts down; its speed-up takes 5 minutes off the event.
+			host.Tap("OKAY");
+			host.RunUntil(() => host.Popup == null);
+			host.Tap("Back");
+			host.RunUntil(() => host.Fragment is PublicRelationsFragment && host.Describe().Contains("RADIOINTERVIEW"));
+			host.Tap("SpeedUps");
+			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("PREVENTQUEUE"));
+			host.Tap("USE");
+			host.RunUntil(() => host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt() == 0 && host.Describe().Contains("label: 4:"));
+			Assert.InRange(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("Player.Queues.PREventQueue").TimeRemaining.TotalMinutes), 4, 5);
 		}
 
 		[Fact]

@@ -125,11 +125,6 @@ namespace WelneRel.Forms.Views
 			return ((IMarkupExtension<double>)new Xaml.ScaleExtension { Value = value }).ProvideValue (null);
 		}
 
-		static Thickness ScaleThickness (Thickness value)
-		{
-			return ((IMarkupExtension<Thickness>)new Xaml.ScaleThicknessExtension { Value = value }).ProvideValue (null);
-		}
-
 		static GridLength ScaleGridLength (GridLength value)
 		{
 			return ((IMarkupExtension<GridLength>)new Xaml.ScaleGridLengthExtension { Value = value }).ProvideValue (null);

@@ -16,6 +16,7 @@ namespace WelneRel.Forms.Views
             var sponsorship = new SafeObservableCollection<ElementViewModel> { ServiceContainer.Resolve<GameViewModel>().Resolver.Lookup<ElementViewModel>("Player.System.PR.Sponsorship") };
             _sponsorship.ItemTemplate = new StatusTemplateSelector { Target = sponsorship };
             _sponsorship.ItemsSource = sponsorship;
+            _events.Resources["Running"] = new DataTemplate(LoadEventQueueTemplate);
         }
 
         void OnDetailsClicked(object sender, System.EventArgs e)
