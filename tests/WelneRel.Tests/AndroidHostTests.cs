@@ -15,7 +15,7 @@ namespace WelneRel.Tests
 			using var host = FormsHost.FinishedPlayer("Phone", h => h.Popup is PhoneView);
 			host.Tap("Rankings");
 			host.RunUntil(() => host.Fragment is RankingsFragment);
-			host.Tap("FRIENDSTEXTONLY");
+			host.Tap("FRIENDS");
 			Assert.EndsWith("== Alert: To Be Implemented\n  label: Love the enthusiasm, but we haven't programmed this feature yet.\n  button: Cancel", host.Describe());
 			Assert.False(host.Launcher.Tap("GLOBAL"));
 

@@ -60,14 +60,14 @@ namespace WelneRel.Tests
 
 			host.Tap("UPGRADE");
 			host.RunUntil(() => host.Popup is GearUpgradeItemView && host.Describe().Contains("label: 8"));
-			host.Tap("UPGRADEITEM");
+			host.Tap("UPGRADE ITEM");
 			host.RunUntil(() => host.Popup == null);
 			Assert.Equal(8, host.Value(Sneakers + ".Benefits.Swagger").ToInt());
 			Assert.Equal(0, host.Value("Player.Resources.Threads").ToInt());
 
 			host.Tap("FLIP");
 			host.RunUntil(() => host.Popup is GearFlipItemView);
-			host.Tap("FLIPITEM");
+			host.Tap("FLIP ITEM");
 			host.RunUntil(() => host.Popup == null && !host.Describe().Contains("SNEAKERS"));
 			Assert.Equal(10, host.Value("Player.Resources.Threads").ToInt());
 		}
@@ -106,10 +106,10 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is GearView);
 			var gear = host.Fragment;
 			host.Tap("BizTeam");
-			host.RunUntil(() => host.Describe().Contains("VIEWMYCLOSET"));
+			host.RunUntil(() => host.Describe().Contains("VIEW MY CLOSET"));
 			Assert.Contains("STYLIST", host.Describe());
-			host.Tap("VIEWMYCLOSET");
-			host.RunUntil(() => host.Fragment is GearView && host.Fragment != gear && !host.Describe().Contains("VIEWMYCLOSET"));
+			host.Tap("VIEW MY CLOSET");
+			host.RunUntil(() => host.Fragment is GearView && host.Fragment != gear && !host.Describe().Contains("VIEW MY CLOSET"));
 		}
 
 		[Fact]
@@ -120,7 +120,7 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Popup is ShopView && host.Describe().Contains("JUICEPACK"));
 			host.Tap("BUY $4.99");
 			Assert.Equal(10, host.Value("Player.Resources.Juice").ToInt());
-			host.Tap("SEEMORE");
+			host.Tap("SEE MORE");
 			host.RunUntil(() => host.Popup is ShopItemDetailView && host.Describe().Contains("label: 50"));
 		}
 	}

@@ -49,7 +49,7 @@ namespace WelneRel.Tests
 			var screen = host.Describe();
 			Assert.Contains("500", screen);
 			Assert.Contains("Salary", screen);
-			host.Tap("USE");
+			host.Tap("GET 5");
 			host.RunUntil(() => host.Value("Player.Resources.CheckingAccount").ToInt() == 10500);
 			host.Tap("Back");
 			host.RunUntil(() => host.Page is MainPage && host.Popup is PhoneView);
@@ -79,7 +79,7 @@ namespace WelneRel.Tests
 		public void DealsHiresAStylistAndSignsATeam()
 		{
 			using var host = OpenApp("Deals");
-			Assert.Contains("NOCURRENTCONTRACTS", host.Describe());
+			Assert.Contains("NO CURRENT CONTRACTS", host.Describe());
 			host.Tap("EmptyEllipse");
 			host.RunUntil(() => host.Fragment is BizTeamPositionFragment && host.Describe().Contains("Stella"));
 			host.Tap("HIRE");
@@ -91,7 +91,7 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is TeamsFragment && host.Describe().Contains("Titans"));
 			host.Tap("Titans");
 			host.RunUntil(() => host.Fragment is TeamFragment);
-			host.Tap("VIEWCONTRACTS");
+			host.Tap("VIEW CONTRACTS");
 			host.RunUntil(() => host.Fragment is ContractFragment && host.Describe().Contains("1000"));
 			host.Tap("SIGN");
 			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("Titans"));

@@ -22,12 +22,12 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is PlacesFragment);
 			host.Tap("Workout");
 			host.RunUntil(() => host.Fragment is WorkoutFragment);
-			Assert.Contains("NOEXERCISES", host.Describe());
+			Assert.Contains("NO EXERCISES", host.Describe());
 
 			// The workout's business-team member is the personal trainer, who lists the exercises.
 			host.Tap("BizTeam");
-			host.RunUntil(() => host.Describe().Contains("VIEWEXERCISES"));
-			host.Tap("VIEWEXERCISES");
+			host.RunUntil(() => host.Describe().Contains("VIEW EXERCISES"));
+			host.Tap("VIEW EXERCISES");
 			host.RunUntil(() => host.Fragment is ExerciseListFragment && host.Describe().Contains("PUSHUPS"));
 			Assert.DoesNotContain("BOXJUMPS", host.Describe());
 			host.Tap("START");
@@ -69,7 +69,7 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("LAYUPS"));
 			host.Tap("LAYUPS");
 			host.RunUntil(() => host.Fragment is DrillFragment);
-			host.Tap("STARTPRACTICE");
+			host.Tap("START PRACTICE");
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment);
 			Assert.Equal("Layups", host.Value("DalvaVan.Player.System.Practice.CurrentPracticeId"));
 			Assert.True(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("Player.Queues.PracticeQueue").IsRunning));
@@ -83,7 +83,7 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("FREETHROWS"));
 			host.Tap("FREETHROWS");
 			host.RunUntil(() => host.Fragment is DrillFragment);
-			host.Tap("STARTPRACTICE");
+			host.Tap("START PRACTICE");
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment);
 			host.Tap("SpeedUp");
 			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("USE"));
@@ -103,7 +103,7 @@ namespace WelneRel.Tests
 			host.Tap("Health");
 			host.RunUntil(() => host.Fragment is HealthFragment);
 			Assert.Contains("50/100", host.Describe());
-			host.Tap("HEALPHYSICAL");
+			host.Tap("HEAL PHYSICAL");
 			host.RunUntil(() => host.Describe().Contains("100/100"));
 			Assert.Equal(7, host.Value("Player.Resources.Juice").ToInt());
 		}
@@ -142,11 +142,12 @@ namespace WelneRel.Tests
 			// The Active sponsorship's template names the sponsor; its details button opens the deal.
 			Assert.Contains("label: LocalGym", screen);
 			host.Tap("RequirementsDETAILS");
-			host.RunUntil(() => host.Describe().Contains("LOCALGYMDEAL"));
+			host.RunUntil(() => host.Describe().Contains("LOCAL GYM DEAL"));
+			Assert.Contains("Your local gym sponsors you while the deal lasts.", host.Describe());
 			// An instant event, then a scheduled one, which is listed; the third finds the PR queue full.
 			foreach (var start in new[] { "INSTANT", "SCHEDULE", "SCHEDULE" })
 			{
-				host.Tap("SCHEDULEANEVENTS");
+				host.Tap("SCHEDULE AN EVENT");
 				host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("RADIOINTERVIEW"));
 				host.Tap(start);
 				host.RunUntil(() => host.Fragment is PublicRelationsFragment || host.Popup is OkayPopUp);
