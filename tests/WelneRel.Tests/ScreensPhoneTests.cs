@@ -30,12 +30,12 @@ namespace WelneRel.Tests
 			using (var host = OpenApp("Agenda"))
 			{
 				Assert.IsType<AgendaFragment>(host.Fragment);
-				Assert.Contains("fragment: AgendaFragment\n    label: VisitTheGearStore", host.Describe());
+				Assert.Contains("fragment: AgendaFragment\n    label: Visit the gear store", host.Describe());
 				// HIDE moves the recommended card on to the second task; each row shows its own task.
 				host.Tap("HIDE");
-				host.RunUntil(() => host.Describe().Contains("fragment: AgendaFragment\n    label: TrainAtTheWorkout"));
-				Assert.Contains("row: <EmptyCheck>\n      label: VisitTheGearStore", host.Describe());
-				Assert.Contains("row: <EmptyCheck>\n      label: TrainAtTheWorkout", host.Describe());
+				host.RunUntil(() => host.Describe().Contains("fragment: AgendaFragment\n    label: Train at the workout"));
+				Assert.Contains("row: <EmptyCheck>\n      label: Visit the gear store", host.Describe());
+				Assert.Contains("row: <EmptyCheck>\n      label: Train at the workout", host.Describe());
 				// The workout is still locked for a new player.
 				host.Tap("EmptyCheck #2");
 				host.RunUntil(() => host.Popup is OkayPopUp);
