@@ -1,5 +1,7 @@
 // Stand-in for Xamarin.Forms.Platform.Android (XF 5), written for this project: Forms.Init and ExportRendererAttribute.
 using System;
+using System.Collections;
+using System.Reflection;
 using Android.Content;
 using Android.OS;
 using Xamarin.Forms.Internals;
@@ -23,6 +25,9 @@ namespace Xamarin.Forms
 			Context = activity;
 			if (IsInitialized) {
 				(Ticker.Default as AndroidTicker)?.Restart ();
+				// A new process starts Forms' static layout batching afresh: a relayout an ended run left queued would keep it waiting.
+				typeof (Layout).GetField ("s_relayoutInProgress", BindingFlags.Static | BindingFlags.NonPublic).SetValue (null, false);
+				((IList) typeof (Layout).GetField ("s_resolutionList", BindingFlags.Static | BindingFlags.NonPublic).GetValue (null)).Clear ();
 				return;
 			}
 			if (Looper.MainLooper.Thread == null)
