@@ -44,6 +44,14 @@ namespace WelneRel.GameServer
 
         public Player Create(string password)
         {
+            // The sender of Game.json's welcome mail, with no password, so nobody signs in as it. It joins with the first
+            // player: a game made before a client in the same process registers its services would register the defaults.
+            _players.GetOrAdd("scout", username =>
+            {
+                var scout = new Player { Username = username, Game = NewGame(username) };
+                scout.Game.Resolver.Lookup<ElementViewModel>("Player.Properties.Name").Value = "Scout";
+                return scout;
+            });
             var player = new Player { Username = "player" + Guid.NewGuid().ToString("N").Substring(0, 10), Password = password };
             player.Game = NewGame(player.Username);
             _players[player.Username] = player;

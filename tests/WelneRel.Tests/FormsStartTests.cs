@@ -105,13 +105,20 @@ namespace WelneRel.Tests
 		[Fact]
 		public void LogoutPopupTakesASavedPlayerBackIn()
 		{
+			// Raised over a phone app, a modal page: the new main page leaves no modal behind.
 			using var host = FormsHost.OnPlaces();
 			var page = host.Page;
+			host.Tap("Phone");
+			host.RunUntil(() => host.Popup is PhoneView);
+			host.Tap("Mailer");
+			host.RunUntil(() => host.Fragment is MailerFragment);
 			// A failed request without a reason for the player, as the server client publishes it.
 			host.Invoke(() => host.Game.Messenger.Publish(new ErrorMessage { Reason = new Reason("The connection was lost.") }));
 			host.RunUntil(() => host.Popup is LogoutPopUp);
 			host.Tap("Okay");
 			host.RunUntil(() => host.Page is MainPage && host.Page != page && host.Fragment is PlacesFragment);
+			Assert.Empty(host.Invoke(() => Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack));
+			Assert.Null(host.Popup);
 		}
 	}
 }

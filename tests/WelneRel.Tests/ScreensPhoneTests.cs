@@ -132,14 +132,9 @@ namespace WelneRel.Tests
 			Assert.Equal("scout", host.Value(sent.Path + ".UserID"));
 			Assert.Equal("Glad to be here.", host.Value(sent.Path + ".Message"));
 
-			// The sender opens his stats once he is a player the server knows.
-			host.RunOnServer("NBALife.Player.Properties.MessageList.Welcome.UserID.Set", ("_Value", host.Invoke(() => host.Game.State.Username)));
-			host.Restart();
-			host.RunUntil(() => host.Popup is PhoneView);
-			host.Tap("Mailer");
-			host.RunUntil(() => host.Fragment is MailerFragment);
+			// The welcome's sender is a player the server knows: his stats open from the inbox.
 			host.Tap("Scout");
-			host.RunUntil(() => host.Fragment is PlayerFragmentView && host.Describe().Contains("ANN"));
+			host.RunUntil(() => host.Fragment is PlayerFragmentView && host.Describe().Contains("SCOUT"));
 		}
 
 		[Fact]

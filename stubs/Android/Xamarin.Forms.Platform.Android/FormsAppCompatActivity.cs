@@ -28,11 +28,19 @@ namespace Xamarin.Forms.Platform.Android
 			_application = application ?? throw new System.ArgumentNullException (nameof (application));
 			XApplication.SetCurrentApplication (application);
 			// What the app shows gets a renderer (is platform-enabled: a page's alerts wait until then, a view measures itself).
-			application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof (XApplication.MainPage) && application.MainPage != null) ShowAll (application.MainPage); };
+			application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof (XApplication.MainPage) && application.MainPage != null) { DropModals (); ShowAll (application.MainPage); } };
 			application.DescendantAdded += (sender, e) => Show (e.Element);
 			application.ModalPushed += (sender, e) => ShowAll (e.Modal);
 			if (application.MainPage != null)
 				ShowAll (application.MainPage);
+		}
+
+		/// <summary>As on Android, a new main page gets a new platform, and the old page's modal pages go with the old one.</summary>
+		void DropModals ()
+		{
+			// Without a platform's navigation, the application's navigation keeps the modal stack in the list it lists.
+			if (_application.MainPage.Navigation.ModalStack is IList<Page> modals)
+				modals.Clear ();
 		}
 
 		void ShowAll (Element element)
