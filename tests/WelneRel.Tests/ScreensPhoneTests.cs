@@ -111,6 +111,32 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void DealsContractRunsOutAndIsRenegotiated()
+		{
+			using var host = FormsHost.OnPlaces("MELTANIALife.NBALife.UI.Systems.LockerRoom.TeamSelection.Teams.Titans.Sign");
+			host.Tap("Phone");
+			host.RunUntil(() => host.Popup is PhoneView);
+			host.Tap("Deals");
+			host.RunUntil(() => host.Fragment is DealsFragment && host.Describe().Contains("EXPIRES IN 9:"));
+			host.Tap("Titans");
+			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("label: 9:"));
+			// The 10-minute term loses 5 minutes to the owned speed-up and 5 to one bought for juice;
+			// the speed-up page closes when nothing is left.
+			host.Tap("SpeedUps");
+			host.RunUntil(() => host.Fragment is DealsSpeedUpFragment && host.Describe().Contains("TEAM CONTRACT"));
+			host.Tap("USE");
+			host.RunUntil(() => host.Describe().Contains("label: 4:"));
+			host.Tap("2");
+			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("EXPIRED"));
+			Assert.Equal("Inactive", host.Value("Player.System.Salary.TeamContractStatus"));
+			host.Tap("RENEGOTIATE");
+			host.RunUntil(() => host.Fragment is ContractFragment);
+			host.Tap("SIGN");
+			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("EXPIRES IN 9:"));
+			Assert.Equal("Active", host.Value("Player.System.Salary.TeamContractStatus"));
+		}
+
+		[Fact]
 		public void MailerReplyIsSent()
 		{
 			using var host = OpenApp("Mailer");
