@@ -63,7 +63,7 @@ namespace WelneRel.Tests
 			host.Tap("CrewIcon");
 			host.RunUntil(() => host.Popup is CrewView);
 			host.Tap("DONATIONS");
-			host.RunUntil(() => host.Describe().Contains("CREWCASH"));
+			host.RunUntil(() => host.Describe().Contains("CREW CASH"));
 			host.Tap("10");
 			host.RunUntil(() => host.Value("Player.Resources.CrewResource").ToInt() == 10);
 			Assert.Equal(10, host.Value("MELTANIALife.Player.Properties.MyCrew.XP").ToInt());
@@ -86,13 +86,13 @@ namespace WelneRel.Tests
 			host.Tap("PackIcon");
 			host.RunUntil(() => host.Popup is BackpackView);
 			host.Tap("IconBOXES");
-			host.RunUntil(() => host.Describe().Contains("SHOEBOX"));
+			host.RunUntil(() => host.Describe().Contains("SHOE BOX"));
 			host.Tap("OPEN");
 			host.RunUntil(() => host.Popup is UseBoxView);
 			Assert.Equal(0, host.Value("Player.GameItems.Boxes.ShoeBox").ToInt());
 			Assert.Equal(600, host.Value("Player.Resources.CheckingAccount").ToInt());
 			Assert.Contains("x100", host.Describe());
-			host.RunUntil(() => !host.Describe().Contains("SHOEBOX"));
+			host.RunUntil(() => !host.Describe().Contains("SHOE BOX"));
 		}
 	}
 }

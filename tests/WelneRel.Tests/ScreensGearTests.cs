@@ -117,7 +117,7 @@ namespace WelneRel.Tests
 		{
 			using var host = FormsHost.OnPlaces();
 			host.Tap("Purchase");
-			host.RunUntil(() => host.Popup is ShopView && host.Describe().Contains("JUICEPACK"));
+			host.RunUntil(() => host.Popup is ShopView && host.Describe().Contains("JUICE PACK"));
 			host.Tap("BUY $4.99");
 			Assert.Equal(10, host.Value("Player.Resources.Juice").ToInt());
 			host.Tap("SEE MORE");

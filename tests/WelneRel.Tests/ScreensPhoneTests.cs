@@ -82,7 +82,7 @@ namespace WelneRel.Tests
 			using var host = OpenApp("Chatter");
 			// The coach's offer of a speed-up: Yes takes it and the answered message goes.
 			host.Tap("YES");
-			host.RunUntil(() => !host.Describe().Contains("FreeSpeedUp"));
+			host.RunUntil(() => !host.Describe().Contains("Want a free speed-up?"));
 			Assert.Equal(2, host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt());
 		}
 

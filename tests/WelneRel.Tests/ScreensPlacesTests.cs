@@ -28,8 +28,8 @@ namespace WelneRel.Tests
 			host.Tap("BizTeam");
 			host.RunUntil(() => host.Describe().Contains("VIEW EXERCISES"));
 			host.Tap("VIEW EXERCISES");
-			host.RunUntil(() => host.Fragment is ExerciseListFragment && host.Describe().Contains("PUSHUPS"));
-			Assert.DoesNotContain("BOXJUMPS", host.Describe());
+			host.RunUntil(() => host.Fragment is ExerciseListFragment && host.Describe().Contains("PUSH-UPS"));
+			Assert.DoesNotContain("BOX JUMPS", host.Describe());
 			host.Tap("START");
 			host.RunUntil(() => "Running".Equals(host.Value("NBALife.Player.System.Workout.Slots.Slot1.Status")));
 			Assert.True(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("MELTANIALife.Player.Queues.WorkoutQueue").IsRunning));
@@ -80,8 +80,8 @@ namespace WelneRel.Tests
 		{
 			using var host = FormsHost.OnPlaces();
 			host.Tap("Practice");
-			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("FREETHROWS"));
-			host.Tap("FREETHROWS");
+			host.RunUntil(() => host.Fragment is PracticeSystemFragment && host.Describe().Contains("FREE THROWS"));
+			host.Tap("FREE THROWS");
 			host.RunUntil(() => host.Fragment is DrillFragment);
 			host.Tap("START PRACTICE");
 			host.RunUntil(() => host.Fragment is PracticeSystemFragment);
@@ -140,7 +140,7 @@ namespace WelneRel.Tests
 			Assert.Contains("label: 10/10", screen);
 			Assert.Contains("label: 100", screen);
 			// The Active sponsorship's template names the sponsor; its details button opens the deal.
-			Assert.Contains("label: LocalGym", screen);
+			Assert.Contains("label: Local gym", screen);
 			host.Tap("RequirementsDETAILS");
 			host.RunUntil(() => host.Describe().Contains("LOCAL GYM DEAL"));
 			Assert.Contains("Your local gym sponsors you while the deal lasts.", host.Describe());
@@ -148,7 +148,7 @@ namespace WelneRel.Tests
 			foreach (var start in new[] { "INSTANT", "SCHEDULE", "SCHEDULE" })
 			{
 				host.Tap("SCHEDULE AN EVENT");
-				host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("RADIOINTERVIEW"));
+				host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("RADIO INTERVIEW"));
 				host.Tap(start);
 				host.RunUntil(() => host.Fragment is PublicRelationsFragment || host.Popup is OkayPopUp);
 			}
@@ -162,9 +162,9 @@ namespace WelneRel.Tests
 			host.Tap("OKAY");
 			host.RunUntil(() => host.Popup == null);
 			host.Tap("Back");
-			host.RunUntil(() => host.Fragment is PublicRelationsFragment && host.Describe().Contains("RADIOINTERVIEW"));
+			host.RunUntil(() => host.Fragment is PublicRelationsFragment && host.Describe().Contains("RADIO INTERVIEW"));
 			host.Tap("SpeedUps");
-			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("PREVENTQUEUE"));
+			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("PR EVENT"));
 			host.Tap("USE");
 			host.RunUntil(() => host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt() == 0 && host.Describe().Contains("label: 4:"));
 			Assert.InRange(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("Player.Queues.PREventQueue").TimeRemaining.TotalMinutes), 4, 5);
