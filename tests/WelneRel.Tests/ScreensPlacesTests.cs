@@ -126,25 +126,27 @@ namespace WelneRel.Tests
 			Assert.Contains("KITCHEN", host.Describe());
 		}
 
-		[Fact]
-		public void PublicRelationsShowsTheFansAndTheSponsorshipAndSchedulesEventsUntilItsQueueIsFull()
+		/// <summary>A level 5 player who unlocked PR, on the PR screen.</summary>
+		static FormsHost OpenPublicRelations()
 		{
-			using var host = new FormsHost();
+			var host = new FormsHost();
 			host.RunUntil(() => host.Page is DraftDayPage);
 			host.RunOnServer("MELTANIALife.Player.Properties.XP.Set", ("_Value", 400));
 			host.FinishPlayer("Places", "NBALife.Player.System.PR.Unlock");
 			host.RunUntil(() => host.Fragment is PlacesFragment);
 			host.Tap("PR");
-			host.RunUntil(() => host.Fragment is PublicRelationsFragment);
+			host.RunUntil(() => host.Fragment is PublicRelationsFragment && host.Describe().Contains("REQUEST NOW"));
+			return host;
+		}
+
+		[Fact]
+		public void PublicRelationsSchedulesEventsThatRunInTurnAndEndInCollect()
+		{
+			using var host = OpenPublicRelations();
 			var screen = host.Describe();
 			Assert.Contains("label: 10/10", screen);
 			Assert.Contains("label: 100", screen);
-			// The Active sponsorship's template names the sponsor; its details button opens the deal.
-			Assert.Contains("label: LocalGym", screen);
-			host.Tap("RequirementsDETAILS");
-			host.RunUntil(() => host.Describe().Contains("LOCAL GYM DEAL"));
-			Assert.Contains("Your local gym sponsors you while the deal lasts.", host.Describe());
-			// An instant event, then a scheduled one, which is listed; the third finds the PR queue full.
+			// An instant event, then a scheduled one, which is listed; the same event again is refused.
 			foreach (var start in new[] { "INSTANT", "SCHEDULE", "SCHEDULE" })
 			{
 				host.Tap("SCHEDULE AN EVENT");
@@ -158,16 +160,68 @@ namespace WelneRel.Tests
 			Assert.Contains("An event is already scheduled.", host.Describe());
 			Assert.IsType<MainPage>(host.Page);
 
-			// The scheduled event's row counts down; its speed-up takes 5 minutes off the event.
+			// PR opened again lists the running event; its speed-up takes 5 minutes off the event.
 			host.Tap("OKAY");
 			host.RunUntil(() => host.Popup == null);
-			host.Tap("Back");
+			host.Tap("Places");
+			host.RunUntil(() => host.Fragment is PlacesFragment);
+			host.Tap("PR");
 			host.RunUntil(() => host.Fragment is PublicRelationsFragment && host.Describe().Contains("RADIOINTERVIEW"));
 			host.Tap("SpeedUps");
 			host.RunUntil(() => host.Popup is SpeedUpPopup && host.Describe().Contains("PREVENTQUEUE"));
 			host.Tap("USE");
 			host.RunUntil(() => host.Value("GameItems.SpeedUps.SpeedUp5Min").ToInt() == 0 && host.Describe().Contains("label: 4:"));
 			Assert.InRange(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("Player.Queues.PREventQueue").TimeRemaining.TotalMinutes), 4, 5);
+
+			// Another event waits its turn; at the first one's end it runs, and the first is collected for its fans.
+			host.Tap("CloseIcon");
+			host.RunUntil(() => host.Popup == null);
+			host.Tap("SCHEDULE AN EVENT");
+			host.RunUntil(() => host.Fragment is PublicRelationsDealsFragment && host.Describe().Contains("AUTOGRAPHSIGNING"));
+			host.Tap("SCHEDULE #2");
+			host.RunUntil(() => host.Fragment is PublicRelationsFragment && host.Describe().Contains("label: Waiting"));
+			host.Invoke(() => host.Game.Update(host.Game.Time.AddMinutes(5)));
+			host.RunUntil(() => host.Describe().Contains("COLLECT") && !host.Describe().Contains("label: Waiting"));
+			host.Tap("COLLECT");
+			host.RunUntil(() => host.Value("Player.System.PR.Casual").ToInt() == 200);
+			Assert.Equal("Running", host.Value("Player.System.PR.Event.Events.AutographSigning.Status"));
+			Assert.Single(host.Invoke(() => host.Game.Resolver.Lookup<ElementViewModel>("Player.System.PR.Event.Events").Elements));
+		}
+
+		[Fact]
+		public void PublicRelationsSponsorshipIsRequestedAcceptedPaysItsCheckAndIsClosedWhenItExpires()
+		{
+			using var host = OpenPublicRelations();
+			void Later(int minutes) => host.Invoke(() => host.Game.Update(host.Game.Time.AddMinutes(minutes)));
+
+			// REQUEST NOW spends the offer's juice; the offer names its check and term until it expires.
+			host.Tap("Instant");
+			host.RunUntil(() => host.Describe().Contains("ACCEPT"));
+			var screen = host.Describe();
+			Assert.Contains("label: LOCAL GYM DEAL", screen);
+			Assert.Contains("label: Check amount: $500", screen);
+			Assert.Contains("label: Contract term: 10:00", screen);
+			Assert.Contains("label: OFFER EXPIRES IN ", screen);
+			Assert.Equal(8, host.Value("Player.Resources.Juice").ToInt());
+			host.Tap("RequirementsDETAILS");
+			host.RunUntil(() => host.Describe().Contains("Your local gym sponsors you while the deal lasts."));
+
+			// The accepted deal's check is paid after its processing time; at the term's end it expires.
+			host.Tap("ACCEPT");
+			host.RunUntil(() => host.Describe().Contains("CONTRACT EXPIRES IN 9:"));
+			Later(5);
+			host.RunUntil(() => host.Value("Player.Resources.CheckingAccount").ToInt() == 1000);
+			Later(5);
+			host.RunUntil(() => host.Describe().Contains("label: CONTRACT EXPIRED"));
+			host.Tap("CloseIcon");
+			host.RunUntil(() => host.Describe().Contains("label: NO OFFERS"));
+
+			// The next offer comes by its timer and goes when not accepted in time.
+			Later(10);
+			host.RunUntil(() => host.Describe().Contains("ACCEPT"));
+			Later(5);
+			host.RunUntil(() => host.Describe().Contains("label: NO OFFERS"));
+			Assert.True(host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("Player.Queues.PRSponsorshipNextQueue").IsRunning));
 		}
 
 		[Fact]

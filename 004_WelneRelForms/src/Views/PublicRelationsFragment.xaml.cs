@@ -14,9 +14,18 @@ namespace WelneRel.Forms.Views
             // Builds the XAML tree; named fields such as _details stay null until this runs.
             this.InitializeComponent();
             var sponsorship = new SafeObservableCollection<ElementViewModel> { ServiceContainer.Resolve<GameViewModel>().Resolver.Lookup<ElementViewModel>("Player.System.PR.Sponsorship") };
+            var parents = new object[] { _sponsorship, this };
+            _sponsorship.Resources["Inactive"] = new DataTemplate(CreateNoOffersView);
+            _sponsorship.Resources["Available"] = new DataTemplate(new pu { parentValues = parents }.LoadDataTemplate);
+            _sponsorship.Resources["Active"] = new DataTemplate(new pv { parentValues = parents }.LoadDataTemplate);
+            _sponsorship.Resources["Expired"] = new DataTemplate(new SponsorshipExpiredTemplate().LoadDataTemplate);
             _sponsorship.ItemTemplate = new StatusTemplateSelector { Target = sponsorship };
             _sponsorship.ItemsSource = sponsorship;
             _events.Resources["Running"] = new DataTemplate(LoadEventQueueTemplate);
+            _events.Resources["Collect"] = new DataTemplate(new CollectItemTemplate(this).LoadDataTemplate);
+            _events.Resources["Waiting"] = new DataTemplate(CreateWaitingRunView);
+            // The list built its rows in InitializeComponent, before its templates were here.
+            _events.Refresh();
         }
 
         void OnDetailsClicked(object sender, System.EventArgs e)
