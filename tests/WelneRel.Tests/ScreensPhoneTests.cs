@@ -94,9 +94,28 @@ namespace WelneRel.Tests
 			host.Tap("EmptyEllipse");
 			host.RunUntil(() => host.Fragment is BizTeamPositionFragment && host.Describe().Contains("Stella"));
 			host.Tap("HIRE");
-			host.RunUntil(() => host.Fragment is DealsFragment && host.Describe().Contains("Stella"));
+			host.RunUntil(() => host.Fragment is DealsFragment && host.Describe().Contains("Stella Streetwear EXPIRES IN 6d 23h"));
 			Assert.Equal("Stella", host.Value("Player.BizTeam.Stylist.Current"));
 			Assert.Equal(400, host.Value("Player.Resources.CheckingAccount").ToInt());
+			// Her term runs on her position's queue: she is its current contact, no longer for hire.
+			host.Tap("Stella");
+			host.RunUntil(() => host.Fragment is BizTeamPositionFragment && host.Describe().Contains("EXPIRES IN 6d 23h"));
+			Assert.DoesNotContain("For hire", host.Describe());
+			host.Tap("SpeedUps");
+			host.RunUntil(() => host.Fragment is DealsSpeedUpFragment && host.Describe().Contains("STYLIST CONTRACT"));
+			host.Tap("USE");
+			host.RunUntil(() => host.Invoke(() => host.Game.Resolver.Lookup<QueueViewModel>("Player.Queues.StylistContractQueue").TimeRemaining) < System.TimeSpan.FromDays(7) - System.TimeSpan.FromMinutes(5));
+			host.Tap("Back");
+			host.RunUntil(() => host.Fragment is BizTeamPositionFragment);
+			host.Tap("Back");
+			host.RunUntil(() => host.Fragment is DealsFragment);
+			host.Tap("EmptyEllipse");
+			host.RunUntil(() => host.Fragment is BizTeamPositionFragment && host.Describe().Contains("Penny"));
+			Assert.DoesNotContain("Current", host.Describe());
+			host.Tap("Back");
+			host.RunUntil(() => host.Fragment is DealsFragment);
+			host.Invoke(() => host.Game.Update(host.Game.Time.AddDays(7)));
+			host.RunUntil(() => host.Describe().Contains("Stella Streetwear CONTRACT EXPIRED: YOU CAN REPLACE THEM"));
 
 			host.Tap("SIGN");
 			host.RunUntil(() => host.Fragment is TeamsFragment && host.Describe().Contains("Titans"));
@@ -129,6 +148,22 @@ namespace WelneRel.Tests
 			host.Tap("2");
 			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("EXPIRED"));
 			Assert.Equal("Inactive", host.Value("Player.System.Salary.TeamContractStatus"));
+			// Another team's contract replaces it, and the Deals list left open counts its term down.
+			host.Tap("CHANGE TEAMS");
+			host.RunUntil(() => host.Fragment is TeamsFragment);
+			host.Tap("Comets");
+			host.RunUntil(() => host.Fragment is TeamFragment);
+			host.Tap("VIEW CONTRACTS");
+			host.RunUntil(() => host.Fragment is ContractFragment && host.Describe().Contains("800"));
+			host.Tap("SIGN");
+			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("EXPIRES IN 9:"));
+			for (var i = 0; i < 5; i++)
+				host.Tap("Back");
+			host.RunUntil(() => host.Fragment is DealsFragment && host.Describe().Contains("Comets EXPIRES IN 9:"));
+
+			host.Invoke(() => host.Game.Update(host.Game.Time.AddMinutes(10)));
+			host.Tap("Comets");
+			host.RunUntil(() => host.Fragment is ContractDetailsFragment && host.Describe().Contains("EXPIRED"));
 			host.Tap("RENEGOTIATE");
 			host.RunUntil(() => host.Fragment is ContractFragment);
 			host.Tap("SIGN");

@@ -129,6 +129,8 @@ namespace WelneRel.Forms.Views
 			expiresTime.Path = "TimeRemaining";
 			expiresTime.StringFormat = Localize("Expires", true);
 			expiresTime.Id = "Player.System.Salary.TeamContractIdLink.Value.ContractTime";
+			// Signing another team replaces the contract, so its term is looked up again then.
+			expiresTime.Trigger = "MELTANIALife.Player.System.Salary.Contracts.Elements";
 			expiresLabel.SetBinding(Label.TextProperty, Bind(expiresTime, Label.TextProperty, expiresLabel, contractInfo, contractGrid, contractButton, header, dealsList, body, this));
 			expiresLabel.TextColor = (Color)Resource("DarkGrayText", Label.TextColorProperty, expiresLabel, contractInfo, contractGrid, contractButton, header, dealsList, body, this);
 			expiresLabel.SetValue(Label.FontSizeProperty, Scale(10));
