@@ -116,6 +116,15 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Fragment is DealsFragment);
 			host.Invoke(() => host.Game.Update(host.Game.Time.AddDays(7)));
 			host.RunUntil(() => host.Describe().Contains("Stella Streetwear CONTRACT EXPIRED: YOU CAN REPLACE THEM"));
+			// Fired, she is listed for hire again on the page left open, and the row is empty.
+			host.Tap("Stella");
+			host.RunUntil(() => host.Fragment is BizTeamPositionFragment && host.Describe().Contains("FIRE"));
+			host.Tap("FIRE");
+			host.Tap("Yes");
+			host.RunUntil(() => host.Describe().Contains("For hire"));
+			Assert.DoesNotContain("Current", host.Describe());
+			host.Tap("Back");
+			host.RunUntil(() => host.Fragment is DealsFragment && host.Describe().Contains("EMPTY"));
 
 			host.Tap("SIGN");
 			host.RunUntil(() => host.Fragment is TeamsFragment && host.Describe().Contains("Titans"));
