@@ -11,6 +11,12 @@ namespace BraneVel.MediationSDK.Logger
 		private string p1;
 		private int p2;
 
+		public LorvoDorLogger.LorvoDorTag P0 { get { return this.p0; } }
+
+		public string P1 { get { return this.p1; } }
+
+		public int P2 { get { return this.p2; } }
+
 		public LogEventArgs (LorvoDorLogger.LorvoDorTag p0, string p1, int p2)
 		{
 			this.p0 = p0;

@@ -11,6 +11,8 @@ namespace BraneVel.MediationSDK.SDK
 	public class InterstitialAdLoadFailedEventArgs : EventArgs {
 		private LorvoDorError loadFailReason;
 
+		public LorvoDorError LoadFailReason { get { return this.loadFailReason; } }
+
 		public InterstitialAdLoadFailedEventArgs (LorvoDorError loadFailReason)
 		{
 			this.loadFailReason = loadFailReason;
@@ -19,6 +21,8 @@ namespace BraneVel.MediationSDK.SDK
 
 	public class  InterstitialAdShowFailedEventArgs : EventArgs {
 		private LorvoDorError adShowFailReason;
+
+		public LorvoDorError AdShowFailReason { get { return this.adShowFailReason; } }
 
 		public InterstitialAdShowFailedEventArgs (LorvoDorError adShowFailReason)
 		{

@@ -11,6 +11,8 @@ namespace BraneVel.MediationSDK.SDK
 	public class GetOfferwallCreditsFailedEventArgs : EventArgs {
 		LorvoDorError p0;
 
+		public LorvoDorError P0 { get { return this.p0; } }
+
 		public GetOfferwallCreditsFailedEventArgs (LorvoDorError p0)
 		{
 			this.p0 = p0;
@@ -23,7 +25,13 @@ namespace BraneVel.MediationSDK.SDK
 		private int p1;
 		private bool p2;
 
-		public bool Handled { get { return this.handled; } }
+		public bool Handled { get { return this.handled; } set { this.handled = value; } }
+
+		public int P0 { get { return this.p0; } }
+
+		public int P1 { get { return this.p1; } }
+
+		public bool P2 { get { return this.p2; } }
 
 		/// <summary>
 		/// handled comes first, then the three callback arguments in the order of
@@ -41,6 +49,8 @@ namespace BraneVel.MediationSDK.SDK
 	public class OfferwallAvailableEventArgs : EventArgs {
 		bool p0;
 
+		public bool P0 { get { return this.p0; } }
+
 		public OfferwallAvailableEventArgs (bool p0)
 		{
 			this.p0 = p0;
@@ -49,6 +59,8 @@ namespace BraneVel.MediationSDK.SDK
 
 	public class OfferwallShowFailedEventArgs : EventArgs {
 		LorvoDorError p0;
+
+		public LorvoDorError P0 { get { return this.p0; } }
 
 		public OfferwallShowFailedEventArgs (LorvoDorError p0)
 		{

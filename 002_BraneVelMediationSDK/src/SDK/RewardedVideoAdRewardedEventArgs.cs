@@ -10,6 +10,8 @@ namespace BraneVel.MediationSDK.SDK
 		/// </summary>
 		private Placement p0;
 
+		public Placement P0 { get { return this.p0; } }
+
 		public RewardedVideoAdRewardedEventArgs (Placement p0)
 		{
 			this.p0 = p0;

@@ -10,6 +10,8 @@ namespace BraneVel.MediationSDK.SDK
 		/// </summary>
 		private LorvoDorError p0;
 
+		public LorvoDorError P0 { get { return this.p0; } }
+
 		public RewardedVideoAdShowFailedEventArgs (LorvoDorError p0)
 		{
 			this.p0 = p0;

@@ -9,6 +9,8 @@ namespace BraneVel.MediationSDK.SDK
 		/// </summary>
 		private bool p0;
 
+		public bool P0 { get { return this.p0; } }
+
 		public RewardedVideoAvailabilityChangedEventArgs (bool p0)
 		{
 			this.p0 = p0;
