@@ -40,9 +40,8 @@ namespace WelneRel.Core.Models {
                 _assets = d;
             }
 
-            // Unlike the branch above, this line does not check for null, so a null array throws
-            // here.
-            var requiredAssets = assets.Where(a => a.Required).ToArray();
+            // When no array is given, the assets already loaded are used.
+            var requiredAssets = (assets ?? _assets.Values.ToArray()).Where(a => a.Required).ToArray();
             int count = 0;
             imageCallback?.Invoke(null, 0, requiredAssets.Length);
             // At most four required images are fetched at once; a failed fetch reports a null file
