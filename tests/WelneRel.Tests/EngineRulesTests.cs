@@ -132,6 +132,14 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public void UntypedObjectValueIsSkippedWhole()
+		{
+			var game = EngineTests.Load(@"{""Id"":""Game"",""Elements"":[{""Id"":""Note"",""Value"":{""Info"":{""A"":1}},""Elements"":[{""Id"":""Inner"",""Value"":2}]}]}");
+
+			Assert.Equal(2, Int(game, "Note.Inner.Value"));
+		}
+
+		[Fact]
 		public async Task InheritsMergesAncestor()
 		{
 			var game = EngineTests.Load(Def);

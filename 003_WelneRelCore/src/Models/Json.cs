@@ -49,6 +49,7 @@ namespace WelneRel.Core.Models
 						break;
 
 					case JsonToken.StartObject:
+						var depth = reader.Depth;
 						// A typed value is recognised only when "$type" is the very first property
 						// of the object; otherwise the value stays null.
 						if (reader.Read() && reader.TokenType == JsonToken.PropertyName && (reader.Value as string) == TypeName)
@@ -102,7 +103,7 @@ namespace WelneRel.Core.Models
 						// Drain the rest of the object so the reader ends on its EndObject; this
 						// also covers objects whose "$type" is unknown, missing, or not the first
 						// property, which yield null.
-						while (reader.TokenType != JsonToken.EndObject && reader.Read())
+						while ((reader.TokenType != JsonToken.EndObject || reader.Depth > depth) && reader.Read())
 						{
 
 						}
