@@ -140,6 +140,21 @@ namespace WelneRel.Tests
 		}
 
 		[Fact]
+		public async Task DeletingOneOfTwoSameIdSiblingsKeepsTheOtherOnItsPath()
+		{
+			var game = EngineTests.Load(@"{""Id"":""Game"",""Elements"":[{""Id"":""Bag"",""Elements"":[]},{""Id"":""Tpl"",""Value"":1}],
+			 ""Actions"":[{""Id"":""Add"",""Results"":[{""Target"":""Bag"",""Operation"":1,""Value"":" + T + @"""Tpl""},""SetId"":""Ball""}]},
+				{""Id"":""Drop"",""Results"":[{""Target"":""Bag.Ball"",""Operation"":6}]}]}");
+
+			Assert.Null(await Run(game, "Add"));
+			Assert.Null(await Run(game, "Add"));
+			Assert.Equal(2, Int(game, "Bag.Elements"));
+			Assert.Null(await Run(game, "Drop"));
+			Assert.Equal(1, Int(game, "Bag.Elements"));
+			Assert.NotNull(game.Resolver.Lookup("Bag.Ball"));
+		}
+
+		[Fact]
 		public async Task InheritsMergesAncestor()
 		{
 			var game = EngineTests.Load(Def);

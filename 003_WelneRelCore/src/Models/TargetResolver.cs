@@ -75,20 +75,20 @@ namespace WelneRel.Core.Models
         }
 
         /// <summary>
-        /// Removes the view model from the global list, but removes the parent's whole ChildPaths
-        /// entry for that id. Any siblings sharing the id are therefore dropped from path lookup
-        /// too.
+        /// Removes the view model from the global list and from the parent's ChildPaths entry for
+        /// that id. Siblings sharing the id stay available to path lookup.
         /// </summary>
         internal void Unregister(BaseViewModel viewModel)
         {
+            var id = viewModel.Id ?? string.Empty;
             List<BaseViewModel> list;
-            if (_lookup.TryGetValue(viewModel.Id, out list))
+            if (_lookup.TryGetValue(id, out list))
             {
                 list.Remove(viewModel);
             }
 
-            if (viewModel.Parent != null && viewModel.Parent.ChildPaths != null)
-                viewModel.Parent.ChildPaths.Remove(viewModel.Id);
+            if (viewModel.Parent != null && viewModel.Parent.ChildPaths != null && viewModel.Parent.ChildPaths.TryGetValue(id, out list))
+                list.Remove(viewModel);
         }
 
         // For use in temporary setters operations
@@ -139,7 +139,7 @@ namespace WelneRel.Core.Models
         /// </summary>
         public string GetFullPath(object target, ElementViewModel parent, Dictionary<string,ParameterValue> parameters = null, bool wantsElements = false)
         {
-            var result = Lookup(target, parent, null);
+            var result = Lookup(target, parent, parameters);
 
             if (result is ElementViewModel)
             {
