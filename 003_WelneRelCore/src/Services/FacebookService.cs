@@ -129,16 +129,23 @@ namespace WelneRel.Core.Services
 				var action = _gameViewModel.Resolver.Lookup<ActionViewModel>("This.Set", player);
 				if (action != null)
 				{
-					await action.Execute(new Dictionary<string, ParameterValue>
+					try
 					{
+						await action.Execute(new Dictionary<string, ParameterValue>
 						{
-							"_Value", new ParameterValue
 							{
-								DataType = DataType.String,
-								Value = userId
+								"_Value", new ParameterValue
+								{
+									DataType = DataType.String,
+									Value = userId
+								}
 							}
-						}
-					});
+						});
+					}
+					catch (Exception ex)
+					{
+						_gameViewModel.Analytics.SendError(ex);
+					}
 				}
 			}
 		}
