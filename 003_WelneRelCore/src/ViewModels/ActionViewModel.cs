@@ -718,10 +718,10 @@ namespace WelneRel.Core.ViewModels
                                 // Treat like integer if parseable
                                 dataType = s.ToNullableInt(null) == null ? DataType.String : DataType.Integer;
                             }
-                            else
+                            else if (dataType == null)
                             {
-                                // Every non-string value is stored as an Integer, replacing any
-                                // declared or computed type.
+                                // A non-string value with no declared or computed type is stored
+                                // as an Integer.
                                 dataType = DataType.Integer;
                             }
 
