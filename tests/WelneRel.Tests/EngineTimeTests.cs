@@ -159,9 +159,9 @@ namespace WelneRel.Tests
 			Assert.Equal(3, Int(game, "Energy.Value"));
 			Assert.Equal(TimeSpan.FromHours(2), queue.TotalTimeRemaining);
 			// Alerts come 15 minutes early, one per queued instance; the second counts from the
-			// first one's alert (the engine's own rule), so it comes 30 minutes early.
+			// first one's end, so it too comes 15 minutes early.
 			Assert.Equal(TimeSpan.FromMinutes(45), notifications.Queued["Training/Train-1"]);
-			Assert.Equal(TimeSpan.FromMinutes(90), notifications.Queued["Training/Train-2"]);
+			Assert.Equal(TimeSpan.FromMinutes(105), notifications.Queued["Training/Train-2"]);
 
 			game.Update(T0.AddMinutes(90));
 			Assert.Equal(10, Int(game, "Cash.Value"));
@@ -170,10 +170,19 @@ namespace WelneRel.Tests
 
 			train.Cancel();
 			Assert.Empty(queue.Queue);
+			Assert.False(notifications.Queued.ContainsKey("Training/Train-2"));
 			Assert.Equal(4, Int(game, "Energy.Value"));
 			Assert.Equal(3, Int(game, "Gems.Value"));
 			game.Update(T0.AddHours(5));
 			Assert.Equal(10, Int(game, "Cash.Value"));
+
+			// Cancelling the running head starts the one waiting behind it now.
+			Assert.Null(await train.Execute());
+			Assert.Null(await train.Execute());
+			train.Cancel();
+			game.Update(T0.AddHours(5.5));
+			Assert.Equal(10, Int(game, "Cash.Value"));
+			Assert.Equal(TimeSpan.FromMinutes(30), queue.TimeRemaining);
 		}
 
 		[Theory]

@@ -327,11 +327,25 @@ namespace WelneRel.Core.ViewModels
 
         private void OnCancelMessage(CancelActionMessage message)
         {
+            if (_state.Queue == null)
+            {
+                return;
+            }
+
             var remove = _state.Queue.FirstOrDefault(a => a.Path == message.Path);
 
             if (remove != null)
             {
+                var wasHead = _state.Queue.IndexOf(remove) == 0;
                 RemoveFromQueue(remove);
+                _notifications.Delete(_state.Id, remove.Id + "-" + remove.InstanceId);
+
+                if (_state.Type == QueueType.Line && wasHead && _state.Queue.Count > 0)
+                {
+                    _state.Queue[0].StartTime = Game.Time;
+                }
+
+                SetupNotifications();
             }
         }
 
@@ -439,10 +453,9 @@ namespace WelneRel.Core.ViewModels
 
                         if (_state.Type == QueueType.Line)
                         {
-                            // The next action in a line is taken to start when this alert's
-                            // remaining time is up. In NearCompletion mode that time has already
-                            // had the 15 minutes taken off.
-                            queueStartNext = Game.Time + remaining;
+                            // The next action in a line is taken to start when this action is
+                            // expected to finish, without the NearCompletion offset.
+                            queueStartNext = Game.Time + remaining + (_state.NotificationType == NotificationType.NearCompletion ? NearCompletion : TimeSpan.Zero);
                         }
                     }
                 }
@@ -513,9 +526,10 @@ namespace WelneRel.Core.ViewModels
                         }
                         else
                         {
-                            // While disabled, each tick's elapsed time is added to ModifiedTime.
-                            // This pushes the end back by however long the queue was paused.
-                            if (action.LastUpdated != null)
+                            // While disabled, each tick's elapsed time is added to ModifiedTime of
+                            // started actions. This pushes the end back by however long the queue
+                            // was paused.
+                            if (action.LastUpdated != null && action.StartTime != null)
                             {
                                 if (action.ModifiedTime == null)
                                 {
