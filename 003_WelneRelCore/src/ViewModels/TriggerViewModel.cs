@@ -344,9 +344,21 @@ namespace WelneRel.Core.ViewModels
 					switch (valueId)
 					{
 						case "IsEnabled":
-							// Sets the state directly, so unlike the IsEnabled setter it neither
-							// subscribes, unsubscribes nor runs.
-							State.IsEnabled = value.Value.ToBool();
+							// Sets the state directly, so unlike the IsEnabled setter it does not
+							// run the trigger; it only subscribes or unsubscribes.
+							var enabled = value.Value.ToBool();
+							if (State.IsEnabled != enabled)
+							{
+								State.IsEnabled = enabled;
+								if (enabled)
+								{
+									StartWatching();
+								}
+								else
+								{
+									StopWatching();
+								}
+							}
 							OnPropertyChanged("IsEnabled", State.IsEnabled);
 							break;
 					}
