@@ -75,6 +75,8 @@ namespace WelneRel.Forms
             }
 
             // Fail
+            if (_itemsGrid.Children.Contains(_yesNoPopup))
+                return;
             Reset();
             Debug.WriteLine("Failed!");
         }
@@ -277,6 +279,7 @@ namespace WelneRel.Forms
         async void OnYes(object sender, EventArgs e)
         {
             await _yesNoPopup.FadeTo(0, 250, Easing.CubicInOut);
+            _itemsGrid.Children.Remove(_yesNoPopup);
             // Items must be visible again before MoveItems runs, because it only moves visible
             // items.
             for (var i = 0; i < _items.Count; i++)
