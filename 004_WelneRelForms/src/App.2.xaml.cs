@@ -172,26 +172,29 @@ namespace WelneRel.Forms
 
 				if (_gameViewModel != null)
 				{
+					// The field is cleared before the first await, so a login that runs meanwhile
+					// builds a fresh view model instead of reusing this one.
+					var gameViewModel = _gameViewModel;
+					_gameViewModel = null;
 
 					// A failure here is only logged, so the view model is still logged out and
 					// disposed.
 					try
 					{
-						var analyticEvents = _gameViewModel.Analytics.DequeueAll();
+						var analyticEvents = gameViewModel.Analytics.DequeueAll();
 
 						if (analyticEvents != null && analyticEvents.Count > 0)
 						{
-							await _gameViewModel.Server.Client.SendAnalytics(new AnalyticsRequest() { Events = analyticEvents, Device = _gameViewModel.Analytics.Device });
+							await gameViewModel.Server.Client.SendAnalytics(new AnalyticsRequest() { Events = analyticEvents, Device = gameViewModel.Analytics.Device });
 						}
 					}
 					catch (Exception ex)
 					{
-						_gameViewModel.Logger.Important("Error in Logout: " + ex);
+						gameViewModel.Logger.Important("Error in Logout: " + ex);
 					}
 
-					_gameViewModel.Logout();
-					_gameViewModel.Dispose();
-					_gameViewModel = null;
+					gameViewModel.Logout();
+					gameViewModel.Dispose();
 				}
 			}
 			finally
