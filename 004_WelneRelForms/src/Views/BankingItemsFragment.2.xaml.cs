@@ -31,7 +31,7 @@ namespace WelneRel.Forms.Views
 			line.SetBinding(DottedLine.RightTextProperty, ProvideElementBinding("Value", line, DottedLine.RightTextProperty));
 			line.LeftColor = FindColor("DarkGrayText");
 			line.RightColor = FindColor("DarkGrayText");
-			line.BackgroundColor = FindColor("DarkGrayText");
+			line.BackgroundColor = Color.Transparent;
 			return new ViewCell { View = line };
 		}
 

@@ -35,7 +35,6 @@ namespace WelneRel.Forms.Views {
             dottedLine1.RightColor = (Color)((IMarkupExtension)new StaticResourceExtension { Key = "Gray" }).ProvideValue(CreateServiceProvider(parentValues, dottedLine1, DottedLine.RightColorProperty, nameScope));
             dottedLine1.HorizontalOptions = Xamarin.Forms.LayoutOptions.FillAndExpand;
             dottedLine1.VerticalOptions = Xamarin.Forms.LayoutOptions.Center;
-            dottedLine1.BackgroundColor = (Color)((IMarkupExtension)new StaticResourceExtension { Key = "Gray" }).ProvideValue(CreateServiceProvider(parentValues, dottedLine1, VisualElement.BackgroundColorProperty, nameScope));
             return dottedLine1;
         }
         

@@ -33,7 +33,6 @@ namespace WelneRel.Forms.Views {
 				line.RightColor = (Color)FindResource ("Gray");
 				line.HorizontalOptions = LayoutOptions.FillAndExpand;
 				line.VerticalOptions = LayoutOptions.Center;
-				line.BackgroundColor = (Color)FindResource ("Gray");
 				return line;
 			});
 		}

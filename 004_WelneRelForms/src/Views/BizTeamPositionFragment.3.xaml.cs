@@ -47,13 +47,12 @@ namespace WelneRel.Forms.Views
 					rightTextBinding.Path = "Value";
 					line.SetBinding(DottedLine.RightTextProperty, ProvideBinding(rightTextBinding, DottedLine.RightTextProperty, line, nameScope));
 
-					// The text colours and the background all come from the one "Gray" resource,
-					// so changing that resource recolours the whole line.
+					// Both text colours come from the one "Gray" resource, so changing that
+					// resource recolours the whole line.
 					line.LeftColor = ProvideColor("Gray", DottedLine.LeftColorProperty, line, nameScope);
 					line.RightColor = ProvideColor("Gray", DottedLine.RightColorProperty, line, nameScope);
 					line.HorizontalOptions = LayoutOptions.FillAndExpand;
 					line.VerticalOptions = LayoutOptions.Center;
-					line.BackgroundColor = ProvideColor("Gray", VisualElement.BackgroundColorProperty, line, nameScope);
 					return line;
 				}
 

@@ -288,7 +288,6 @@ namespace WelneRel.Forms.Views
 				mcDottedLine.RightColor = (Color) StaticResource("Gray", nameScope, WelneRel.Forms.Xaml.DottedLine.RightColorProperty, mcDottedLine, mcStackLayout2, grid);
 				mcDottedLine.HorizontalOptions = LayoutOptions.FillAndExpand;
 				mcDottedLine.VerticalOptions = LayoutOptions.Center;
-				mcDottedLine.BackgroundColor = (Color) StaticResource("Gray", nameScope, VisualElement.BackgroundColorProperty, mcDottedLine, mcStackLayout2, grid);
 				mcStackLayout2.Children.Add(mcDottedLine);
 
 				var mcDottedLine1 = new WelneRel.Forms.Xaml.DottedLine();
@@ -302,7 +301,6 @@ namespace WelneRel.Forms.Views
 				mcDottedLine1.RightColor = (Color) StaticResource("Gray", nameScope, WelneRel.Forms.Xaml.DottedLine.RightColorProperty, mcDottedLine1, mcStackLayout2, grid);
 				mcDottedLine1.HorizontalOptions = LayoutOptions.FillAndExpand;
 				mcDottedLine1.VerticalOptions = LayoutOptions.Center;
-				mcDottedLine1.BackgroundColor = (Color) StaticResource("Gray", nameScope, VisualElement.BackgroundColorProperty, mcDottedLine1, mcStackLayout2, grid);
 				mcStackLayout2.Children.Add(mcDottedLine1);
 				grid.Children.Add(mcStackLayout2);
 

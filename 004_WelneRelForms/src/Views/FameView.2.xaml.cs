@@ -39,7 +39,6 @@ namespace WelneRel.Forms.Views
                 // keep the colour current when the row was built.
                 line.SetDynamicResource(DottedLine.LeftColorProperty, "ProfileText");
                 line.SetDynamicResource(DottedLine.RightColorProperty, "ProfileText");
-                line.SetDynamicResource(VisualElement.BackgroundColorProperty, "ProfileText");
                 line.SetValue(DottedLine.RightFontTypeProperty, FontType.Italic);
                 return line;
             }
