@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using WelneRel.Forms.Xaml;
 using Xamarin.Forms;
-using Image = WelneRel.Forms.Xaml.Image;
 
 namespace WelneRel.Forms.Views
 {
@@ -50,7 +49,7 @@ namespace WelneRel.Forms.Views
                 var icon = new TintedImage();
                 // Icon, title and description all bind to the same "Id"; the Tag, or ToUpper for
                 // the title, picks which form of that id each element shows.
-                icon.SetBinding(Image.SourceProperty, Bind(new ElementExtension
+                icon.SetBinding(Xamarin.Forms.Image.SourceProperty, Bind(new ElementExtension
                 {
                     Path = "Id",
                     Tag = "Icon"
