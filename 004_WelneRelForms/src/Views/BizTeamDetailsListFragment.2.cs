@@ -95,7 +95,7 @@ namespace WelneRel.Forms.Views
 			gains.RowDefinitions.Add(new RowDefinition { Height = ScaleGridLength(35d) });
 			gains.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
 			// Each gain column is 53 scaled units wide, and the grid is centred under the header.
-			for (int column = 0; column < 5; column++)
+			for (int column = 0; column < 6; column++)
 				gains.ColumnDefinitions.Add(new ColumnDefinition { Width = ScaleGridLength(53d) });
 
 			AddGain(gains, 0, "ReactionTime.png", 30d, "This.WorkoutGains.ReactionTime", "perHourCompactShowOperators");
