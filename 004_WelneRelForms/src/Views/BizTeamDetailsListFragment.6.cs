@@ -41,7 +41,7 @@ namespace WelneRel.Forms.Views
             Grid.SetColumn (line, 1);
             line.LeftColor = LookupColor ("Gray");
             line.RightColor = LookupColor ("Gray");
-            line.BackgroundColor = LookupColor ("Gray");
+            line.BackgroundColor = Color.Default;
             var leftText = new ElementExtension { Path = "Id" };
             line.SetBinding (DottedLine.LeftTextProperty, ((IMarkupExtension<BindingBase>)leftText).ProvideValue (null));
             var margin = new ScaleThicknessExtension { Value = new Thickness (5, 0, 5, 0) };
