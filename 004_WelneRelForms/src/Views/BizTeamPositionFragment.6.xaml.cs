@@ -43,7 +43,7 @@ namespace WelneRel.Forms.Views
 				line.RightColor = (Color)FindResource("Gray");
 				line.HorizontalOptions = LayoutOptions.FillAndExpand;
 				line.VerticalOptions = LayoutOptions.Center;
-				line.BackgroundColor = (Color)FindResource("Gray");
+				line.BackgroundColor = Color.Default;
 				return line;
 			});
 		}
