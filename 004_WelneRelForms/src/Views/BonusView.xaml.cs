@@ -35,7 +35,7 @@ namespace WelneRel.Forms.Views
         void OnTapped(object sender, EventArgs e)
         {
             // Taps are ignored until the circle's appear animation has reached full opacity.
-            if (_circle.Opacity < 1)
+            if (_circle.Opacity < 1 || this.AnimationIsRunning("disappearing_animation"))
                 return;
 
             // Over the same 500 ms, the whole view fades from 1 to 0 while the circle grows from 1
