@@ -43,7 +43,7 @@ namespace WelneRel.Forms.Views
                 Step 2: Assigns our picker to our unsaved crew type value (crew edit buffer value)
             */
             var myCrewType = _gameViewModel.Resolver.Lookup<ElementViewModel>("Player.Properties.MyCrew.Type").Value.ToInt();
-            if (myCrewType != 0)
+            if (myCrewType != 0 && _gameViewModel.GetParameter("_CrewType") == null)
             {
                 // Saved types are 1-based with 0 meaning none, so a saved 3 selects picker index
                 // 2.
@@ -51,14 +51,14 @@ namespace WelneRel.Forms.Views
             }
             else
             {
-                // With no saved type, this restores the buffered choice from an earlier visit to
-                // this screen.
+                // A buffered choice from an earlier visit to this screen takes precedence over the
+                // saved type.
                 _type.SetSelected(_gameViewModel.GetParameter("_CrewType") as string);
             }
 
             // Same thing as above block, but for language
             var myCrewLang = _gameViewModel.Resolver.Lookup<ElementViewModel>("Player.Properties.MyCrew.Language").Value.ToInt();
-            if (myCrewLang != 0)
+            if (myCrewLang != 0 && _gameViewModel.GetParameter("_CrewLang") == null)
             {
                 // Same 1-based mapping as the crew type.
                 _language.SelectedIndex = myCrewLang - 1;
@@ -123,8 +123,8 @@ namespace WelneRel.Forms.Views
         //  Browse to our badge selection
         async void ChooseBadge(object sender, EventArgs e)
         {            
-            // Buffers the current edits before the badge popup opens. On reload only the badge,
-            // plus type and language when none is saved, are read back here.
+            // Buffers the current edits before the badge popup opens. On reload the badge, type
+            // and language are read back here.
             SetParameters();
             await _navigation.ShowPopup(() => new CrewEditBadgesView(this));
         }
