@@ -29,7 +29,7 @@ namespace WelneRel.Forms.Views
 				var tappedGesture = new TapGestureRecognizer ();
 				// The tap's parameter is bound to the segment's CommandParameter, so a tap selects
 				// that segment's store.
-				tappedGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, "CommandParameter");
+				tappedGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding ("CommandParameter", source: seg));
 				tappedGesture.Command = new Command (o => headerSegment.SelectedItem = o);
 
 				seg.GestureRecognizers.Add (tappedGesture);
