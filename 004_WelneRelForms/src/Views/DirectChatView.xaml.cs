@@ -43,7 +43,7 @@ namespace WelneRel.Forms.Views
 
             var incoming = CreateSection ("Incoming", "IncomingInvites",
                 new ElementExtension { Path = "Value", Id = "DalvaVan.Player.Friends.PendingInvites" },
-                new ElementExtension { Id = "DalvaVan.Player.Friends.PendingInvites" },
+                new ElementExtension { Id = "Player.Friends.PendingInvites" },
                 new ElementExtension {
                     Path = "Elements",
                     Trigger = "Player.Friends.PendingInvites.Elements",
