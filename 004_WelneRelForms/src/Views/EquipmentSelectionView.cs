@@ -53,6 +53,7 @@ namespace WelneRel.Forms.Views
             // A plain object acts as the "nothing selected" marker. The later "is
             // ElementViewModel" test relies on it to fall back to the first item.
             _itemDetails.BindingContext = new object();
+            _gearList.Clear();
 
             foreach (ElementViewModel item in _gameViewModel.Resolver.Lookup<ElementViewModel>("NBALife.Player.System.Gear.Inventory").Elements)
             {
