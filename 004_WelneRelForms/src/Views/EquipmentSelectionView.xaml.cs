@@ -453,7 +453,8 @@ namespace WelneRel.Forms.Views
 				return new List<ElementViewModel>();
 			}
 
-			token.ThrowIfCancellationRequested();
+			if (token.IsCancellationRequested)
+				return new List<ElementViewModel>();
 
 			IEnumerable<ElementViewModel> selected = items.Where(
 				i => DoMatch(i, popularStyle, uniqueStyle, rareStyle, superiorStyle, heroicStyle, apexStyle)
