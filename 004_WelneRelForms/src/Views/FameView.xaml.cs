@@ -27,7 +27,7 @@ namespace WelneRel.Forms.Views
 				// Dynamic resources make the colors follow later changes to "ProfileText".
 				line.SetDynamicResource (WelneRel.Forms.Xaml.DottedLine.LeftColorProperty, "ProfileText");
 				line.SetDynamicResource (WelneRel.Forms.Xaml.DottedLine.RightColorProperty, "ProfileText");
-				line.SetDynamicResource (VisualElement.BackgroundColorProperty, "ProfileText");
+				line.SetValue (VisualElement.BackgroundColorProperty, Color.Transparent);
 				line.SetValue (WelneRel.Forms.Xaml.DottedLine.RightFontTypeProperty, WelneRel.Forms.Xaml.FontType.Italic);
 				return line;
 			});
