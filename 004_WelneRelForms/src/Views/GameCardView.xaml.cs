@@ -98,8 +98,8 @@ namespace WelneRel.Forms.Views
 		{
 			// Only a change of file name starts an animation, so setting the same file again does
 			// nothing visible.
-			var oldSource = (FileImageSource)oldValue;
-			var newSource = (FileImageSource)newValue;
+			var oldSource = oldValue as FileImageSource;
+			var newSource = newValue as FileImageSource;
 			if (!object.Equals(newSource?.File, oldSource?.File))
 				await ((GameCardView) bindable).ChangeImage((ImageSource)newValue);
 		}
