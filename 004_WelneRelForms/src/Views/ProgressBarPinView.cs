@@ -133,6 +133,7 @@ namespace WelneRel.Forms.Views
             var initialSmallCircleEndColor = _smallCircle.EndColor;
 
             AnimatedHideLabels();
+            _doneImage.FadeTo(0, AnimationLength);
             // Stops a transition still running under the same key, so two callbacks never write to
             // the circles at once.
             TryToAbortAnimation();
@@ -208,6 +209,7 @@ namespace WelneRel.Forms.Views
             var initialSmallCircleEndColor = _smallCircle.EndColor;
 
             AnimatedHideLabels();
+            _doneImage.FadeTo(0, AnimationLength);
             TryToAbortAnimation();
             this.Animate(ChangeStateAnimationKey, (v, s) =>
             {
