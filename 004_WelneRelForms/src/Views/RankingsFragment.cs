@@ -102,7 +102,7 @@ namespace WelneRel.Forms.Views
                         case Categories.Features:
                             break;
                         case Categories.Overall:
-                            this.wheels[i].BindingContext = new object[] { form, category };
+                            this.wheels[i].BindingContext = form;
                             // OneWayToSource only pushes the wheel's value into the form. The
                             // wheel never shows the form's stored rating.
                             this.wheels[i].SetBinding(
@@ -110,25 +110,25 @@ namespace WelneRel.Forms.Views
                                 new Binding("OverallRating", BindingMode.OneWayToSource));
                             break;
                         case Categories.Visual:
-                            this.wheels[i].BindingContext = new object[] { form, category };
+                            this.wheels[i].BindingContext = form;
                             this.wheels[i].SetBinding(
                                 Xaml.ChoiceWheel.ValueProperty,
                                 new Binding("VisualRating", BindingMode.OneWayToSource));
                             break;
                         case Categories.Sound:
-                            this.wheels[i].BindingContext = new object[] { form, category };
+                            this.wheels[i].BindingContext = form;
                             this.wheels[i].SetBinding(
                                 Xaml.ChoiceWheel.ValueProperty,
                                 new Binding("SoundRating", BindingMode.OneWayToSource));
                             break;
                         case Categories.ChanceRandom:
-                            this.wheels[i].BindingContext = new object[] { form, category };
+                            this.wheels[i].BindingContext = form;
                             this.wheels[i].SetBinding(
                                 Xaml.ChoiceWheel.ValueProperty,
                                 new Binding("ChanceRandomRating", BindingMode.OneWayToSource));
                             break;
                         case Categories.GameplayDevelopment:
-                            this.wheels[i].BindingContext = new object[] { form, category };
+                            this.wheels[i].BindingContext = form;
                             this.wheels[i].SetBinding(
                                 Xaml.ChoiceWheel.ValueProperty,
                                 new Binding("GameplayDevelopmentRating", BindingMode.OneWayToSource));
