@@ -35,7 +35,7 @@ namespace WelneRel.Forms.Views
 				// after layout, which is why it sits in the completion callback and not the
 				// constructor.
 				circle.TranslationX = _peek.TranslationX + (_peek.Width - _circle1.WidthRequest) / 2;
-				circle.TranslationY = _peek.TranslationY - (_peek.Height - _circle1.HeightRequest) / 2;
+				circle.TranslationY = _peek.TranslationY + (_peek.Height - _circle1.HeightRequest) / 2;
 			}
 			
 			var offsetX1 = _hand.TranslationX;
