@@ -183,9 +183,10 @@ namespace WelneRel.Forms.Views
                 // is held at 1 so the disabled button does not look faded.
                 _boxButton.IsEnabled = false;
                 _boxButton.Opacity = 1;
-                // If the action cannot execute, the button stays disabled.
+                // If the action cannot execute, the button is enabled again.
                 if (!action.CanExecute)
                 {
+                    _boxButton.IsEnabled = true;
                     return;
                 }
                 Reason reason = await action.Execute();
@@ -196,6 +197,10 @@ namespace WelneRel.Forms.Views
                     // another gift.
                     _qtyLabel.BindingContext = _nameLabel.BindingContext = gift;
                  OpenBox();
+                }
+                else
+                {
+                    _boxButton.IsEnabled = true;
                 }
             }
         }
