@@ -9,6 +9,7 @@ namespace WelneRel.Forms.Xaml
     {
         private const int SpinnerAnimationLength = 4000;
         private const string SpinnerAnimationKey = "spinner_animation";
+        private bool _spinnerPausedWithoutParent;
 
         public static readonly BindableProperty ShowShadowProperty = BindableProperty.Create("ShowShadow", typeof(bool), typeof(CircleSpinnerView), true, BindingMode.OneWay);
         public bool ShowShadow
@@ -41,11 +42,28 @@ namespace WelneRel.Forms.Xaml
             {
                 AnimateSpinner();
             }
+            else if (propertyName == IsVisibleProperty.PropertyName && !IsVisible)
+            {
+                this.AbortAnimation(SpinnerAnimationKey);
+            }
         }
 
         protected override void OnParentSet()
         {
             base.OnParentSet();
+            if (Parent == null && this.AnimationIsRunning(SpinnerAnimationKey))
+            {
+                this.AbortAnimation(SpinnerAnimationKey);
+                _spinnerPausedWithoutParent = true;
+            }
+            else if (Parent != null && _spinnerPausedWithoutParent)
+            {
+                _spinnerPausedWithoutParent = false;
+                if (IsVisible && !this.AnimationIsRunning(SpinnerAnimationKey))
+                {
+                    AnimateSpinner();
+                }
+            }
             // ShowShadow is read only here, so changing it after a parent is set has no effect.
             if (!ShowShadow)
             {
@@ -56,9 +74,10 @@ namespace WelneRel.Forms.Xaml
         }
 
         /// <summary>
-        /// One loop runs xy from 0 to 2π over 4000 ms and always repeats. The first dot makes one
-        /// turn per loop and the second makes two. The second is mirrored in X, so it starts
-        /// opposite (-r, 0 against r, 0) and turns the other way.
+        /// One loop runs xy from 0 to 2π over 4000 ms and repeats until the spinner is hidden or
+        /// removed from its parent. The first dot makes one turn per loop and the second makes
+        /// two. The second is mirrored in X, so it starts opposite (-r, 0 against r, 0) and turns
+        /// the other way.
         /// </summary>
         private void AnimateSpinner()
         {
