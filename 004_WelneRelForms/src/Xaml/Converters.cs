@@ -92,8 +92,9 @@ namespace WelneRel.Forms.Xaml
         /// </summary>
         DataTemplate CreateNullTemplate()
         {
-            return new DataTemplate(() => new ViewCell() { View = new BoxView() });
+            return NullTemplate;
         }
+        static readonly DataTemplate NullTemplate = new DataTemplate(() => new ViewCell() { View = new BoxView() });
     }
 
     /// <summary>
