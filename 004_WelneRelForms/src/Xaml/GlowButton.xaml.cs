@@ -159,7 +159,7 @@ namespace WelneRel.Forms.Xaml
             RedrawLocked = true;
             if (!SimpleGlow)
             {
-                ResetBorderColor();
+                BorderColor = _defBorderColor;
             }
             Angle = _defAngle;
             BackgroundColor = _defBackColor;
