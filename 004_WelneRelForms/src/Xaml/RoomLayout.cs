@@ -52,8 +52,8 @@ namespace WelneRel.Forms.Xaml
             if (first != null)
             {
                 var size = first.Measure(widthConstraint, heightConstraint, MeasureFlags.IncludeMargins);
-                // The span is integer-divided: a span of 3 gives 3/2 + 1 = 2 widths.
-                _width = (size.Request.Width) * ((_maxX - _minX) / 2 + 1);
+                // Columns step by half a width: a span of 3 gives 3/2 + 1 = 2.5 widths.
+                _width = (size.Request.Width) * ((_maxX - _minX) / 2.0 + 1);
                 // One full row plus 0.75 of a row per extra step, e.g. height 80 and span 2 give
                 // 80 + 120 = 200.
                 _height = size.Request.Height + size.Request.Height * (_maxY - _minY) * 0.75;
