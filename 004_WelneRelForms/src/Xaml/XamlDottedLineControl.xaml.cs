@@ -90,7 +90,7 @@ namespace WelneRel.Forms.Xaml
 
         private void InitializeLabels()
         {
-            Right.FontAttributes = FontAttributes.None;
+            Right.FontAttributes = RightFontType == FontType.Italic ? FontAttributes.Italic : FontAttributes.None;
 
             Left.Text = LeftText;
             Right.Text = RightText;
