@@ -4,7 +4,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class BackpackView : MaskedContentView
 	{
-		private sealed partial class nx
+		private sealed partial class UseItemTemplate
 		{
 			internal object[] parentValues;
 			internal BackpackView root;

@@ -5,7 +5,7 @@ namespace WelneRel.Forms.Views
 {
     public partial class BackpackView : Xaml.MaskedContentView
     {
-        private sealed partial class nx
+        private sealed partial class UseItemTemplate
         {
             internal object LoadDataTemplate()
             {

@@ -4,7 +4,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class BankingItemsFragment : MaskedContentView
 	{
-		private sealed partial class hy
+		private sealed partial class UseRowTemplate
 		{
 			internal object[] parentValues;
 		}
@@ -14,7 +14,7 @@ namespace WelneRel.Forms.Views
 		/// </summary>
 		private object CreateUseCell()
 		{
-			return new hy { parentValues = new object[] { this } }.LoadDataTemplate();
+			return new UseRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate();
 		}
 
 		private object CreateBuyAndUseCell()

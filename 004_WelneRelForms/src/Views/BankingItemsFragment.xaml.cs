@@ -7,7 +7,7 @@ namespace WelneRel.Forms.Views
 {
     public partial class BankingItemsFragment : MaskedContentView
     {
-        private sealed partial class hy
+        private sealed partial class UseRowTemplate
         {
             /// <summary>
             /// Builds one row of the banking list. The returned cell takes its binding context from

@@ -15,7 +15,7 @@ namespace WelneRel.Forms.Views
 			internal BizTeamPositionFragment root;
 		}
 
-		private sealed partial class ip
+		private sealed partial class ForHireContactTemplate
 		{
 			internal object[] parentValues;
 			internal BizTeamPositionFragment root;
@@ -42,7 +42,7 @@ namespace WelneRel.Forms.Views
 				NameScope.SetNameScope(this, scope);
 			}
 
-			return new ip { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
+			return new ForHireContactTemplate { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
 		}
 
 		private object LoadLockedContact()
@@ -66,7 +66,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => new PositionListScope.PositionLineTemplate { parentValues = parentValues, root = root }.LoadDataTemplate();
 		}
 
-		private sealed class iq
+		private sealed class HireContractLineTemplate
 		{
 			internal object[] parentValues;
 			internal BizTeamPositionFragment root;
@@ -74,7 +74,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => new PositionListScope.PositionLineTemplate { parentValues = parentValues, root = root }.LoadDataTemplate();
 		}
 
-		private sealed class ir
+		private sealed class HireBenefitLineTemplate
 		{
 			internal object[] parentValues;
 			internal BizTeamPositionFragment root;

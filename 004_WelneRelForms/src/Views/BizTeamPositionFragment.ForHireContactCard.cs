@@ -14,7 +14,7 @@ namespace WelneRel.Forms.Views
 {
     public partial class BizTeamPositionFragment : MaskedContentView
     {
-        private sealed partial class ip
+        private sealed partial class ForHireContactTemplate
         {
             /// <summary>
             /// Builds the card for one team position: a scaled header band with icon, titles,
@@ -200,10 +200,10 @@ namespace WelneRel.Forms.Views
                 contracts.SetBinding(ItemsView.ItemsSourceProperty, ProvideValue<BindingBase>(new ElementExtension { Path = "Elements", Id = "This.ContractDetails" }, nameScope, ItemsView.ItemsSourceProperty, contracts, grid));
                 contracts.Margin = ScaleThickness(new Thickness(22, 5, 22, 0));
                 var contractTemplate = new DataTemplate();
-                // Each contract row is built on demand by iq. Its parent chain is the template,
+                // Each contract row is built on demand by HireContractLineTemplate. Its parent chain is the template,
                 // the list and the grid, followed by this loader's own parents, so value lookups
                 // in a row can walk up to the card.
-                var contractLoader = new iq { parentValues = WithParents(new object[] { contractTemplate, contracts, grid }), root = root };
+                var contractLoader = new HireContractLineTemplate { parentValues = WithParents(new object[] { contractTemplate, contracts, grid }), root = root };
                 ((IDataTemplate)contractTemplate).LoadTemplate = contractLoader.LoadDataTemplate;
                 contracts.SetValue(ItemsView.ItemTemplateProperty, contractTemplate);
                 // Provides a zero-spacing stack as the container for the generated rows.
@@ -226,8 +226,8 @@ namespace WelneRel.Forms.Views
                 benefits.SetBinding(ItemsView.ItemsSourceProperty, ProvideValue<BindingBase>(new ElementExtension { Path = "Elements", Id = "This.Benefits" }, nameScope, ItemsView.ItemsSourceProperty, benefits, grid));
                 benefits.Margin = ScaleThickness(new Thickness(22, 5, 22, 20));
                 var benefitTemplate = new DataTemplate();
-                // Same chaining as the contract template, with ir building each benefit row.
-                var benefitLoader = new ir { parentValues = WithParents(new object[] { benefitTemplate, benefits, grid }), root = root };
+                // Same chaining as the contract template, with HireBenefitLineTemplate building each benefit row.
+                var benefitLoader = new HireBenefitLineTemplate { parentValues = WithParents(new object[] { benefitTemplate, benefits, grid }), root = root };
                 ((IDataTemplate)benefitTemplate).LoadTemplate = benefitLoader.LoadDataTemplate;
                 benefits.SetValue(ItemsView.ItemTemplateProperty, benefitTemplate);
                 benefits.SetValue(ContentView.ContentProperty, new StackLayout { Spacing = 0 });

@@ -41,7 +41,7 @@ namespace WelneRel.Forms.Views
 			internal ChatterFragment root;
 		}
 
-		private sealed class jd
+		private sealed class MessageTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ChatterFragment root;
@@ -49,7 +49,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => new ChatterTemplate { parentValues = parentValues, root = root }.LoadDataTemplate();
 		}
 
-		private sealed class je
+		private sealed class CollectionTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ChatterFragment root;
@@ -60,7 +60,7 @@ namespace WelneRel.Forms.Views
 		/// <summary>
 		/// A message that leads somewhere: the card with a navigate and a delete button.
 		/// </summary>
-		private sealed class jf
+		private sealed class NavigationTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ChatterFragment root;
@@ -74,7 +74,7 @@ namespace WelneRel.Forms.Views
 			}
 		}
 
-		private sealed class jg
+		private sealed class NotificationTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ChatterFragment root;
@@ -82,7 +82,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => new NotificationTemplate().LoadDataTemplate();
 		}
 
-		private sealed class jh
+		private sealed class RateAppTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ChatterFragment root;

@@ -24,35 +24,35 @@ namespace WelneRel.Forms.Views {
 			this.Resources = resources;
 
 			var messageTemplate = new DataTemplate ();
-			var messageTemplateLoader = new jd ();
+			var messageTemplateLoader = new MessageTemplateLoader ();
 			messageTemplateLoader.parentValues = new object[] { messageTemplate, resources, this };
 			messageTemplateLoader.root = this;
 			((IDataTemplate)messageTemplate).LoadTemplate = messageTemplateLoader.LoadDataTemplate;
 			resources.Add ("messageTemplate", messageTemplate);
 
 			var collectionTemplate = new DataTemplate ();
-			var collectionTemplateLoader = new je ();
+			var collectionTemplateLoader = new CollectionTemplateLoader ();
 			collectionTemplateLoader.parentValues = new object[] { collectionTemplate, resources, this };
 			collectionTemplateLoader.root = this;
 			((IDataTemplate)collectionTemplate).LoadTemplate = collectionTemplateLoader.LoadDataTemplate;
 			resources.Add ("collectionTemplate", collectionTemplate);
 
 			var navigationTemplate = new DataTemplate ();
-			var navigationTemplateLoader = new jf ();
+			var navigationTemplateLoader = new NavigationTemplateLoader ();
 			navigationTemplateLoader.parentValues = new object[] { navigationTemplate, resources, this };
 			navigationTemplateLoader.root = this;
 			((IDataTemplate)navigationTemplate).LoadTemplate = navigationTemplateLoader.LoadDataTemplate;
 			resources.Add ("navigationTemplate", navigationTemplate);
 
 			var notificationTemplate = new DataTemplate ();
-			var notificationTemplateLoader = new jg ();
+			var notificationTemplateLoader = new NotificationTemplateLoader ();
 			notificationTemplateLoader.parentValues = new object[] { notificationTemplate, resources, this };
 			notificationTemplateLoader.root = this;
 			((IDataTemplate)notificationTemplate).LoadTemplate = notificationTemplateLoader.LoadDataTemplate;
 			resources.Add ("notificationTemplate", notificationTemplate);
 
 			var rateAppTemplate = new DataTemplate ();
-			var rateAppTemplateLoader = new jh ();
+			var rateAppTemplateLoader = new RateAppTemplateLoader ();
 			rateAppTemplateLoader.parentValues = new object[] { rateAppTemplate, resources, this };
 			rateAppTemplateLoader.root = this;
 			((IDataTemplate)rateAppTemplate).LoadTemplate = rateAppTemplateLoader.LoadDataTemplate;

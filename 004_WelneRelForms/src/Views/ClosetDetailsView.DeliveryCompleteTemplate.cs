@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace WelneRel.Forms.Views {
 	public partial class ClosetDetailsView : Border {
-		private sealed partial class th {
+		private sealed partial class DeliveryCompleteTemplate {
 			/// <summary>
 			/// Builds one template instance: a horizontal row of a bold label, a second bold label
 			/// and a button. Each call creates new objects, so instances never share children.
@@ -122,7 +122,7 @@ namespace WelneRel.Forms.Views {
 				return stackLayout;
 			}
 		}
-		private sealed partial class ti {
+		private sealed partial class DeliveryCompleteContext {
 			/// <summary>
 			/// Holds the ancestor objects appended after the button and row when the style and
 			/// command targets are built.

@@ -10,7 +10,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class ClosetDetailsView : Xaml.Border
 	{
-		private sealed partial class tf
+		private sealed partial class GearActionsTemplate
 		{
 			/// <summary>
 			/// Used as the target property when resolving converters, because a converter is
@@ -205,7 +205,7 @@ namespace WelneRel.Forms.Views
 				namespaces.Add("welnerel", "clr-namespace:WelneRel.Forms.Xaml;assembly=WelneRel.Forms");
 				// Type names written in the extensions resolve through these prefixes against this
 				// assembly, so the prefixes have to match the ones the markup used.
-				provider.Add(typeof(IXamlTypeResolver), new XamlTypeResolver(namespaces, typeof(tf).GetTypeInfo().Assembly));
+				provider.Add(typeof(IXamlTypeResolver), new XamlTypeResolver(namespaces, typeof(GearActionsTemplate).GetTypeInfo().Assembly));
 				// The line and position are only used to report where an extension failed; they
 				// don't affect the value it returns.
 				provider.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(line, position)));

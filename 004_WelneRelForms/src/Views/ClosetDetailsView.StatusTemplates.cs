@@ -13,11 +13,11 @@ namespace WelneRel.Forms.Views
 		/// The status templates InitializeComponent names, one per Status value, built from the
 		/// rows beside them; the rows look their resources up through this view.
 		/// </summary>
-		private object LoadDoneTemplate() => new tf { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
+		private object LoadDoneTemplate() => new GearActionsTemplate { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
 
 		private object LoadDeliveringTemplate() => LoadDataTemplate();
 
-		private object LoadReadyTemplate() => new th { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
+		private object LoadReadyTemplate() => new DeliveryCompleteTemplate { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
 
 		private object LoadDeconstructingTemplate() => LoadTimerRow("Flipping", "This.GearDeconstructing");
 
@@ -54,13 +54,13 @@ namespace WelneRel.Forms.Views
 			return stack;
 		}
 
-		private sealed partial class tf
+		private sealed partial class GearActionsTemplate
 		{
 			internal object[] parentValues;
 			internal ClosetDetailsView root;
 		}
 
-		private sealed partial class th
+		private sealed partial class DeliveryCompleteTemplate
 		{
 			internal object[] parentValues;
 			internal ClosetDetailsView root;

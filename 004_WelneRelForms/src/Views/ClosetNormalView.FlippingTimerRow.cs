@@ -12,7 +12,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class ClosetNormalView : Border
 	{
-		private sealed partial class TemplateClosure
+		private sealed partial class FlippingTimerTemplate
 		{
 			/// <summary>
 			/// Builds a horizontal row with the label, a stopwatch icon, the bound time remaining,

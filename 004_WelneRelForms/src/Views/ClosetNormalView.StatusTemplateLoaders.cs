@@ -8,7 +8,7 @@ namespace WelneRel.Forms.Views
 		/// The status templates InitializeComponent names, one per Status value; each builds its
 		/// row from the pieces beside it.
 		/// </summary>
-		private sealed class tn
+		private sealed class DoneTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ClosetNormalView root;
@@ -16,7 +16,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => new GearButtonsTemplate { parentValues = parentValues }.LoadDataTemplate();
 		}
 
-		private sealed class to
+		private sealed class DeliveringTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ClosetNormalView root;
@@ -24,7 +24,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => root.LoadDataTemplate();
 		}
 
-		private sealed class tp
+		private sealed class ReadyTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ClosetNormalView root;
@@ -32,15 +32,15 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => ClosetNormalView.LoadDataTemplate(parentValues);
 		}
 
-		private sealed class tq
+		private sealed class DeconstructingTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ClosetNormalView root;
 
-			internal object LoadDataTemplate() => new TemplateClosure { parentValues = parentValues }.LoadDataTemplate();
+			internal object LoadDataTemplate() => new FlippingTimerTemplate { parentValues = parentValues }.LoadDataTemplate();
 		}
 
-		private sealed class tr
+		private sealed class DeconstructedTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ClosetNormalView root;
@@ -48,7 +48,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => LoadCollectTemplate(parentValues);
 		}
 
-		private sealed class ts
+		private sealed class UpgradingTemplateLoader
 		{
 			internal object[] parentValues;
 			internal ClosetNormalView root;
@@ -56,7 +56,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => new UpgradingTemplate { parentValues = parentValues }.LoadDataTemplate();
 		}
 
-		private sealed partial class tt
+		private sealed partial class UpgradedTemplate
 		{
 			internal object[] parentValues;
 			internal ClosetNormalView root;
@@ -67,7 +67,7 @@ namespace WelneRel.Forms.Views
 			internal object[] parentValues;
 		}
 
-		private sealed partial class TemplateClosure
+		private sealed partial class FlippingTimerTemplate
 		{
 			internal object[] parentValues;
 		}

@@ -10,7 +10,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class ClosetNormalView : Border
 	{
-		private sealed partial class tt
+		private sealed partial class UpgradedTemplate
 		{
 			internal object LoadDataTemplate ()
 			{

@@ -30,31 +30,31 @@ namespace WelneRel.Forms.Views
 			templateView.Resources = templateResources;
 
 			var doneTemplate = new DataTemplate();
-			((IDataTemplate)doneTemplate).LoadTemplate = new tn { parentValues = new object[] { doneTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
+			((IDataTemplate)doneTemplate).LoadTemplate = new DoneTemplateLoader { parentValues = new object[] { doneTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
 			templateResources.Add("Done", doneTemplate);
 
 			var deliveringTemplate = new DataTemplate();
-			((IDataTemplate)deliveringTemplate).LoadTemplate = new to { parentValues = new object[] { deliveringTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
+			((IDataTemplate)deliveringTemplate).LoadTemplate = new DeliveringTemplateLoader { parentValues = new object[] { deliveringTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
 			templateResources.Add("Delivering", deliveringTemplate);
 
 			var readyTemplate = new DataTemplate();
-			((IDataTemplate)readyTemplate).LoadTemplate = new tp { parentValues = new object[] { readyTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
+			((IDataTemplate)readyTemplate).LoadTemplate = new ReadyTemplateLoader { parentValues = new object[] { readyTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
 			templateResources.Add("Ready", readyTemplate);
 
 			var deconstructingTemplate = new DataTemplate();
-			((IDataTemplate)deconstructingTemplate).LoadTemplate = new tq { parentValues = new object[] { deconstructingTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
+			((IDataTemplate)deconstructingTemplate).LoadTemplate = new DeconstructingTemplateLoader { parentValues = new object[] { deconstructingTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
 			templateResources.Add("Deconstructing", deconstructingTemplate);
 
 			var deconstructedTemplate = new DataTemplate();
-			((IDataTemplate)deconstructedTemplate).LoadTemplate = new tr { parentValues = new object[] { deconstructedTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
+			((IDataTemplate)deconstructedTemplate).LoadTemplate = new DeconstructedTemplateLoader { parentValues = new object[] { deconstructedTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
 			templateResources.Add("Deconstructed", deconstructedTemplate);
 
 			var upgradingTemplate = new DataTemplate();
-			((IDataTemplate)upgradingTemplate).LoadTemplate = new ts { parentValues = new object[] { upgradingTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
+			((IDataTemplate)upgradingTemplate).LoadTemplate = new UpgradingTemplateLoader { parentValues = new object[] { upgradingTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
 			templateResources.Add("Upgrading", upgradingTemplate);
 
 			var upgradedTemplate = new DataTemplate();
-			((IDataTemplate)upgradedTemplate).LoadTemplate = new tt { parentValues = new object[] { upgradedTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
+			((IDataTemplate)upgradedTemplate).LoadTemplate = new UpgradedTemplate { parentValues = new object[] { upgradedTemplate, templateResources, templateView, grid, this }, root = this }.LoadDataTemplate;
 			templateResources.Add("Upgraded", upgradedTemplate);
 
 			this.WidthRequest = ScaleValue(260);

@@ -9,7 +9,7 @@ namespace WelneRel.Forms.Views
 			internal object[] parentValues;
 		}
 
-		private sealed partial class iv
+		private sealed partial class HiredCellTemplate
 		{
 			internal object[] parentValues;
 		}
@@ -21,7 +21,7 @@ namespace WelneRel.Forms.Views
 		/// </summary>
 		private object LoadActiveCell()
 		{
-			return new iv { parentValues = new object[] { this } }.LoadDataTemplate();
+			return new HiredCellTemplate { parentValues = new object[] { this } }.LoadDataTemplate();
 		}
 
 		private object LoadEmptyCell()

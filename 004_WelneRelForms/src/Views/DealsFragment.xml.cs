@@ -10,7 +10,7 @@ namespace WelneRel.Forms.Views
 {
     public partial class DealsFragment
     {
-        private sealed partial class iv
+        private sealed partial class HiredCellTemplate
         {
             /// <summary>
             /// Builds a new ViewCell with its own elements and bindings on every call. Nothing is

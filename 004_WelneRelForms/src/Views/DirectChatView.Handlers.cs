@@ -20,7 +20,7 @@ namespace WelneRel.Forms.Views
 
 		private object LoadFriendMessageTemplate()
 		{
-			return new ol { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
+			return new FriendRowTemplate { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
 		}
 
 		private object LoadIncomingInviteTemplate()
@@ -30,7 +30,7 @@ namespace WelneRel.Forms.Views
 
 		private object LoadOutgoingInviteTemplate()
 		{
-			return new oo { parentValues = new object[] { this } }.LoadDataTemplate();
+			return new OutgoingInviteTemplate { parentValues = new object[] { this } }.LoadDataTemplate();
 		}
 
 		/// <summary>
@@ -60,13 +60,13 @@ namespace WelneRel.Forms.Views
 			dot.BindingContext = _gameViewModel.Resolver.Lookup<ElementViewModel>("Player.Notifications.Chat.Messages." + friend.Id);
 		}
 
-		private sealed partial class ol
+		private sealed partial class FriendRowTemplate
 		{
 			internal object[] parentValues;
 			internal DirectChatView root;
 		}
 
-		private sealed partial class oo
+		private sealed partial class OutgoingInviteTemplate
 		{
 			internal object[] parentValues;
 		}

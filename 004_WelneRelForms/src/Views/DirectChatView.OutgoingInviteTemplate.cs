@@ -8,7 +8,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class DirectChatView : Grid
 	{
-		private sealed partial class oo
+		private sealed partial class OutgoingInviteTemplate
 		{
 			/// <summary>
 			/// Builds one chat row: avatar with a level badge in column 0, name and status in

@@ -12,7 +12,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class DirectChatView : Grid
 	{
-		private sealed partial class ol
+		private sealed partial class FriendRowTemplate
 		{
 			internal object LoadDataTemplate ()
 			{
@@ -330,7 +330,7 @@ namespace WelneRel.Forms.Views
 				namespaceResolver.Add ("x", "http://schemas.microsoft.com/winfx/2009/xaml");
 				// Types are resolved through these prefixes against this assembly. A type
 				// referenced under any other prefix would not resolve.
-				serviceProvider.Add (typeof (IXamlTypeResolver), new XamlTypeResolver (namespaceResolver, typeof (ol).Assembly));
+				serviceProvider.Add (typeof (IXamlTypeResolver), new XamlTypeResolver (namespaceResolver, typeof (FriendRowTemplate).Assembly));
 				// The two numbers are only carried into XmlLineInfo so that a failing lookup can
 				// report a source position. They do not affect layout.
 				serviceProvider.Add (typeof (IXmlLineInfoProvider), new XmlLineInfoProvider (new XmlLineInfo (lineNumber, linePosition)));

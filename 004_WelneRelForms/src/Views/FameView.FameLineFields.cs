@@ -4,7 +4,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class FameView : StackLayout
 	{
-		private sealed partial class pa
+		private sealed partial class FameLineTemplate
 		{
 			internal object[] parentValues;
 		}

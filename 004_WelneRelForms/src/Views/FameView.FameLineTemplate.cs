@@ -11,7 +11,7 @@ namespace WelneRel.Forms.Views
 {
     public partial class FameView : StackLayout
     {
-        private sealed partial class pa
+        private sealed partial class FameLineTemplate
         {
             /// <summary>
             /// Builds one row for the fame list: a fresh DottedLine per call, so each item gets its
@@ -63,7 +63,7 @@ namespace WelneRel.Forms.Views
                 namespaces.Add("x", "http://schemas.microsoft.com/winfx/2009/xaml");
                 namespaces.Add("views", "clr-namespace:WelneRel.Forms.Views;assembly=WelneRel.Forms");
                 namespaces.Add("welnerel", "clr-namespace:WelneRel.Forms.Xaml;assembly=WelneRel.Forms");
-                provider.Add(typeof(IXamlTypeResolver), new XamlTypeResolver(namespaces, typeof(pa).Assembly));
+                provider.Add(typeof(IXamlTypeResolver), new XamlTypeResolver(namespaces, typeof(FameLineTemplate).Assembly));
                 return provider;
             }
         }

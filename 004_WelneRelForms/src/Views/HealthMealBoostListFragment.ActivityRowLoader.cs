@@ -5,7 +5,7 @@ namespace WelneRel.Forms.Views
 		/// <summary>
 		/// The meal list's row loader: the activity row of LoadDataTemplate.
 		/// </summary>
-		private sealed class jl
+		private sealed class ActivityRowLoader
 		{
 			internal object[] parentValues;
 			internal HealthMealBoostListFragment root;

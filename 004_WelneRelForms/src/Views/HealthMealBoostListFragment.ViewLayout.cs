@@ -276,7 +276,7 @@ namespace WelneRel.Forms.Views
             activityList.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
 
             var activityTemplate = new DataTemplate();
-            var templateLoader = new jl();
+            var templateLoader = new ActivityRowLoader();
             templateLoader.parentValues = new object[] { activityTemplate, activityList, layout, this };
             templateLoader.root = this;
             ((IDataTemplate)activityTemplate).LoadTemplate = templateLoader.LoadDataTemplate;

@@ -4,7 +4,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class HealthRestBoostListFragment : MaskedContentView
 	{
-		private sealed partial class jm
+		private sealed partial class ActivityRowTemplate
 		{
 			internal object[] parentValues;
 		}

@@ -8,7 +8,7 @@ using WelneRel.Forms.Xaml;
 
 namespace WelneRel.Forms.Views {
   public partial class HealthRestBoostListFragment: MaskedContentView {
-    private sealed partial class jm {
+    private sealed partial class ActivityRowTemplate {
       /// <summary>
       /// Builds one list row by hand. Each element is created, configured and then added to its
       /// parent, and the button becomes the cell's view only at the end.

@@ -11,7 +11,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class PublicRelationsFragment : MaskedContentView
 	{
-		private sealed partial class pu
+		private sealed partial class SponsorshipAvailableTemplate
 		{
 			/// <summary>
 			/// Maps the XAML prefixes to namespaces so type names in markup extensions can be

@@ -4,12 +4,12 @@ namespace WelneRel.Forms.Views
 {
 	public partial class PublicRelationsFragment : MaskedContentView
 	{
-		private sealed partial class pu
+		private sealed partial class SponsorshipAvailableTemplate
 		{
 			internal object[] parentValues;
 		}
 
-		private sealed partial class pv
+		private sealed partial class SponsorshipActiveTemplate
 		{
 			internal object[] parentValues;
 		}

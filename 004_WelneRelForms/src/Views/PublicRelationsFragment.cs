@@ -10,7 +10,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class PublicRelationsFragment : MaskedContentView
 	{
-		private sealed partial class pv
+		private sealed partial class SponsorshipActiveTemplate
 		{
 			internal object LoadDataTemplate()
 			{

@@ -16,8 +16,8 @@ namespace WelneRel.Forms.Views
             var sponsorship = new SafeObservableCollection<ElementViewModel> { ServiceContainer.Resolve<GameViewModel>().Resolver.Lookup<ElementViewModel>("Player.System.PR.Sponsorship") };
             var parents = new object[] { _sponsorship, this };
             _sponsorship.Resources["Inactive"] = new DataTemplate(CreateNoOffersView);
-            _sponsorship.Resources["Available"] = new DataTemplate(new pu { parentValues = parents }.LoadDataTemplate);
-            _sponsorship.Resources["Active"] = new DataTemplate(new pv { parentValues = parents }.LoadDataTemplate);
+            _sponsorship.Resources["Available"] = new DataTemplate(new SponsorshipAvailableTemplate { parentValues = parents }.LoadDataTemplate);
+            _sponsorship.Resources["Active"] = new DataTemplate(new SponsorshipActiveTemplate { parentValues = parents }.LoadDataTemplate);
             _sponsorship.Resources["Expired"] = new DataTemplate(new SponsorshipExpiredTemplate().LoadDataTemplate);
             _sponsorship.ItemTemplate = new StatusTemplateSelector { Target = sponsorship };
             _sponsorship.ItemsSource = sponsorship;

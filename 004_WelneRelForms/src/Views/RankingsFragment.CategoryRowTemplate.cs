@@ -6,7 +6,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class RankingsFragment : MaskedContentView
 	{
-		private sealed partial class nk
+		private sealed partial class CategoryRowTemplate
 		{
 			/// <summary>
 			/// Builds one rankings row as a ViewCell; the template calls this once per row, so each

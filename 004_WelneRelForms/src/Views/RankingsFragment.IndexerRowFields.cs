@@ -4,7 +4,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class RankingsFragment : MaskedContentView
 	{
-		private sealed partial class nl
+		private sealed partial class IndexerRowTemplate
 		{
 			internal object[] parentValues;
 		}

@@ -6,7 +6,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class RankingsFragment : WelneRel.Forms.Xaml.MaskedContentView
 	{
-		private sealed partial class nl
+		private sealed partial class IndexerRowTemplate
 		{
 			internal object LoadDataTemplate()
 			{

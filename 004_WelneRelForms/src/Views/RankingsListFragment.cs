@@ -7,7 +7,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class RankingsListFragment : MaskedContentView
 	{
-		private sealed partial class nn
+		private sealed partial class IndexerRowTemplate
 		{
 			/// <summary>
 			/// Builds one leaderboard row. All sizes go through Scale, ScaleThickness or

@@ -32,7 +32,7 @@ namespace WelneRel.Forms.Views
 			internal object[] parentValues;
 		}
 
-		private sealed partial class lk
+		private sealed partial class NextGameTemplate
 		{
 			internal object[] parentValues;
 			internal ScheduleView root;
@@ -41,7 +41,7 @@ namespace WelneRel.Forms.Views
 		/// <summary>
 		/// A played game: its result and recap.
 		/// </summary>
-		private sealed class lj
+		private sealed class PlayedGameLoader
 		{
 			internal object[] parentValues;
 			internal ScheduleView root;
@@ -52,7 +52,7 @@ namespace WelneRel.Forms.Views
 		/// <summary>
 		/// A coming game.
 		/// </summary>
-		private sealed class ll
+		private sealed class ComingGameLoader
 		{
 			internal object[] parentValues;
 			internal ScheduleView root;
@@ -60,7 +60,7 @@ namespace WelneRel.Forms.Views
 			internal object LoadDataTemplate() => root.LoadDataTemplate();
 		}
 
-		private sealed class lm
+		private sealed class LaterGameLoader
 		{
 			internal object[] parentValues;
 			internal ScheduleView root;

@@ -8,7 +8,7 @@ namespace WelneRel.Forms.Views
 	public partial class ScheduleView
 		:Grid
 	{
-		sealed partial class ln
+		sealed partial class LockedGameTemplate
 		{
 			/// <summary>
 			/// Holds the parent binding values, kept with the root screen reference.
@@ -19,7 +19,7 @@ namespace WelneRel.Forms.Views
 			internal WelneRel.Forms.Views.ScheduleView root;
 
 			// Methods
-			public ln()
+			public LockedGameTemplate()
 			{
 			}
 		}

@@ -9,7 +9,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class ScheduleView : Grid
 	{
-		private sealed partial class ln
+		private sealed partial class LockedGameTemplate
 		{
 			/// <summary>
 			/// Builds the schedule card in code: a border holding a five-row, four-column grid with

@@ -6,7 +6,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class ScheduleView : Grid
 	{
-		private sealed partial class lk
+		private sealed partial class NextGameTemplate
 		{
 			/// <summary>
 			/// Builds one schedule card as a ViewCell: a bordered four-row grid with the header,

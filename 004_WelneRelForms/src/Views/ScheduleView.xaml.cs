@@ -116,7 +116,7 @@ namespace WelneRel.Forms.Views
 			_gameList.Resources = templates;
 
 			var template1 = new DataTemplate();
-			((Xamarin.Forms.Internals.IDataTemplate)template1).LoadTemplate = new ScheduleView.lj
+			((Xamarin.Forms.Internals.IDataTemplate)template1).LoadTemplate = new ScheduleView.PlayedGameLoader
 			{
 				parentValues = new object[] { template1, templates, _gameList, this },
 				root = this
@@ -124,7 +124,7 @@ namespace WelneRel.Forms.Views
 			templates.Add("1", template1);
 
 			var template2 = new DataTemplate();
-			((Xamarin.Forms.Internals.IDataTemplate)template2).LoadTemplate = new ScheduleView.lk
+			((Xamarin.Forms.Internals.IDataTemplate)template2).LoadTemplate = new ScheduleView.NextGameTemplate
 			{
 				parentValues = new object[] { template2, templates, _gameList, this },
 				root = this
@@ -132,7 +132,7 @@ namespace WelneRel.Forms.Views
 			templates.Add("2", template2);
 
 			var template3 = new DataTemplate();
-			((Xamarin.Forms.Internals.IDataTemplate)template3).LoadTemplate = new ScheduleView.ll
+			((Xamarin.Forms.Internals.IDataTemplate)template3).LoadTemplate = new ScheduleView.ComingGameLoader
 			{
 				parentValues = new object[] { template3, templates, _gameList, this },
 				root = this
@@ -140,7 +140,7 @@ namespace WelneRel.Forms.Views
 			templates.Add("3", template3);
 
 			var template4 = new DataTemplate();
-			((Xamarin.Forms.Internals.IDataTemplate)template4).LoadTemplate = new ScheduleView.lm
+			((Xamarin.Forms.Internals.IDataTemplate)template4).LoadTemplate = new ScheduleView.LaterGameLoader
 			{
 				parentValues = new object[] { template4, templates, _gameList, this },
 				root = this
@@ -148,7 +148,7 @@ namespace WelneRel.Forms.Views
 			templates.Add("4", template4);
 
 			var template5 = new DataTemplate();
-			((Xamarin.Forms.Internals.IDataTemplate)template5).LoadTemplate = new ScheduleView.ln
+			((Xamarin.Forms.Internals.IDataTemplate)template5).LoadTemplate = new ScheduleView.LockedGameTemplate
 			{
 				parentValues = new object[] { template5, templates, _gameList, this },
 				root = this

@@ -25,7 +25,7 @@ namespace WelneRel.Forms.Views
 			var parents = new object[] { _exercises, this };
 			_exercises.Resources = new ResourceDictionary
 			{
-				{ "Running", new DataTemplate(new kw { parentValues = parents, root = this }.LoadDataTemplate) },
+				{ "Running", new DataTemplate(new RunningCellTemplate { parentValues = parents, root = this }.LoadDataTemplate) },
 				{ "Waiting", CreateWaitingExerciseTemplate() },
 				{ "Collect", new DataTemplate(new CollectCellTemplate { parentValues = parents }.LoadDataTemplate) }
 			};
@@ -47,7 +47,7 @@ namespace WelneRel.Forms.Views
 			await _navigation.ShowPopup<SpeedUpPopup>(_gameViewModel.Resolver.Lookup<QueueViewModel>(WorkoutQueueId));
 		}
 
-		private sealed partial class kw
+		private sealed partial class RunningCellTemplate
 		{
 			internal object[] parentValues;
 			internal WorkoutFragment root;

@@ -7,7 +7,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class WorkoutFragment : Grid, INotificationHolder
 	{
-		private sealed partial class kw
+		private sealed partial class RunningCellTemplate
 		{
 			internal object LoadDataTemplate()
 			{
