@@ -22,7 +22,7 @@ using XApplication = Xamarin.Forms.Application;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The Android start (issue 7): the app started from its icon (SplashActivity, then MainActivity)
+	/// The Android start: the app started from its icon (SplashActivity, then MainActivity)
 	/// through the launcher stand-in against the game server stand-in, its lifecycle, and the Android
 	/// services as MainActivity registers them.
 	/// </summary>

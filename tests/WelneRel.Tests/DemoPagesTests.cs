@@ -13,7 +13,7 @@ using Xunit;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The demo menu of a dev build (issue 10): LoginPage's DEMOS opens DemoStartPage, whose entries
+	/// The demo menu of a dev build: LoginPage's DEMOS opens DemoStartPage, whose entries
 	/// open the demo pages; and the demo pages whose controls do something of their own.
 	/// </summary>
 	public class DemoPagesTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The Forms start (issue 6): the app started through the Android stand-in host against the game
+	/// The Forms start: the app started through the Android stand-in host against the game
 	/// server stand-in, and driven by taps.
 	/// </summary>
 	public class FormsStartTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The arena (issue 8): the locker room reached from the Places map, its schedule and training
+	/// The arena: the locker room reached from the Places map, its schedule and training
 	/// camp tabs, the game on the game page, and the player card behind the avatar.
 	/// </summary>
 	public class ScreensArenaTests

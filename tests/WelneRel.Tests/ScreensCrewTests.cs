@@ -7,7 +7,7 @@ using Xunit;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The main page's top bar and bottom navigation (issue 9): fame, watch, crew and backpack,
+	/// The main page's top bar and bottom navigation: fame, watch, crew and backpack,
 	/// each opened from its button and driven by its main button.
 	/// </summary>
 	public class ScreensCrewTests

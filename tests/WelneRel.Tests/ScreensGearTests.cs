@@ -7,8 +7,8 @@ using Xunit;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The gear store (issue 8): GearView from its place on the map with its shop, closet and
-	/// deliveries tabs, the closet item's popups, the closet's filters and locked slot (issue 15),
+	/// The gear store: GearView from its place on the map with its shop, closet and
+	/// deliveries tabs, the closet item's popups, the closet's filters and locked slot,
 	/// the stylist, and the juice shop.
 	/// </summary>
 	public class ScreensGearTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The phone (issue 9): each app opened from its button on the phone, showing its values, and
+	/// The phone: each app opened from its button on the phone, showing its values, and
 	/// its main button run with the effect read back.
 	/// </summary>
 	public class ScreensPhoneTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The places (issue 8): workout, practice, health, house and PR, and the map's popups, each
+	/// The places: workout, practice, health, house and PR, and the map's popups, each
 	/// opened from its place on the map and driven by its main button.
 	/// </summary>
 	public class ScreensPlacesTests

@@ -13,7 +13,7 @@ using Context = Android.Content.Context;
 namespace WelneRel.Tests
 {
 	/// <summary>
-	/// The SDK jobs (issue 11): the app started from its icon through the Android launcher stand-in,
+	/// The SDK jobs: the app started from its icon through the Android launcher stand-in,
 	/// then 005's ad and Facebook services as MainActivity registers them, through the bindings (001,
 	/// 002) and the Java side of stubs/Android/Java: an ad network with nothing to show and a sign-in
 	/// that nobody completes. What the services report goes to the Android log, read here.
