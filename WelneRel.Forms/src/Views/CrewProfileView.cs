@@ -18,7 +18,7 @@ namespace WelneRel.Forms.Views
 		public CrewProfileView()
 		{
 			InitializeComponent();
-			_members.ItemTemplate = new DataTemplate(new ml().LoadDataTemplate);
+			_members.ItemTemplate = new DataTemplate(new MemberRowTemplate().LoadDataTemplate);
 		}
 
 		public bool HideManagementButton

@@ -7,7 +7,7 @@ namespace WelneRel.Forms.Views {
 
 	public partial class CrewProfileView : MaskedContentView {
 
-		private sealed partial class ml {
+		private sealed partial class MemberRowTemplate {
 
 			internal object LoadDataTemplate() {
 				var avatar = new AvatarIconView {

@@ -13,7 +13,7 @@ namespace WelneRel.Forms.Views
 {
 	public partial class EarningsCardView : TemplateView
 	{
-		private sealed partial class ta
+		private sealed partial class CardStackTemplate
 		{
 			internal object LoadDataTemplate()
 			{

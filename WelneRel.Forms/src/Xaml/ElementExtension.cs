@@ -386,7 +386,7 @@ namespace WelneRel.Forms.Xaml
 						// once per enumeration.
 						var array = elements.ToArray();
 
-						return new g<ElementViewModel[]>(array);
+						return new FilteredElements<ElementViewModel[]>(array);
 					}
 				}
 

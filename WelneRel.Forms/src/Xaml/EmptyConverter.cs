@@ -19,7 +19,7 @@ namespace WelneRel.Forms.Xaml
 			if (value is string text)
 				return text.Length == 0;
 
-			if (value is g<Core.ViewModels.ElementViewModel[]> wrapped)
+			if (value is FilteredElements<Core.ViewModels.ElementViewModel[]> wrapped)
 				value = wrapped.Elements;
 
 			return value is IEnumerable list && !list.GetEnumerator().MoveNext();

@@ -4,9 +4,9 @@ namespace WelneRel.Forms.Xaml
 	/// Holds the filtered or sorted children an ElementExtension gives, so a binding path of
 	/// "Elements" reaches them just as it reaches an element's own children.
 	/// </summary>
-	public class g<T>
+	public class FilteredElements<T>
 	{
-		public g(T elements)
+		public FilteredElements(T elements)
 		{
 			Elements = elements;
 		}
