@@ -433,7 +433,8 @@ namespace WelneRel.Core.ViewModels
 
                         // An action with no start yet uses the time the previous action in the
                         // line is expected to finish.
-                        remaining = (action.StartTime ?? queueStartNext) + action.Duration.GetValueOrDefault() + action.ModifiedTime.GetValueOrDefault() - Game.Time;
+                        var end = (action.StartTime ?? queueStartNext) + action.Duration.GetValueOrDefault() + action.ModifiedTime.GetValueOrDefault();
+                        remaining = end - Game.Time;
 
                         if (_state.NotificationType == NotificationType.NearCompletion)
                         {
@@ -454,8 +455,8 @@ namespace WelneRel.Core.ViewModels
                         if (_state.Type == QueueType.Line)
                         {
                             // The next action in a line is taken to start when this action is
-                            // expected to finish, without the NearCompletion offset.
-                            queueStartNext = Game.Time + remaining + (_state.NotificationType == NotificationType.NearCompletion ? NearCompletion : TimeSpan.Zero);
+                            // expected to finish.
+                            queueStartNext = end;
                         }
                     }
                 }
