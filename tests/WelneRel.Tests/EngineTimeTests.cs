@@ -108,6 +108,15 @@ namespace WelneRel.Tests
 			Assert.Equal(new[] { "Game.Online" }, server.Sent);
 			Assert.Equal(1, Int(game, "Beats.Value"));
 			game.Messenger.Unsubscribe(handle);
+
+			// A run on the next update outlives a collection before it, and runs once.
+			var runs = 0;
+			game.Messenger.RunOnNextUpdate(m => runs++);
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			game.Update(game.Time.AddMinutes(1));
+			game.Update(game.Time.AddMinutes(1));
+			Assert.Equal(1, runs);
 		}
 
 		[Fact]

@@ -15,6 +15,7 @@ namespace WelneRel.Core.Models
         private readonly object _lock = new object();
         private readonly Dictionary<Type, List<GlobalSubscriber>> _globalSubscriber = new Dictionary<Type, List<GlobalSubscriber>>();
         private readonly Dictionary<Type, Dictionary<string, List<Subscriber>>> _subscribers = new Dictionary<Type, Dictionary<string, List<Subscriber>>>();
+        private readonly List<object> _nextUpdate = new List<object>();
         /// <summary>
         /// Opaque handle returned by subscribe; keeping it keeps Handler, and so the weak
         /// reference's target, alive.
@@ -51,8 +52,8 @@ namespace WelneRel.Core.Models
         }
 
         /// <summary>
-        /// Calls action once on the next UpdateMessage, then unsubscribes. The closure holds the
-        /// token, so the handler stays alive until that message arrives.
+        /// Calls action once on the next UpdateMessage, then unsubscribes. The messenger keeps the
+        /// token until that message arrives, so the handler stays alive.
         /// </summary>
         public void RunOnNextUpdate(Action<UpdateMessage> action)
         {
@@ -63,8 +64,14 @@ namespace WelneRel.Core.Models
                 // token is null only if an update is published while Subscribe is still running,
                 // before it returns.
                 if (token != null)
+                {
                     Unsubscribe(token);
+                    lock (_nextUpdate)
+                        _nextUpdate.Remove(token);
+                }
             });
+            lock (_nextUpdate)
+                _nextUpdate.Add(token);
         }
 
         internal void FireTrigger(object value, string propertyName)
@@ -201,8 +208,9 @@ namespace WelneRel.Core.Models
                             GlobalSubscriber temp = subscriber;
                             builders.Add(() =>
                                              {
-                                                 // Runs outside the lock.
-                                                 subscribers.Remove(temp);
+                                                 // Runs after the lock is released, so it takes it again.
+                                                 lock (_globalLock)
+                                                     subscribers.Remove(temp);
                                              });
                         }
                     }
@@ -236,7 +244,8 @@ namespace WelneRel.Core.Models
                                 Subscriber temp = subscriber;
                                 builders.Add(() =>
                                                  {
-                                                     subscribers.Remove(temp);
+                                                     lock (_lock)
+                                                         subscribers.Remove(temp);
                                                  });
                             }
                         }
