@@ -1,3 +1,4 @@
+using System.Threading;
 using WelneRel.Core.Extensions;
 using WelneRel.Core.ViewModels;
 using WelneRel.Forms;
@@ -87,6 +88,13 @@ namespace WelneRel.Tests
 			host.RunUntil(() => host.Popup is BackpackView);
 			host.Tap("IconBOXES");
 			host.RunUntil(() => host.Describe().Contains("SHOE BOX"));
+			// A tap while another use runs is dropped, and leaves that use's flag set.
+			BackpackView.Running = true;
+			host.Tap("OPEN");
+			Thread.Sleep(500);
+			Assert.True(BackpackView.Running);
+			Assert.Equal(1, host.Value("Player.GameItems.Boxes.ShoeBox").ToInt());
+			BackpackView.Running = false;
 			host.Tap("OPEN");
 			host.RunUntil(() => host.Popup is UseBoxView);
 			Assert.Equal(0, host.Value("Player.GameItems.Boxes.ShoeBox").ToInt());

@@ -174,6 +174,8 @@ namespace WelneRel.Forms.Views
 
         internal async void OnUseClicked(object sender, EventArgs e)
         {
+            if (Running)
+                return;
             try
             {
                 // Static flag shared by every BackpackView, so only one use action runs at a time
