@@ -149,14 +149,14 @@ namespace WelneRel.Forms.Views
 			return ((IMarkupExtension<Thickness>)new ScaleThicknessExtension { Value = value }).ProvideValue (null);
 		}
 
-		void OnApiBackedClicked (object sender, EventArgs args)
+		async void OnApiBackedClicked (object sender, EventArgs args)
 		{
 			var button = (WelneRel.Forms.Xaml.Button)sender;
-			// Set busy before navigation; nothing here clears it, so the flag stays set when the
-			// fragment returns.
+			// Busy while the navigation runs, and cleared once it is done.
 			button.IsBusy = true;
 
-			_navigation.PushFragment<RankingsListFragment> (BindingContext);
+			await _navigation.PushFragment<RankingsListFragment> (BindingContext);
+			button.IsBusy = false;
 		}
 
 		void OnFriendsClicked(object sender, EventArgs args)
