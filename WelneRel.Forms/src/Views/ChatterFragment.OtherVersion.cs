@@ -10,7 +10,7 @@ namespace WelneRel.Forms.Views {
  */
 public partial class ChatterFragment: Grid {
 	public ChatterFragment(Chatter chatter) {
-		LoadDataTemplate();
+		Children.Add((View)LoadDataTemplate());
 
 		BindingContext = chatter;
 
