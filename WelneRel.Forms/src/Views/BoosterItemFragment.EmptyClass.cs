@@ -1,13 +1,12 @@
 using Xamarin.Forms;
-using WelneRel.Core.Models.PlayerData.Fitting;
 using WelneRel.Forms.Xaml;
 
 namespace WelneRel.Forms.Views
 {
 	/// <summary>
-	/// Adds no members; all behavior is inherited from MaskedContentView.
+	/// This part adds no members.
 	/// </summary>
-	public class BoosterItemFragment: MaskedContentView
+	public partial class BoosterItemFragment: MaskedContentView
 	{
 	}
 }

@@ -4,9 +4,9 @@ using WelneRel.Core.Models;
 namespace WelneRel.Forms.Views
 {
     /// <summary>
-    /// Declares no members of its own, so it behaves exactly like Grid.
+    /// This part declares no members.
     /// </summary>
-    public class ScheduleView : Grid
+    public partial class ScheduleView : Grid
     {
     }
 }
