@@ -13,8 +13,9 @@ namespace WelneRel.Forms
 	public partial class MainPage : BasePage
 	{
 		/// <summary>
-		/// Builds the page in code. Later children draw over earlier ones, so popups, the tutorial,
-		/// the topmost popup and the spinner stay above the bars. Full-screen layers span both
+		/// Builds the page in code. Later children draw over earlier ones, so popups stay above the
+		/// top bar, the bottom navigation above popups (its buttons switch or close them), and the
+		/// tutorial, the topmost popup and the spinner above all. Full-screen layers span both
 		/// rows, and row 1 is kept for the bottom navigation.
 		/// </summary>
 		private void InitializeComponent()
